@@ -1,0 +1,6 @@
+namespace Elrarel.CaptchaGenerators
+{
+    internal class NotImplementedCaptcha
+    {
+    }
+}

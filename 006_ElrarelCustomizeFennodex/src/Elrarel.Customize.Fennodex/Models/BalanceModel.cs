@@ -1,0 +1,7 @@
+namespace Elrarel.Customize.Fennodex.Models
+{
+    public class BalanceModel
+    {
+        public string amount { get; set; } 
+    }
+}

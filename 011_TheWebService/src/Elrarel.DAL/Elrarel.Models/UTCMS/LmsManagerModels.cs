@@ -1,0 +1,6 @@
+namespace Elrarel.Utcms.Models
+{
+    class LmsManagerModels
+    {
+    }
+}

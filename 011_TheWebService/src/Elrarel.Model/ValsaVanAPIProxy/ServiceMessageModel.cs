@@ -1,0 +1,7 @@
+namespace Elrarel.ValsaVanAPIProxy.Models
+{
+    public class ServiceMessageModel
+    {
+        public string message { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace Elrarel.Web.Controllers.Model
+{
+    public class LoginModel
+    {
+        [Required(ErrorMessage = " نام کاربری را وارد سازید")]
+
+        public string UserName { get; set; }
+
+        [Required(ErrorMessage = "کلمه عبور خود را وارد سازید")]
+        public string Password { get; set; }
+    }
+}

@@ -1,0 +1,34 @@
+using Elrarel.ValsaVanAPIProxy.Models;
+using Elrarel.ValsaVanAPIProxy.Services;
+using Elrarel.Web.DAL;
+using Elrarel.Web.DAL.Repositories.UnitOfWorkManager.SimpleRepository;
+using Elrarel.Web.Share.Attributes;
+using System;
+using System.Threading.Tasks;
+using System.Web.Http;
+
+namespace Elrarel.ValsaVanAPIProxy.Controllers
+{
+    [Authorize]
+    [ShowInSwagger(true, "FennodexExternalServices")]
+    public class SabtAhvalController : ApiController
+    {
+        #region Public
+
+        #region Get
+
+        [HttpGet]
+        public async Task<object> Inquiry(
+            [FromUri] string birthDate
+            , [FromUri] string nationalCode
+            , [FromUri] bool? fromCache = true
+        )
+        {
+            fromCache = fromCache ?? true;
+            return await SabtAhvalService.SabtEstelamAsync(birthDate, nationalCode,fromCache.Value);
+        }
+
+        #endregion Get
+        #endregion Public
+    }
+}

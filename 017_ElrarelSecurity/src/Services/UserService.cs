@@ -1,0 +1,34 @@
+using System.Linq;
+using Elrarel.Share;
+using Elrarel.Web.DAL;
+using Elrarel.Web.Security;
+using System.Data.Entity.Infrastructure;
+using Elrarel.Security.Manager.Logging;
+using System.Data.Entity;
+using Elrarel.Share.UIModel;
+using Elrarel.Web.Share.Resource;
+
+namespace Elrarel.Security.Services
+{
+    public class UserService
+    {
+
+        private static ElrarelEntities DbInstance => new ElrarelEntities();
+
+        public static int DefaultSecurityGroupUser(string userName)
+        {
+            var dbInstance = DbInstance;
+            Companies Company = dbInstance.Companies.FirstOrDefault(p => p.UserName == userName);
+            if (Company != null && Company.LicenseStatusId == 2)
+                return (int)SecurityGroupEnum.زیرمجموعه_طرف_تقاضا;
+            else
+                return (int)SecurityGroupEnum.مدرس;
+        }
+
+      
+    }
+
+
+
+
+}

@@ -1,0 +1,26 @@
+using System.Drawing;
+using System.IO;
+
+namespace Elrarel.Share.Extensions { 
+  public static class ImageExtensions
+  {
+    public static Image ToImage(this byte[] data)
+    {
+      if (data == null)
+        return null;
+
+      Image image;
+      using (MemoryStream ms = new MemoryStream())
+      {
+        ms.Write(data, 0, data.Length);
+        image = Image.FromStream(ms);
+      }
+      
+      return image;
+    }
+
+    
+    }
+
+
+}

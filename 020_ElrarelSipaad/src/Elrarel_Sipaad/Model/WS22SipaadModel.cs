@@ -1,0 +1,7 @@
+namespace Elrarel.Sipaad.Model
+{
+	public class WS22_GetSystemOptionsModel : BaseSipaad
+	{
+
+	}
+}

@@ -1,0 +1,6 @@
+namespace Elrarel.Sipaad.Model
+{
+	class WS31_GetBaseInfoGoodTypeModel
+	{
+	}
+}

@@ -1,0 +1,19 @@
+using Elrarel.Web.Share.Core.HttpClientFactory;
+using System.Net.Http;
+
+namespace Elrarel.SMS.Providers.HttpClientManagers
+{
+    public static class RahyabClientManager
+    {
+        public static HttpClient RetClient()
+        {
+            return HttpClientFactoryManager.GetHttpClient("Rahyab");
+        }
+
+        private static string baseUrl = "https://api.rahyab.ir";
+        public static string RetBaseUrl()
+        {
+            return baseUrl;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Elrarel.Share.Model.ServiceBase;
+
+namespace Elrarel.Web.Controllers.Model
+{
+    public class RahyabAuthResultModel
+    {
+        public string type { get; set; }
+        public string status { get; set; }
+        public string title { get; set; }
+        public string traceId { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Elrarel.Web.Controllers.CControllers
+{
+    using System.Collections.Generic;
+    using DAL;
+
+    public class Menu : ApplicationPages
+    {
+        public List<Menu> Menus { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Elrarel.Web.Controllers
+{
+    public class BaseSystemParams
+    {
+        public bool FullLayout { get; set; }
+    }
+}

@@ -1,0 +1,33 @@
+namespace Elrarel.Web.DAL
+{
+    using System;
+    using System.Collections.Generic;
+    
+public class GeoNeighbourhoods
+{
+
+    public GeoNeighbourhoods()
+    {
+
+        this.GeoLocations = new HashSet<GeoLocations>();
+
+    }
+
+
+    public  int LocationNeighbourhoodId { get; set; }
+
+    public  Nullable<int> ProvinceId { get; set; }
+
+    public  Nullable<int> CityId { get; set; }
+
+    public  string Title { get; set; }
+
+    public  string CodeMapper { get; set; }
+
+
+
+    public virtual ICollection<GeoLocations> GeoLocations { get; set; }
+
+}
+
+}

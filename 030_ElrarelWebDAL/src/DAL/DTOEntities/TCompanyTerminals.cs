@@ -1,0 +1,30 @@
+#region
+
+using System;
+
+#endregion
+
+namespace Elrarel.Web.DAL
+{
+    public class TCompanyTerminals
+    {
+        public int TCompanyTerminalId { get; set; }
+        public int? TCompanyId { get; set; }
+        public int? TerminalId { get; set; }
+        public string AgentName { get; set; }
+        public string AgentMobile { get; set; }
+        public string Phone { get; set; }
+        public string CreatedBy { get; set; }
+        public DateTime? CreatedDate { get; set; }
+        public int? RegYear { get; set; }
+        public int? RegMonth { get; set; }
+        public int? RegDay { get; set; }
+        public int? DevCode { get; set; }
+        public string DevDesc { get; set; }
+        public bool? IsDeleted { get; set; }
+        public string CodeMapper { get; set; }
+
+        public virtual TCompanies TCompanies { get; set; }
+        public virtual Terminals Terminals { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Elrarel.Web.DAL
+{
+    using System;
+    
+    public partial class VehicleTypes
+    {
+        public int VehicleTypeId { get; set; }
+        public string Title { get; set; }
+        public Nullable<bool> IsDeleted { get; set; }
+        public string CodeMapper { get; set; }
+    }
+}

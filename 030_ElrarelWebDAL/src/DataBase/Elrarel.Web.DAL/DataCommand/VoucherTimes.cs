@@ -1,0 +1,13 @@
+namespace Elrarel.Web.DAL
+{
+    using System;
+    
+    public partial class VoucherTimes
+    {
+        public int VoucherTimeId { get; set; }
+        public string Title { get; set; }
+        public Nullable<int> RecordOrder { get; set; }
+        public Nullable<bool> IsDeleted { get; set; }
+        public string CodeMapper { get; set; }
+    }
+}

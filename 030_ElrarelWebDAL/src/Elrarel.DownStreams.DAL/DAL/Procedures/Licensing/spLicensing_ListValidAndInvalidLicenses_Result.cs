@@ -1,0 +1,18 @@
+using System;
+
+namespace Elrarel.Web.DAL
+{
+    public  class spLicensing_ListValidAndInvalidLicenses_Result
+    {
+        public string WhatActionShouldBeTaken { get; set; }
+        public string LicenseStatus { get; set; }
+        public int B_LicensingId { get; set; }
+        public Nullable<int> B_VehicleId { get; set; }
+        public Nullable<int> B_LicenseStatusId { get; set; }
+        public Nullable<System.DateTime> B_LicenseDate { get; set; }
+        public Nullable<System.DateTime> B_UTCMSExpireDate { get; set; }
+        public Nullable<System.DateTime> B_RequestDate { get; set; }
+        public Nullable<System.DateTime> B_LastAcceptedDate { get; set; }
+        public Nullable<System.DateTime> B_UtcmsAcceptDate { get; set; }
+    }
+}

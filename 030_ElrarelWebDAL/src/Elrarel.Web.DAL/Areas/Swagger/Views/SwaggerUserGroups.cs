@@ -1,0 +1,17 @@
+using System;
+
+namespace Elrarel.Web.DAL
+{
+
+    public  class SwaggerUserGroups
+    {
+        public int SwaggerUserGroupId { get; set; }
+        public Nullable<int> SwaggerGroupId { get; set; }
+        public Nullable<int> UserId { get; set; }
+        public string CreatedByUserName { get; set; }
+        public Nullable<int> CreatedByUserId { get; set; }
+        public Nullable<System.DateTime> CreateDate { get; set; }
+        public Nullable<bool> IsDeleted { get; set; }
+        public string CodeMapper { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+namespace Elrarel.Web.DAL
+{
+
+    public class CarSystems
+    {
+        public int CarSystemId { get; set; }
+        public string Title { get; set; }
+        public Nullable<bool> IsDeleted { get; set; }
+        public string CodeMapper { get; set; }
+    }
+}

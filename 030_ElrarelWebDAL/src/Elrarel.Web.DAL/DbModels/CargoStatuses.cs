@@ -1,0 +1,12 @@
+using System;
+namespace Elrarel.Web.DAL
+{
+
+    public class CargoStatuses
+    {
+        public int CargoStatusId { get; set; }
+        public string Title { get; set; }
+        public Nullable<bool> IsDeleted { get; set; }
+        public string CodeMapper { get; set; }
+    }
+}

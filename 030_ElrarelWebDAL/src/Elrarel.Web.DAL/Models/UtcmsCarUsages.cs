@@ -1,0 +1,15 @@
+using System;
+namespace Elrarel.Web.DAL
+{
+    public class UtcmsCarUsages
+    {
+        public int Id { get; set; }
+        public Nullable<int> CarUsageId { get; set; }
+        public string Title { get; set; }
+        public Nullable<int> Sequence { get; set; }
+        public Nullable<System.DateTime> CreationDate { get; set; }
+        public Nullable<bool> IsActive { get; set; }
+        public Nullable<bool> IsDeleted { get; set; }
+        public string CodeMapper { get; set; }
+    }
+}

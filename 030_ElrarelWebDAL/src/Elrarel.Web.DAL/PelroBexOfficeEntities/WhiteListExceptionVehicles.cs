@@ -1,0 +1,15 @@
+namespace Elrarel.Web.DAL
+{
+    using System;
+    
+    public partial class WhiteListExceptionVehicles
+    {
+        public int WhiteListExceptionVehicleId { get; set; }
+        public Nullable<int> WhiteListExceptionId { get; set; }
+        public Nullable<int> VehicleId { get; set; }
+        public Nullable<System.DateTime> CreateDate { get; set; }
+        public Nullable<System.DateTime> ExpireDate { get; set; }
+        public Nullable<bool> IsDeleted { get; set; }
+        public string CodeMapper { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace Elrarel.Web.DAL
+{
+    public class SabtAhval
+    {
+        public long Id { get; set; }
+        public int? BirthDate { get; set; }
+        public long? NationalCode { get; set; }
+        public bool? IsValidRequest { get; set; }
+        public DateTime? InquiryDate { get; set; }
+        public string ServiceResult { get; set; }
+        public bool? IsValidResult { get; set; }
+        public bool? IsDeleted { get; set; }
+        public string CodeMapper { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Elrarel.Web.PcPos.Models
+{
+    public class PricePTypeModel
+    {
+
+        public int PTypeId { get; set; }
+
+        public int Amount { get; set; }
+    }
+}

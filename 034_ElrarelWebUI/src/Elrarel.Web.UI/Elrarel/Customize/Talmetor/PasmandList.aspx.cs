@@ -1,0 +1,16 @@
+using System;
+using Elrarel.Share;
+using Elrarel.Web.Share;
+using Elrarel.Web.Share.Security;
+using Newtonsoft.Json;
+
+namespace Elrarel.Web.UI.Elrarel.Customize.Talmetor
+{
+	public partial class PasmandList : System.Web.UI.Page
+	{
+		protected void Page_Load(object sender, EventArgs e)
+		{
+
+		}
+	}
+}

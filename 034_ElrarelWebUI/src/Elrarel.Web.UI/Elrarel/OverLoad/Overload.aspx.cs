@@ -1,0 +1,15 @@
+using System;
+using System.Web.UI;
+using Elrarel.Share;
+using Elrarel.Utilities;
+
+namespace Elrarel.Web.UI.Elrarel.OverLoad
+{
+    public class Overload : Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using Elrarel.Web.Share;
+using Elrarel.Models.Enums;
+using Elrarel.Web.Share.Security;
+
+namespace Elrarel.Web.UI.Elrarel.PublicPlate
+{
+	public partial class ExitPublicPlateList : System.Web.UI.Page
+	{
+		protected void Page_Load(object sender, EventArgs e)
+		{
+		
+		}
+	}
+
+}

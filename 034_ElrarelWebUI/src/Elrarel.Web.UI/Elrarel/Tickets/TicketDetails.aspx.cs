@@ -1,0 +1,17 @@
+using System;
+using System.Web.UI;
+using Elrarel.Share;
+using Elrarel.Utilities;
+
+namespace Elrarel.Web.UI.Elrarel.Tickets
+{
+    public class TicketDetails : Page
+    {
+
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+    }
+}

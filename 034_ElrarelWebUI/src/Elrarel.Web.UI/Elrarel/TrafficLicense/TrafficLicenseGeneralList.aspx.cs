@@ -1,0 +1,14 @@
+using System;
+using System.Web.UI;
+using Elrarel.Share;
+using Elrarel.Utilities;
+
+namespace Elrarel.Web.UI.Elrarel.TrafficLicense
+{
+    public class TrafficLicenseGeneralList : Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Web;
+using Elrarel.Models.Enums;
+using Elrarel.Web.Share.Security;
+
+namespace Elrarel.Web.UI.Elrarel.Dashboards
+{
+    public partial class NavyDashboard : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+    }
+}

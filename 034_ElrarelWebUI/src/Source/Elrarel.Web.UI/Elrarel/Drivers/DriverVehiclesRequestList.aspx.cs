@@ -1,0 +1,17 @@
+using System;
+using System.Web;
+using Elrarel.Share;
+using Elrarel.Web.Share;
+using Elrarel.Web.Share.Security;
+using Newtonsoft.Json;
+
+namespace Elrarel.Web.UI.Elrarel.Drivers
+{
+    public partial class DriverVehiclesRequestList : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+    }
+}

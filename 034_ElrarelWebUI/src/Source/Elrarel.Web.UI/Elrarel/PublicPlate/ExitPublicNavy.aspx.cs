@@ -1,0 +1,15 @@
+using System;
+using System.Web;
+using Elrarel.Web.Share;
+using Elrarel.Web.Share.Security;
+
+namespace Elrarel.Web.UI.Elrarel.PublicPlate
+{
+	public partial class ExitPublicNavy : System.Web.UI.Page
+	{
+		protected void Page_Load(object sender, EventArgs e)
+		{
+
+		}
+	}
+}

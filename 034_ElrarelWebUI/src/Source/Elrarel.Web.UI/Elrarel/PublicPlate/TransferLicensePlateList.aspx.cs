@@ -1,0 +1,14 @@
+using System;
+using Elrarel.Web.Share;
+using Elrarel.Web.Share.Security;
+
+namespace Elrarel.Web.UI.Elrarel.PublicPlate
+{
+	public partial class TransferLicensePlateList : System.Web.UI.Page
+	{
+		protected void Page_Load(object sender, EventArgs e)
+		{	
+
+		}
+	}
+}

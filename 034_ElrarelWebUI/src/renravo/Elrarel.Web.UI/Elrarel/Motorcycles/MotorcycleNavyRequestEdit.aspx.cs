@@ -1,0 +1,16 @@
+using System;
+using System.Web.UI;
+using Elrarel.Share;
+using Elrarel.Utilities;
+using Elrarel.Web.Share.Utils;
+
+namespace Elrarel.Web.UI.Elrarel.Motorcycles
+{
+    public class MotorcycleNavyRequestEdit : Page
+    {
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}

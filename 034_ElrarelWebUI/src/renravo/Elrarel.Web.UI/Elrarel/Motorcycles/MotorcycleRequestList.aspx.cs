@@ -1,0 +1,14 @@
+using System;
+using System.Web.UI;
+using Elrarel.Share;
+using Elrarel.Utilities;
+
+namespace Elrarel.Web.UI.Elrarel.Motorcycles
+{
+    public class MotorcycleRequestList : Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Web.UI;
+using Elrarel.Share;
+using Elrarel.Utilities;
+
+namespace Elrarel.Web.UI.Elrarel.Terminals
+{
+    public class TerminalsManager : Page
+    {
+
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}
