@@ -183,7 +183,7 @@ namespace Elrarel.Share.Extensions
       var toLocalTo = new NodaTime.LocalDate(toYear, toMonth, toDay, NodaTime.CalendarSystem.PersianArithmetic);
 
 
-      var period = NodaTime.Period.Between(fromLocalDate, toLocalTo.PlusDays(1), NodaTime.PeriodUnits.DateUnits);
+      var period = NodaTime.Period.Between(fromLocalDate, toLocalTo.PlusDays(1), NodaTime.PeriodUnits.AllDateUnits);
 
       PeriodModel ret = new PeriodModel()
       {

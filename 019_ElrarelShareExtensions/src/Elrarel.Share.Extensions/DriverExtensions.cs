@@ -1,7 +1,4 @@
 using Elrarel.Share.Extensions;
-using Elrarel.Utility.DateTime;
-using Elrarel.Utility.EncryptionDecryption;
-using Elrarel.Utility.Helper;
 
 using System.ComponentModel.DataAnnotations;
 using NodaTime;

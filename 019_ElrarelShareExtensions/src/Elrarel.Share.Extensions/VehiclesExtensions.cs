@@ -1,6 +1,4 @@
 using Elrarel.Share.Extensions;
-using Elrarel.Utility.DateTime;
-using Elrarel.Utility.Helper;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
