@@ -3,7 +3,7 @@ using System;
 namespace Elrarel.Web.DAL
 {
 
-    public  class Settings
+    public partial class Settings
     {
         public int SettingId { get; set; }
         public string Title { get; set; }
