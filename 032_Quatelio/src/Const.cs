@@ -25,6 +25,13 @@ namespace Elrarel.Web.Share
             "خودروی انتخابی دارای باربرگ و قابل حذف نمیباشد";
         public static string MESSAGE_UN_Authorize =
             "اعتبار سنجی انجام نشد";
+        public static string MESSAGE_SYSTEM = "پيام سيستم";
+
+        public enum CHANNEL_TYPE
+        {
+            COMPANY = 1,
+            APP = 2
+        }
 
 
     }

@@ -94,6 +94,7 @@ namespace Elrarel.Web.DAL
         public virtual DbSet<SecurityGroupsPages> SecurityGroupsPages { get; set; }
         public virtual DbSet<SelfInsuranceTypes> SelfInsuranceTypes { get; set; }
         public virtual DbSet<SentMessages> SentMessages { get; set; }
+        public virtual DbSet<Monitoring> Monitoring { get; set; }
         public virtual DbSet<ServiceManagerLogs> ServiceManagerLogs { get; set; }
         public virtual DbSet<Settings> Settings { get; set; }
         public virtual DbSet<Shahkar> Shahkar { get; set; }
