@@ -4,7 +4,7 @@ namespace Elrarel.Utcms.ManageRequestService {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ServiceModel.ServiceContractAttribute(ConfigurationName="ManageRequestService.IManageRequestService")]
-    public interface IManageRequestService {
+    public partial interface IManageRequestService {
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IManageRequestService/Issue_Extend_License_V2", ReplyAction="http://tempuri.org/IManageRequestService/Issue_Extend_License_V2Response")]
         Elrarel.Utcms.ManageRequestService.LmsLicenceServiceResult Issue_Extend_License_V2(string username, string password, Elrarel.Utcms.ManageRequestService.Extends_Params input);
