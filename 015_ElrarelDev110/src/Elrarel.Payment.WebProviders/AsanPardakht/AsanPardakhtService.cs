@@ -10,14 +10,13 @@ using Elrarel.Payment.WebProviders.AsanPardakht.models.sale;
 using Elrarel.Payment.WebProviders.AsanPardakht.models.verify;
 using Elrarel.Payment.WebProviders.AsanPardakht.models.reverse;
 using Elrarel.Payment.WebProviders.AsanPardakht.models.settle;
-using Elrarel.Payment.WebProviders.AsanPardakht.models.settleReversal;
 using Elrarel.Web.Share;
 
 namespace Elrarel.Payment.WebProviders.AsanPardakht
 {
     public class AsanPardakhtService
     {
-        private static readonly string GatewayUrl = "https://asan.shaparak.ir/";
+        private static readonly string GatewayUrl = ConfigurationManager.AppSettings["AsanPardakht_PgwSite"];
         public static async Task<ServiceResult> BillPayAsync(long invoiceId, string billId, string payId, int amount, string mobileNumber)
         {
             var amountInRials = Convert.ToUInt64(amount);

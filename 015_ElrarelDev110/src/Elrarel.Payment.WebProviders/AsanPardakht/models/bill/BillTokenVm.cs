@@ -1,0 +1,6 @@
+namespace Elrarel.Payment.WebProviders.AsanPardakht.models.bill
+{
+    public class BillTokenVm : TokenVm
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Elrarel.Payment.WebProviders.AsanPardakht.models.sale
+{
+    public class SaleTokenVm : TokenVm
+    {
+    }
+}
