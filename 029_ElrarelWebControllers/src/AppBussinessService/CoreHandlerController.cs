@@ -1,6 +1,5 @@
 using Elrarel.Share;
 using Elrarel.Share.Extensions;
-using Elrarel.Web.Controllers.Globals;
 using Elrarel.Web.Controllers.Services;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.Attributes;

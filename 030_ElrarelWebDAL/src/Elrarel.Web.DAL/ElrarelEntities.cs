@@ -210,6 +210,7 @@ namespace Elrarel.Web.DAL
             modelBuilder.Entity<CarryInTypes>().HasKey(e => e.CarryInTypeId);
             modelBuilder.Entity<CarryTimes>().HasKey(e => e.CarryTimeId);
             modelBuilder.Entity<CarryTypes>().HasKey(e => e.CarryTypeId);
+            ConfigureTerminals(modelBuilder);
             modelBuilder.Entity<Companies>().HasKey(e => e.CompanyId);
             modelBuilder.Entity<CompanyActivityTypes>().HasKey(e => e.CompanyActivityTypeId);
             modelBuilder.Entity<CompanyEduFileAttachments>().HasKey(e => e.CompanyManagerId);

@@ -10,7 +10,7 @@ namespace Elrarel.Tests.Dal
     public class ElrarelEntitiesModelTests
     {
         // Types EF pulls into the model through navigation properties, beyond the DbSets.
-        private const int EntitiesReachedOnlyByNavigation = 18;
+        private const int EntitiesReachedOnlyByNavigation = 14;
 
         [Fact]
         public void Model_builds_and_compiles_offline_for_sql_server()

@@ -5,7 +5,7 @@ namespace Elrarel.Map.HttpClientManagers
 {
     public class NeshanClientManager
     {
-        static string baseUrl = "https://api.neshan.org";
+        static string baseUrl = System.Configuration.ConfigurationManager.AppSettings["HttpClient.Neshan.BaseAddress"];
         public static HttpClient RetClient()
         {
             var httpClient = HttpClientFactoryManager.GetHttpClient("Neshan");

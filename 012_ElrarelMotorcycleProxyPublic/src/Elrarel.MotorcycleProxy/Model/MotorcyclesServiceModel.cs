@@ -1,12 +1,9 @@
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.Attributes;
-using Elrarel.Models.Motorcycle;
 using System.Linq.Expressions;
 using System.Web;
 using Elrarel.Web.Share.Security;
-using Elrarel.Web.Models.ViewModels;
-using Elrarel.Models.Base;
 using LinqKit;
 
 namespace Elrarel.MotorcycleProxy.Model

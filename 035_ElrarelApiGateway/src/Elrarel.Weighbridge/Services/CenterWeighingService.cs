@@ -8,7 +8,7 @@ using Elrarel.Share.Extensions;
 using Elrarel.Weighbridge.Models;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share;
-using Elrarel.Web.Share.Security.CurrentUser;
+using Elrarel.Web.Share.Security;
 
 namespace Elrarel.Weighbridge.Services
 {

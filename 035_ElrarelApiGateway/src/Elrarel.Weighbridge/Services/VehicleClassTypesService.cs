@@ -19,7 +19,7 @@ namespace Elrarel.Weighbridge.Services
                 var selectedItem = db.VehicleClassTypes.FirstOrDefault(p => p.VehicleClassTypeId == data.VehicleClassTypeId);
                 if (selectedItem == null)
                 {
-                    selectedItem = new DAL.VehicleClassTypes();
+                    selectedItem = new Web.DAL.VehicleClassTypes();
                     isNew = true;
                 }
                 selectedItem.VehicleClassTypeId = data.VehicleClassTypeId;

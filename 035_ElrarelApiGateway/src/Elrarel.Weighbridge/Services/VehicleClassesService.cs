@@ -19,7 +19,7 @@ namespace Elrarel.Weighbridge.Services
                 var selectedItem = db.VehicleClasses.FirstOrDefault(p => p.VehicleClassId == data.VehicleClassId);
                 if (selectedItem == null)
                 {
-                    selectedItem = new DAL.VehicleClasses();
+                    selectedItem = new Web.DAL.VehicleClasses();
                     isNew = true;
                 }
                 selectedItem.VehicleClassId = data.VehicleClassId;

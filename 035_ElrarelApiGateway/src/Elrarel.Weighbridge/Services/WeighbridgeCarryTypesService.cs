@@ -19,7 +19,7 @@ namespace Elrarel.Weighbridge.Services
                 var selectedItem = db.WeighbridgeCarryTypes.FirstOrDefault(p => p.WeighbridgeCarryTypeId == data.WeighbridgeCarryTypeId);
                 if (selectedItem == null)
                 {
-                    selectedItem = new DAL.WeighbridgeCarryTypes();
+                    selectedItem = new Web.DAL.WeighbridgeCarryTypes();
                     isNew = true;
                 }
                 selectedItem.WeighbridgeCarryTypeId = data.WeighbridgeCarryTypeId;

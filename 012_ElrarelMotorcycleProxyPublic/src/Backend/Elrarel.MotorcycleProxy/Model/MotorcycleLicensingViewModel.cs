@@ -1,4 +1,3 @@
-using Elrarel.Models.Base;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share.Attributes;
 using System.Web;

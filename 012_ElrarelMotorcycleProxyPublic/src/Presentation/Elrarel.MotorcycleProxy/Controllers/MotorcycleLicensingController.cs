@@ -1,21 +1,9 @@
-using Elrarel.Http.Services.Services;
-using Elrarel.Models.Base;
 using Elrarel.Share;
-using Elrarel.Share.Models;
-using Elrarel.Share.ServicesTools;
-using Elrarel.Share.Text;
 using Elrarel.Web.DAL;
-using Elrarel.Web.Models.ViewModels;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.Attributes;
-using Elrarel.Web.Share.DataFilters;
-using Elrarel.Web.Share.Environment;
 using Elrarel.Web.Share.Security;
-using Elrarel.Web.Share.Security.Account;
-using Elrarel.Web.Share.Services;
-using Elrarel.Web.Share.Tools.Extensions;
 using LinqKit;
-using Microsoft.Ajax.Utilities;
 using MotorcycleProxy.Services;
 using System;
 using System.Collections.Generic;
@@ -26,12 +14,8 @@ using System.Net.Http;
 using System.Web;
 using System.Web.Http;
 using Elrarel.MotorcycleProxy.Model;
-using Elrarel.Models.Motorcycle;
 using System.Web.UI;
 using System.Data;
-using Elrarel.Web.Share.DataFilters.QueryFilter;
-using Elrarel.Models.Base.Entities;
-using Elrarel.Web.Share.ServicesBase;
 using Elrarel.Monitoring;
 
 namespace Elrarel.MotorcycleProxy.Controllers

@@ -1,14 +1,9 @@
-using Elrarel.Framework.Models.Result;
 using Elrarel.Models;
 using Elrarel.Models.Core;
 using Elrarel.Share;
-using Elrarel.Share.Common;
 using Elrarel.Share.Extensions;
-using Elrarel.Share.IServices;
 using Elrarel.Web.DAL;
 using Elrarel.Weighbridge.Models;
-using Elrarel.Weighbridge.Models.Dto;
-using Services;
 using System;
 using System.Data.Entity;
 using System.Linq;
@@ -17,15 +12,8 @@ using System.Threading.Tasks;
 namespace Elrarel.Weighbridge.Services
 {
     using System.Data.Entity.Migrations;
-    using PA.GISStation.Share;
     using PA.Framework;
-    using PA.Framework.Models.Context;
-    using mcm = Elrarel.Monitoring.Models.Context;
-    using MonitoringService;
-    using Elrarel.AIVehicles.Models.Context;
-    using Elrarel.AIVehicles.Models;
     using System.Configuration;
-    using Elrarel.Share.IOT;
 
     public class WeighbridgeService
     {
