@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Builds everything and serves the web application (034_ElrarelWebUI/src/Elrarel.Web.UI) on
+# Builds the web application (and the assemblies it loads) and serves the web application (034_ElrarelWebUI/src/Elrarel.Web.UI) on
 # http://127.0.0.1:8080 until stopped (Ctrl+C or SIGTERM): nginx (serve/nginx.conf) in front of
 # fastcgi-mono-server4 on 127.0.0.1:9080. Pid, temp files and logs go to .run/web.
 set -euo pipefail
@@ -7,7 +7,7 @@ here="$(cd "$(dirname "$0")" && pwd)"
 site="$here/034_ElrarelWebUI/src/Elrarel.Web.UI"
 run="$here/.run/web"
 
-dotnet build "$here/Elrarel.sln" -v q -nologo
+dotnet build "$site/Elrarel.Web.UI.csproj" -v q -nologo
 mkdir -p "$run/logs" "$run/temp"
 ln -sfn "$site" "$run/site"
 

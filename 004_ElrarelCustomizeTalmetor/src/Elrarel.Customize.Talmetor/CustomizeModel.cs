@@ -27,7 +27,7 @@ namespace Elrarel.Customize.Talmetor
 
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
-            throw new UnintentionalCodeFirstException();
+            Configure(modelBuilder);
         }
 
         public virtual DbSet<BayganiElektoronik> BayganiElektoronik { get; set; }

@@ -2,14 +2,9 @@ using Elrarel.ValsaVanAPIProxy.HttpClientManagers;
 using Elrarel.Share;
 using Elrarel.Share.Extensions;
 using Elrarel.Web.DAL;
-using Elrarel.Web.DAL.Repositories.UnitOfWorkManager.SimpleRepository;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.Core.HttpClientFactory;
 using Elrarel.Web.Share.ExtensionMethods;
-using Elrarel.Web.Share.Extensions.ControllerExtensions;
-using Elrarel.Web.Share.Extensions.ExceptionExtensions;
-using Elrarel.Web.Share.Extensions.LogExtensions;
-using Elrarel.Web.Share.Extensions.ResultResponseExtensions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -33,7 +28,7 @@ namespace Elrarel.ValsaVanAPIProxy
         {
             try
             {
-                var apiURL = "https://srv165-apigateway.example/Apicontainer.sms.RCL1/api/v1/Send/Sms";
+                var apiURL = System.Configuration.ConfigurationManager.AppSettings["FennodexEsb165SmsUrl"];
 
                 var client = FennodexEsb165ClientManager.RetClient();
 

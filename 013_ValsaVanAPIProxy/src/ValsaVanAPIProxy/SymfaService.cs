@@ -5,18 +5,12 @@ using Elrarel.Share.Extensions;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.Core.HttpClientFactory;
-using Elrarel.Web.Share.Extensions.ControllerExtensions;
-using Elrarel.Web.Share.Extensions.ExceptionExtensions;
-using Elrarel.Web.Share.Extensions.LogExtensions;
-using Elrarel.Web.Share.Extensions.ResultResponseExtensions;
-using Elrarel.Web.Share.Extensions.StringExtensions;
 using Newtonsoft.Json;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web.Http;
 using Elrarel.Web.Share.Attributes;
 using System.Data.Entity;
-using Elrarel.Web.DAL.Repositories.UnitOfWorkManager.SimpleRepository;
 
 namespace Elrarel.ValsaVanAPIProxy
 {

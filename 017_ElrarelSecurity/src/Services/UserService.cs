@@ -1,12 +1,8 @@
 using System.Linq;
 using Elrarel.Share;
 using Elrarel.Web.DAL;
-using Elrarel.Web.Security;
 using System.Data.Entity.Infrastructure;
-using Elrarel.Security.Manager.Logging;
 using System.Data.Entity;
-using Elrarel.Share.UIModel;
-using Elrarel.Web.Share.Resource;
 
 namespace Elrarel.Security.Services
 {

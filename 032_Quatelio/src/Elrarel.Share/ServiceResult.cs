@@ -36,5 +36,12 @@ namespace Elrarel.Share
         {
             return GetUnSuccessfulSystemMessage(message.GetDisplayName(), returnValue, resultMessageTitle, DisplayMessagesUnSuccess);
         }
+
+        /// <summary>As above, with a detail added to the message when one is given (006 FennodexPaymentService passes "").</summary>
+        public static ServiceResult GetUnSuccessfulSystemMessage(Enum message, object returnValue, string resultMessageTitle, string detail, bool DisplayMessagesUnSuccess)
+        {
+            var text = string.IsNullOrWhiteSpace(detail) ? message.GetDisplayName() : message.GetDisplayName() + " " + detail;
+            return GetUnSuccessfulSystemMessage(text, returnValue, resultMessageTitle, DisplayMessagesUnSuccess);
+        }
     }
 }

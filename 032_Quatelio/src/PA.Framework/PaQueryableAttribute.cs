@@ -37,7 +37,7 @@ namespace PA.Framework
             if (value == null || value is string || !(value is IEnumerable enumerable))
                 return;
 
-            var query = enumerable as IQueryable ?? enumerable.Cast<object>().AsQueryable();
+            var query = enumerable as IQueryable ?? (value.GetType().GetInterface("IEnumerable`1") != null ? enumerable.AsQueryable() : enumerable.Cast<object>().AsQueryable());
             var parameters = actionExecutedContext.Request.GetQueryNameValuePairs()
                 .GroupBy(p => p.Key.ToLowerInvariant()).ToDictionary(p => p.Key, p => p.First().Value);
             parameters.TryGetValue("page", out var page);
@@ -52,22 +52,21 @@ namespace PA.Framework
         private static GridMetadata Page<T>(IQueryable<T> query, string page, string rows, string sort, string order)
         {
             var total = query.LongCount();
-            var sorted = Sort(query, sort, order);
+            var sorted = string.IsNullOrWhiteSpace(sort) ? null : Sort(query, sort, order);
             if (int.TryParse(rows, out var pageSize) && pageSize > 0)
             {
                 int.TryParse(page, out var pageNumber);
                 pageNumber = Math.Max(pageNumber, 1);
-                sorted = Sort(sorted ?? query, null, null, keepOrder: sorted != null);
-                return new GridMetadata(sorted.Skip((pageNumber - 1) * pageSize).Take(pageSize).ToList(), total, null);
+                // Skip needs an ordered query on the database: keep the action's own order, else order by the first property.
+                var ordered = sorted ?? (query is EnumerableQuery || typeof(IOrderedQueryable).IsAssignableFrom(query.Expression.Type) ? query : Sort(query, null, null) ?? query);
+                return new GridMetadata(ordered.Skip((pageNumber - 1) * pageSize).Take(pageSize).ToList(), total, null);
             }
             return new GridMetadata((sorted ?? query).ToList(), total, null);
         }
 
-        /// <summary>Orders by the named properties; with no names, by the first property (paging needs an order), unless keepOrder.</summary>
-        private static IOrderedQueryable<T> Sort<T>(IQueryable<T> query, string sort, string order, bool keepOrder = false)
+        /// <summary>Orders by the named properties; with no names, by the first property (paging needs an order).</summary>
+        private static IOrderedQueryable<T> Sort<T>(IQueryable<T> query, string sort, string order)
         {
-            if (keepOrder)
-                return (IOrderedQueryable<T>)query;
             var fields = (sort ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(p => p.Trim()).ToList();
             var directions = (order ?? "").Split(',').Select(p => p.Trim()).ToList();
             if (fields.Count == 0)

@@ -5,6 +5,7 @@ using Elrarel.Web.Share;
 using Elrarel.Web.Share.Enums;
 using Elrarel.Web.UI.App_Start;
 using Hangfire;
+using GlobalConfiguration = System.Web.Http.GlobalConfiguration;
 using Elrarel.Share.Extensions;
 using Newtonsoft.Json.Serialization;
 using System;

@@ -38,7 +38,7 @@ namespace Elrarel.Web.UI
                         if (rg.Success)
                         {
                             var url = rg.Groups[1].Value;
-                            var nUri = new Uri("http://10.255.143.110:8090/" + url);
+                            var nUri = new Uri(ConfigurationManager.AppSettings["Proxy110_8090_Address"] + url);
                             req.RequestUri = nUri;
                         }
                     },

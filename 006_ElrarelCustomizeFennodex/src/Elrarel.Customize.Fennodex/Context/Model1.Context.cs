@@ -12,7 +12,7 @@ namespace Elrarel.Customize.Fennodex
     
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
-            throw new UnintentionalCodeFirstException();
+            Configure(modelBuilder);
         }
     
         public virtual DbSet<Applicant> Applicants { get; set; }

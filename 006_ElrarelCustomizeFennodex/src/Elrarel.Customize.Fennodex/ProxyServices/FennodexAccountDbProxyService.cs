@@ -3,11 +3,9 @@ using Elrarel.ValsaVanAPIProxy.Models;
 using Elrarel.Share;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.Core.HttpClientFactory;
-using Elrarel.Web.Share.Core.Security;
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
-using FennodexUser = Elrarel.Customize.Fennodex.Models.User;
 namespace Elrarel.Customize.Fennodex.ProxyServices
 {
     public static class FennodexAccountDbProxyService
@@ -20,7 +18,7 @@ namespace Elrarel.Customize.Fennodex.ProxyServices
             }
             else
             {
-                var apiUrl = $"/Customize/API/FennodexUser/PersonIndivisualInfo?userName={userName}";
+                var apiUrl = $"/FennodexCustomize/API/FennodexUser/PersonIndivisualInfo?userName={userName}";
                 var result = await ElrarelDomainProxyHttpClientManager.GetAsync(apiUrl);
                 return result;
             }
@@ -33,7 +31,7 @@ namespace Elrarel.Customize.Fennodex.ProxyServices
             }
             else
             {
-                var apiUrl = $"/Customize/API/FennodexUser/PersonEnterpriseInfoc?userName={userName}";
+                var apiUrl = $"/FennodexCustomize/API/FennodexUser/PersonEnterpriseInfo?userName={userName}";
                 var result = await ElrarelDomainProxyHttpClientManager.GetAsync(apiUrl);
                 return result;
             }
@@ -42,11 +40,11 @@ namespace Elrarel.Customize.Fennodex.ProxyServices
         {
             if (!SystemSettings.ValsaVanInternalMethodsEnableProxy)
             {
-                return await FennodexAccountDbService.PersonIndivisualInfoAsync(nationalCode);
+                return await FennodexAccountDbService.CellPhoneByNationalCodeAsync(nationalCode);
             }
             else
             {
-                var apiUrl = $"/Customize/API/FennodexUser/PersonIndivisualInfo?nationalCode={nationalCode}";
+                var apiUrl = $"/FennodexCustomize/API/FennodexUser/CellPhoneByNationalCode?nationalCode={nationalCode}";
                 var result = await ElrarelDomainProxyHttpClientManager.GetAsync(apiUrl);
                 return result;
             }

@@ -25,7 +25,7 @@ namespace Elrarel.Customize.Fennodex.ProxyServices
             }
             else
             {
-                var apiUrl = $"/Customize/API/FennodexVehicle/SymfaStatus?vin={vin}&plateNo={plateNo}";
+                var apiUrl = $"/FennodexCustomize/API/FennodexVehicle/SymfaStatus?vin={vin}&plateNo={plateNo}";
                 var result = await ElrarelDomainProxyHttpClientManager.GetAsync(apiUrl);
                 return result;
             }

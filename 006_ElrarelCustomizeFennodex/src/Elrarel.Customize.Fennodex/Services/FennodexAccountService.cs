@@ -213,7 +213,7 @@ namespace Elrarel.Customize.Fennodex.Services
                             msg = r.First.First.ToString();
                         }
                         response.InsertLog("Service Error");
-                        return ServiceResult.GetUnSuccessful(Convert.ToString((int)response.StatusCode) + " : " + msg, (int)response.StatusCode, DisplayMessagesUnSuccess: true);
+                        return ServiceResult.GetUnSuccessfulSystemMessage(Convert.ToString((int)response.StatusCode) + " : " + msg, (int)response.StatusCode, DisplayMessagesUnSuccess: true);
                 }
             }
             catch (Exception ex)
@@ -250,7 +250,7 @@ namespace Elrarel.Customize.Fennodex.Services
                             msg = r.First.First.ToString();
                         }
                         response.InsertLog("Service Error");
-                        return ServiceResult.GetUnSuccessful(Convert.ToString((int)response.StatusCode) + " : " + msg, (int)response.StatusCode, DisplayMessagesUnSuccess: true);
+                        return ServiceResult.GetUnSuccessfulSystemMessage(Convert.ToString((int)response.StatusCode) + " : " + msg, (int)response.StatusCode, DisplayMessagesUnSuccess: true);
                 }
             }
             catch (Exception ex)

@@ -9,11 +9,10 @@ namespace Elrarel.Customize.Fennodex.Services
     using Elrarel.Share;
     using Elrarel.Web.Share;
     using Elrarel.Web.Share.Models;
-    using Elrarel.Web.Share.Services.ProductCtrl;
     using Model.Traffic;
 
     using System.Data.Entity;
-    using Elrarel.Web.Share.Models.Traffic;
+    using Elrarel.Share.Extensions.Models;
     using Model.Transport;
     using Model.Product;
 

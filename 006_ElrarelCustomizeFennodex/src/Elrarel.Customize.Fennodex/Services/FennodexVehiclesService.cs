@@ -13,7 +13,6 @@ using System.Threading.Tasks;
 using System.Web;
 using System.Data.Entity;
 using static Elrarel.Customize.Fennodex.Enums.FennodexServiceStatusEnums;
-using FennodexUser = Elrarel.Customize.Fennodex.Models.User;
 using Elrarel.Customize.Fennodex.HttpClientManagers;
 
 namespace Elrarel.Customize.Fennodex.Services

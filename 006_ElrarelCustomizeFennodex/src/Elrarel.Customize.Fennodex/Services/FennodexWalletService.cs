@@ -15,13 +15,11 @@ using System.Net.Http;
 using Elrarel.Models.Payment;
 using static Elrarel.Customize.Fennodex.Enums.FennodexServiceStatusEnums;
 using static Elrarel.Customize.Fennodex.Enums.FennodexSmsMessagesEnums;
-using static Elrarel.Customize.Fennodex.Enums.FennodexProductsEnum;
 
-using LogExtensions = Elrarel.Web.Share.ExtensionMethods.LogExtensions;
+using LogExtensions = Elrarel.Web.Share.ExtensionMethods.ExceptionExtensions;
 using Elrarel.Customize.Fennodex.Enums;
 using Elrarel.Models.Core;
 using Elrarel.Monitoring;
-using Elrarel.Models.StoreServices;
 using Elrarel.Customize.Fennodex.HttpClientManagers;
 
 namespace Elrarel.Customize.Fennodex.Services
@@ -127,7 +125,7 @@ namespace Elrarel.Customize.Fennodex.Services
                 {
                     case HttpStatusCode.OK:
                         var strResp = await response.Content.ReadAsStringAsync();
-                        AmountModel result = JsonConvert.DeserializeObject<AmountModel>(strResp);
+                        Models.BalanceModel result = JsonConvert.DeserializeObject<Models.BalanceModel>(strResp);
                         return ServiceResult.GetSuccessful(Const.MESSAGE_SUCCESS, result.amount);
                     case HttpStatusCode.BadRequest:
                         msg = "نام کاربری یافت نشد";

@@ -41,5 +41,11 @@ namespace Elrarel.Customize.Fennodex.Controllers
                 userIdentifier = userName
             });
         }
+
+        [HttpGet]
+        public async Task<ServiceResult> SymfaStatus([FromUri]string vin, [FromUri]string plateNo)
+        {
+            return await FennodexVehiclesDbService.SymfaStatusAsync(vin, plateNo);
+        }
     }
 }

@@ -7,7 +7,7 @@ namespace Elrarel.ValsaVanAPIProxy.HttpClientManagers
     {
         #region Fileds                    -------------------------------------
 
-        private static string baseUrl = "https://srv165-apigateway.example/ApiContainer.B2B.RCL1/api";
+        private static string baseUrl = System.Configuration.ConfigurationManager.AppSettings["FennodexEsb165ApiUrl"];
 
         #endregion Fileds                 -------------------------------------
 

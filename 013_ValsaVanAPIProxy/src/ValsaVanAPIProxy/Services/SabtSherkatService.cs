@@ -6,11 +6,6 @@ using Elrarel.Web.DAL;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.Core.HttpClientFactory;
 using Elrarel.Web.Share.ExtensionMethods;
-using Elrarel.Web.Share.Extensions.ControllerExtensions;
-using Elrarel.Web.Share.Extensions.ExceptionExtensions;
-using Elrarel.Web.Share.Extensions.LogExtensions;
-using Elrarel.Web.Share.Extensions.ResultResponseExtensions;
-using Elrarel.Web.Share.Extensions.StringExtensions;
 using Newtonsoft.Json;
 using System;
 using System.Data.Entity;
@@ -18,7 +13,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web.Http;
-using Elrarel.Web.Share.Extensions.ObjectExtensions;
 
 
 namespace Elrarel.ValsaVanAPIProxy.Services

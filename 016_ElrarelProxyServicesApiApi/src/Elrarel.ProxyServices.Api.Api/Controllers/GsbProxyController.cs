@@ -1,4 +1,3 @@
-using Elrarel.Models.General;
 using Elrarel.Models.Payment;
 using Elrarel.Models.SMS;
 using Elrarel.Share;
@@ -8,7 +7,6 @@ using System;
 using System.Web.Http;
 using System.Web.Http.Description;
 using System.Net.Http;
-using Elrarel.Models.Project;
 using Elrarel.ProxyServices.Services;
 
 namespace Elrarel.ProxyServices.Controllers

@@ -1,7 +1,6 @@
-using Elrarel.Share.Helpers;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share.Security;
-using Elrarel.Web.Share.SystemSettings;
+using static Elrarel.Web.Share.SystemSettings;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;

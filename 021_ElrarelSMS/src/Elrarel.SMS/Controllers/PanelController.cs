@@ -2,7 +2,6 @@ using System.Web;
 using System.Web.Http;
 using System.Linq;
 using System.Threading.Tasks;
-using Elrarel.Web.DAL.Extensions;
 using PA.Framework;
 using Elrarel.SMS.Services;
 using Elrarel.Models.SMS;

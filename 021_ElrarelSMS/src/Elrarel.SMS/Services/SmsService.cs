@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Web;
 using PA.Framework;
-using Elrarel.Models.Common;
 using System.Threading.Tasks;
 using Elrarel.Share.Extensions;
 using Elrarel.Web.DAL;
@@ -11,16 +10,12 @@ using Elrarel.Share;
 using Elrarel.Models.SMS;
 using Elrarel.Web.Share.ExtensionMethods;
 using Elrarel.Web.Share;
-using Elrarel.Web.DAL.Extensions;
-using Elrarel.Share.Resources.Common;
-using Elrarel.Share.Resources.Common.Messages;
 using Elrarel.Web.Share.Enums;
 using Elrarel.Customize.Fennodex.Services;
 using Elrarel.Customize.Zenritor.Services;
 using Elrarel.Customize.Ralmera.Services;
 using Elrarel.Customize.Talmetor.Services;
 using Elrarel.Customize.Evnemex.Services;
-using Elrarel.Web.Share.Allocation;
 using System.Data.Entity;
 
 namespace Elrarel.SMS.Services

@@ -9,7 +9,7 @@ namespace Elrarel.SMS.Providers.HttpClientManagers
         {
             return HttpClientFactoryManager.GetHttpClient("Magfa");
         }
-        private static string baseUrl = "https://sms.magfa.com/api/http/sms/v2";
+        private static string baseUrl = System.Configuration.ConfigurationManager.AppSettings["Magfa_BaseUrl"];
         public static string RetBaseUrl()
         {
             return baseUrl;

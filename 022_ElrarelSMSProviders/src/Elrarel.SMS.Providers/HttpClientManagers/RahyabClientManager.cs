@@ -10,7 +10,7 @@ namespace Elrarel.SMS.Providers.HttpClientManagers
             return HttpClientFactoryManager.GetHttpClient("Rahyab");
         }
 
-        private static string baseUrl = "https://api.rahyab.ir";
+        private static string baseUrl = System.Configuration.ConfigurationManager.AppSettings["Rahyab_BaseUrl"];
         public static string RetBaseUrl()
         {
             return baseUrl;

@@ -32,7 +32,7 @@ namespace Elrarel.SMS.Providers.Services
                 RahyabAuthModel param = new RahyabAuthModel { username = tokenUserName, password = tokenPassword };
 
                 HttpClient client = RahyabClientManager.RetClient();
-                client.BaseAddress = new Uri("https://api.rahyab.ir");
+                client.BaseAddress = new Uri(RahyabClientManager.RetBaseUrl());
                 var content = JsonConvert.SerializeObject(param);
                 var requestContent = new StringContent(content, Encoding.UTF8, "application/json");
 

@@ -794,7 +794,7 @@ namespace Elrarel.Web.Share
                 if (prop != null && !prop.Value.IsNullOrEmptyOrWhiteSpace())
                     return prop.Value;
                 else
-                    return "https://licensing-portal.example";
+                    return System.Configuration.ConfigurationManager.AppSettings["ApiRef"];
             }
         }
 

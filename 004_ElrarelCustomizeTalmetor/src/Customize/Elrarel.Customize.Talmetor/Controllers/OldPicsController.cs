@@ -10,7 +10,7 @@ using Elrarel.Web.Share;
 
 namespace Elrarel.Customize.Talmetor.Controllers
 {
-    [Authorize, ShowInSwagger(catalog: "Developers")]
+    [Authorize, ShowInSwagger(tag: "Developers")]
     public class OldPicsController : ApiController
     {
         [HttpGet]

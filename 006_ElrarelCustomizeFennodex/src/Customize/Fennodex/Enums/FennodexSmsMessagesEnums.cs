@@ -40,6 +40,40 @@ namespace Elrarel.Customize.Fennodex.Enums
         LdapNationalCodeIdMobileNumberMismatch = 100000801,
 
         #endregion
+        #region Aliases (names the background services use for the same messages)
+
+        [Display(Name = "لازم است برای صدور و دریافت پروانه خود به منظور استفاده از تسهیلات تردد در شهر تهران ، با همراه داشتن اصل مدارک، به یکی از دفاتر خدمات الکترونیک شهر در مناطق 6 و 7 و 11 و 12 شهرداری تهران مراجعه نمایید.", GroupName = "Alert")]
+        SnRejectedUserRequestNotFound = BaseDafataer,
+        [Display(Name = "لازم است برای صدور و دریافت پروانه خود به منظور استفاده از تسهیلات تردد در شهر تهران ، با همراه داشتن اصل مدارک، به یکی از دفاتر خدمات الکترونیک شهر در مناطق 6 و 7 و 11 و 12 شهرداری تهران مراجعه نمایید.", GroupName = "Alert")]
+        RejectAgreementDes = BaseDafataer,
+        [Display(Name = "درخواست صدور پروانه شما رد شد.", GroupName = "Alert")]
+        SnRegarding = BaseRejectLicRequest,
+        [Display(Name = "درخواست صدور پروانه ماقبل سال 1402 شما به علت نقص مدارک رد شد.", GroupName = "Alert")]
+        RejectedRequestLicense = BaseRejectLicRequestForAttachedDoc,
+        [Display(Name = "پروانه فعالیت خودروی زیر در شهر تهران منقضی شد.", GroupName = "Alert")]
+        SnRejectGuest = VehicleLicensingGuestExpired,
+        [Display(Name = "هشدار : حداکثر تا 48 ساعت آینده جهت صدور پروانه فعالیت خودروی زیر، کیف پول تهران من را حداقل تا مبلغ چهل و پنج هزار تومان شارژ نمایید.", GroupName = "Alert")]
+        SnPaymentPendingVehicleLicense = VehicleLicensingPaymentPendingAlert,
+        [Display(Name = "هشدار، پروانه فعالیت پلاک زیر منقضی شده است. حداکثر تا 48 ساعت آینده", GroupName = "Alert")]
+        SnVehicleLicenseExpire30 = VehicleLicensingExpiredAlert,
+        [Display(Name = "یادآوری، پروانه فعالیت پلاک زیر به زودی منقضی میشود.", GroupName = "Alert")]
+        SnVehicleLicenseExpire30After = VehicleLicensingPendingExpiredAlert,
+        [Display(Name = "توجه، پروانه فعالیت پلاک زیر منقضی شده است. با توجه به تمدید مهلت ۴۸ ساعته تا پایان شهریور ماه،", GroupName = "Alert")]
+        SnVehicleExtendedLicenseExpire30 = VehicleLicensingExpiredAlertExtended,
+        [Display(Name = "(توجه، پروانه فعالیت پلاک زیر منقضی شده است. با توجه به تمدید مهلت تا پایان (مهر ماه،", GroupName = "Alert")]
+        SnVehicleLicenseExpire2 = VehicleLicensingExpiredAlertExtended2,
+        [Display(Name = "هشدار : حداکثر تا 48 ساعت آینده جهت صدور پروانه اشتغال کد ملی زیر، کیف پول تهران من را حداقل تا مبلغ چهل و پنج هزار تومان شارژ نمایید.", GroupName = "Alert")]
+        DriverLicensingService_SmsPaymentPending = DriverLicensingPaymentPendingAlert,
+        [Display(Name = "هشدار، پروانه اشتغال کد ملی زیر منقضی شده است. حداکثر تا 48 ساعت آینده", GroupName = "Alert")]
+        DriverLicensing_RejectedByFinalSystem = DriverLicensingExpiredAlert,
+        [Display(Name = "یادآوری، پروانه اشتغال کد ملی زیر به زودی منقضی میشود.", GroupName = "Alert")]
+        DriverLicenseHasExpiry = DriverLicensingPendingExpiredAlert,
+        [Display(Name = "هشدار : با توجه به مصوبه شورای حمل و نقل ترافیک شهر تهران ، به مناسبت آغاز سال تحصیلی جدید، تردد ناوگان باری حمل ( مواد غذایی و دارویی ، اثاثیه منزل و بتن ) در دوهفته ایتدای مهرماه از ساعت 6:30 تا 10 صبح به غیر از روزهای تعطیل ممنوع است. لذا امکان اخذ باربرگ از ساعت 12 شب تا 10 صبح از این سامانه وجود ندارد. ", GroupName = "Alert")]
+        VouchersSms = VoucherBanMehrAlert,
+        [Display(Name = "کدملی/شناسه ملی مرتبط با این شماره موبایل در سامانه تهران من مغایرت دارد.", GroupName = "Alert")]
+        SnRejectedUserRequestCodeNotFount = LdapNationalCodeIdMobileNumberMismatch,
+
+        #endregion
         #region ValsaVan
 
         [Display(Name = "خطای ارتباط با سرویس تهران من ، ساعاتی بعد مجدد اقدام نمایید.", GroupName = "Error")]

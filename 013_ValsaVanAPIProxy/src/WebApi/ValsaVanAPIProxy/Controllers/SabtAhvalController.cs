@@ -1,7 +1,6 @@
 using Elrarel.ValsaVanAPIProxy.Models;
 using Elrarel.ValsaVanAPIProxy.Services;
 using Elrarel.Web.DAL;
-using Elrarel.Web.DAL.Repositories.UnitOfWorkManager.SimpleRepository;
 using Elrarel.Web.Share.Attributes;
 using System;
 using System.Threading.Tasks;

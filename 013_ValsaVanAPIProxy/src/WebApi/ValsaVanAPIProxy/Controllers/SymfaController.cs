@@ -1,11 +1,6 @@
 using Elrarel.ValsaVanAPIProxy.Services;
 using Elrarel.Web.DAL;
-using Elrarel.Web.DAL.Repositories.UnitOfWorkManager;
-using Elrarel.Web.DAL.Repositories.UnitOfWorkManager.SimpleRepository;
 using Elrarel.Web.Share.Attributes;
-using Elrarel.Web.Share.DTO;
-using Elrarel.Web.Share.Extensions.ControllerExtensions;
-using Elrarel.Web.Share.Extensions.EntityFrameworkExtensions;
 using System.Data.Entity;
 using System.Threading.Tasks;
 using System.Web.Http;

@@ -1,7 +1,5 @@
-using Elrarel.Models.General;
 using Elrarel.ValsaVanAPIProxy.Models;
 using Elrarel.ProxyServices.HttpClientManagers;
-using Elrarel.ProxyServices.Utility;
 using Elrarel.Share;
 using Elrarel.Share.Extensions;
 using Elrarel.Utility;
@@ -57,7 +55,7 @@ namespace Elrarel.ProxyServices.Services
             try
             {
                 var client = GsbHttpClientManager.RetClient();
-                var uri = new Uri(ApiUrl + $"Symfa/PlateInquery?plate={EncodeQueryValue(plateNo)}");
+                var uri = new Uri(ApiUrl + $"Symfa/InquiryByPlate?plate={EncodeQueryValue(plateNo)}");
                 var response = await client.GetAsync(uri);
                 if (response.IsSuccessStatusCode)
                 {
@@ -78,7 +76,7 @@ namespace Elrarel.ProxyServices.Services
             {
 
                 var client = GsbHttpClientManager.RetClient();
-                var uri = new Uri(ApiUrl + $"Symfa/PlateInquery?plate={EncodeQueryValue(plateNo)}&vin={EncodeQueryValue(vin)}");
+                var uri = new Uri(ApiUrl + $"Symfa/InquiryByPlateVin?plate={EncodeQueryValue(plateNo)}&vin={EncodeQueryValue(vin)}&fromCache={fromCahce}");
                 var response = await client.GetAsync(uri);
                 if (response.IsSuccessStatusCode)
                 {

@@ -44,7 +44,7 @@ namespace Elrarel.ProxyServices.Services
                 if (!SystemSettings.Sms_UseProxy)
                     return await SmsService.SendSaveMessageAsync(sms);
 
-                var apiURL = ElrarelUrl + "/Sms/API/Panel/SendSaveMessage";
+                var apiURL = ElrarelUrl + "/Sms/API/Panel/SendSaveSms";
                 var content = JsonConvert.SerializeObject(sms);
                 var requestContent = new StringContent(content, Encoding.UTF8, "application/json");
                 var client = ElrarelDomainProxyHttpClientManager.RetClient();

@@ -1,5 +1,3 @@
-using Elrarel.Share.Model.ServiceBase;
-
 namespace Elrarel.Web.Controllers.Model
 {
     public class MagfaMessagesModel

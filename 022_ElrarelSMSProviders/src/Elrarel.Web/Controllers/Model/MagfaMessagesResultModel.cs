@@ -1,4 +1,3 @@
-using Elrarel.Share.Model.ServiceBase;
 using System.Collections.Generic;
 
 namespace Elrarel.Web.Controllers.Model

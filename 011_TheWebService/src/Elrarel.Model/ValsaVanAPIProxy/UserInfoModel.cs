@@ -1,0 +1,20 @@
+namespace Elrarel.ValsaVanAPIProxy.Models
+{
+    /// <summary>
+    /// اطلاعات کاربر تهران من بر اساس نام کاربری (api/v1/User)؛ همان فیلدهای ApiPersonViewModel
+    /// </summary>
+    public class UserInfoModel
+    {
+        public int type { get; set; }
+        public string username { get; set; }
+        public string nationalCode { get; set; }
+        public string firstName { get; set; }
+        public string lastName { get; set; }
+        public string name { get; set; }
+        public string mobile { get; set; }
+        public string shCode { get; set; }
+        public string fatherName { get; set; }
+        public string regNo { get; set; }
+        public string birthDate { get; set; }
+    }
+}

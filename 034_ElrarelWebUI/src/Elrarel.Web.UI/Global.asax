@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="Elrarel.Web.UI.Global" Language="C#" %>
