@@ -143,6 +143,15 @@ namespace Elrarel.Web.DAL
         public virtual DbSet<vwCompanyLicensing> vwCompanyLicensing { get; set; }
         public virtual DbSet<vwCompanyLicensingEvents> vwCompanyLicensingEvents { get; set; }
         public virtual DbSet<vwCompanyVehiclesAccessIds> vwCompanyVehiclesAccessIds { get; set; }
+        public virtual DbSet<vwDashReportCountVehicleVouchersInDate> vwDashReportCountVehicleVouchersInDate { get; set; }
+        public virtual DbSet<vwDashReportCountVehicleVouchersInMonth> vwDashReportCountVehicleVouchersInMonth { get; set; }
+        public virtual DbSet<vwDashReportCountVehicleVouchersInYear> vwDashReportCountVehicleVouchersInYear { get; set; }
+        public virtual DbSet<vwDashReportCountVouchersInDate> vwDashReportCountVouchersInDate { get; set; }
+        public virtual DbSet<vwDashReportCountVouchersInMonth> vwDashReportCountVouchersInMonth { get; set; }
+        public virtual DbSet<vwDashReportOfficeActivityInDate> vwDashReportOfficeActivityInDate { get; set; }
+        public virtual DbSet<vwIncome> vwIncome { get; set; }
+        public virtual DbSet<vwTrafficLicenseCountByProductTypes> vwTrafficLicenseCountByProductTypes { get; set; }
+        public virtual DbSet<vwTrafficLicenseCountByProductTypesAndUsers> vwTrafficLicenseCountByProductTypesAndUsers { get; set; }
         public virtual DbSet<vwDeActiveVehicles> vwDeActiveVehicles { get; set; }
         public virtual DbSet<vwDriverLicensing> vwDriverLicensing { get; set; }
         public virtual DbSet<vwDriverLicensingList> vwDriverLicensingList { get; set; }
@@ -309,6 +318,15 @@ namespace Elrarel.Web.DAL
             modelBuilder.Entity<vwCompanyLicensing>().HasKey(e => e.CompanyLicensingId);
             modelBuilder.Entity<vwCompanyLicensingEvents>().HasKey(e => e.EventId);
             modelBuilder.Entity<vwCompanyVehiclesAccessIds>().HasKey(e => new { e.CompanyId, e.VehicleId });
+            modelBuilder.Entity<vwDashReportCountVehicleVouchersInDate>().HasKey(e => e.VoucherDate);
+            modelBuilder.Entity<vwDashReportCountVehicleVouchersInMonth>().HasKey(e => new { e.RegYear, e.RegMonth });
+            modelBuilder.Entity<vwDashReportCountVehicleVouchersInYear>().HasKey(e => e.RegYear);
+            modelBuilder.Entity<vwDashReportCountVouchersInDate>().HasKey(e => e.VoucherDate);
+            modelBuilder.Entity<vwDashReportCountVouchersInMonth>().HasKey(e => new { e.RegYear, e.RegMonth });
+            modelBuilder.Entity<vwDashReportOfficeActivityInDate>().HasKey(e => new { e.RequestedBy_OfficeUsername, e.ElrarelCreateDate });
+            modelBuilder.Entity<vwIncome>().HasKey(e => e.Date);
+            modelBuilder.Entity<vwTrafficLicenseCountByProductTypes>().HasKey(e => e.RowNum);
+            modelBuilder.Entity<vwTrafficLicenseCountByProductTypesAndUsers>().HasKey(e => e.RowNum);
             modelBuilder.Entity<vwDeActiveVehicles>().HasKey(e => e.DeActiveVehicleId);
             modelBuilder.Entity<vwDriverLicensing>().HasKey(e => e.DriverLicenseId);
             modelBuilder.Entity<vwDriverLicensingList>().HasKey(e => e.DriverLicenseId);

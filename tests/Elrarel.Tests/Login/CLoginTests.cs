@@ -1,0 +1,99 @@
+using System;
+using System.Configuration;
+using System.IdentityModel.Tokens.Jwt;
+using System.IO;
+using System.Net.Http;
+using System.Security.Principal;
+using System.Text;
+using System.Threading;
+using System.Web;
+using System.Web.SessionState;
+using Elrarel.Tests.Share;
+using Elrarel.Web.Controllers.CControllers;
+using Elrarel.Web.Share;
+using Elrarel.Web.Share.Attributes;
+using Elrarel.Web.Share.Security;
+using Microsoft.IdentityModel.Tokens;
+using Xunit;
+
+namespace Elrarel.Tests.Login
+{
+    [Collection(HttpContextCollection.Name)]
+    public class CLoginTests : IDisposable
+    {
+        private readonly IPrincipal _principal = Thread.CurrentPrincipal;
+
+        public CLoginTests() => HttpContextCollection.RestoreAppConfig();
+
+        public void Dispose()
+        {
+            HttpContext.Current = null;
+            Thread.CurrentPrincipal = _principal;
+            HttpContextCollection.RestoreAppConfig();
+        }
+
+        private static void NewSession()
+        {
+            var context = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new StringWriter()));
+            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("s", new SessionStateItemCollection(),
+                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            HttpContext.Current = context;
+        }
+
+        [Fact]
+        public void TicketIsAJwtThatStartupValidatesAndCurrentUserReads()
+        {
+            var user = new UserInfo
+            {
+                UserId = 15, UserName = "0012345678", SecurityGroupId = 7, PersonalityGroupId = 1, OfficeUsername = "office1",
+                NationalCode = "0012345678", BirthDate = "1360/01/02", CellPhone = "09120000000"
+            };
+            var ticket = CLogin.createTicket(user);
+
+            // The parameters 034 Startup.cs gives ElrarelJwtCustomJwtSecurityTokenHandler (whose Tokens check needs the database).
+            var parameters = new TokenValidationParameters
+            {
+                ValidateIssuer = true, ValidateAudience = true, ValidateIssuerSigningKey = true,
+                ValidIssuer = ConfigurationManager.AppSettings["ValidIssuer"],
+                ValidAudience = ConfigurationManager.AppSettings["ValidAudience"],
+                IssuerSigningKey = new SymmetricSecurityKey(Encoding.UTF8.GetBytes(ConfigurationManager.AppSettings["AudienceSecret"])),
+                ValidateLifetime = true, ValidateTokenReplay = true, ClockSkew = TimeSpan.Zero
+            };
+            var principal = new JwtSecurityTokenHandler().ValidateToken(ticket.Token, parameters, out var token);
+            Assert.Equal(TimeSpan.FromMinutes(CLogin.TokenLifetimeMinutes), token.ValidTo - token.ValidFrom);
+            Assert.Equal(token.ValidTo.ToLocalTime(), ticket.expires);
+
+            Thread.CurrentPrincipal = principal;
+            var current = CurrentUser.CurrentUserInfo;
+            Assert.True(principal.IsInRole("7"));
+            Assert.Equal(new object[] { 15, "0012345678", 7, 1, "office1", null, "0012345678", "1360/01/02", "09120000000" },
+                new object[] { current.UserId, current.UserName, current.SecurityGroupId, current.PersonalityGroupId, current.OfficeUsername,
+                    current.NationalId, current.NationalCode, current.BirthDate, current.CellPhone });
+        }
+
+        [Fact]
+        public void LoginWithoutTheSessionsCaptchaIsRefusedBeforeTheDatabase()
+        {
+            NewSession();
+            SessionManager.Captcha = "12345";
+            var result = CLogin.LoginC(null, "0012345678", "secret", new HttpRequestMessage(), "JWT").Result;
+
+            Assert.False(result.IsSuccessful);
+            Assert.Equal(CaptchaNeededAttribute.WrongCaptchaMessage, result.Message);
+        }
+
+        [Fact]
+        public void LoginPastTheAllowedAttemptsIsRefusedBeforeTheDatabase()
+        {
+            NewSession();
+            SessionManager.Captcha = "12345";
+            for (var i = 0; i < 5; i++)
+                CLogin.LoginC("54321", "0012345678", "secret", new HttpRequestMessage(), "JWT").Wait();
+
+            var result = CLogin.Login("0012345678", "secret", new HttpRequestMessage(), "JWT").Result;
+            Assert.False(result.IsSuccessful);
+            Assert.Equal(AttemptManager.IsAllow("Login").Message, result.Message);
+            Assert.False(result.UnhandledError);
+        }
+    }
+}
