@@ -1,6 +1,6 @@
 namespace Quatelio.Core
 {
-    public interface IStringExpression
+    public interface IStringExpression : System.Collections.Generic.IEnumerable<IStringExpression>
     {
         string Expression { get; }
         string SimplifiedExpression { get; }

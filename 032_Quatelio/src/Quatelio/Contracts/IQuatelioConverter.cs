@@ -1,0 +1,7 @@
+namespace Quatelio.Core
+{
+    public interface IQuatelioConverter
+    {
+        object Convert(object value);
+    }
+}

@@ -1,0 +1,8 @@
+namespace Quatelio.Core
+{
+    public interface ISpecification
+    {
+        string FieldName { get; }
+        string RelationDisplayFields { get; }
+    }
+}
