@@ -105,7 +105,10 @@ namespace ValsaVanApi
         private object Answer(string method, Uri url, string body, out int status)
         {
             string path = url.AbsolutePath.TrimEnd('/').ToLowerInvariant();
-            var query = System.Web.HttpUtility.ParseQueryString(url.Query);
+            var query = url.Query.TrimStart('?').Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(p => p.Split(new[] { '=' }, 2))
+                .GroupBy(p => Uri.UnescapeDataString(p[0]), StringComparer.OrdinalIgnoreCase)
+                .ToDictionary(g => g.Key, g => g.Last().Length > 1 ? Uri.UnescapeDataString(g.Last()[1].Replace('+', ' ')) : "", StringComparer.OrdinalIgnoreCase);
             JObject json = method == "POST" && body.Trim().StartsWith("{") ? JObject.Parse(body) : new JObject();
             status = 200;
             switch (method + " " + path)
@@ -139,12 +142,12 @@ namespace ValsaVanApi
                 }
                 case "GET /api/v1/user":
                 {
-                    var applicant = applicants.FirstOrDefault(p => string.Equals(p.Username, query["username"], StringComparison.OrdinalIgnoreCase));
+                    var applicant = applicants.FirstOrDefault(p => string.Equals(p.Username, Value(query, "username"), StringComparison.OrdinalIgnoreCase));
                     return applicant == null ? Fail(404, "کاربر یافت نشد", out status) : Person(applicant);
                 }
                 case "GET /api/v1/user/mobilenumber":
                 {
-                    var found = applicants.Where(p => p.Mobile == Mobile(query["MobileNumber"])).ToList();
+                    var found = applicants.Where(p => p.Mobile == Mobile(Value(query, "MobileNumber"))).ToList();
                     if (found.Count == 0)
                         return Fail(682, "کاربری با این شماره موبایل یافت نشد", out status);
                     if (found.Count > 1)
@@ -171,9 +174,9 @@ namespace ValsaVanApi
                 }
                 case "GET /api/v1/debtinquiry/plate":
                 {
-                    if (!long.TryParse(query["Plate"], out long plate) || plate < 100000000 || plate > 999999999)
+                    if (!long.TryParse(Value(query, "Plate"), out long plate) || plate < 100000000 || plate > 999999999)
                         return Fail(400, "پلاک معتبر نیست", out status);
-                    return new { plate, productId = query["ProductId"], totalDebt = 0, debts = new object[0] };
+                    return new { plate, productId = Value(query, "ProductId"), totalDebt = 0, debts = new object[0] };
                 }
             }
             if (method == "GET" && path.StartsWith("/api/v1/cartoll/is-certificate/"))
@@ -223,6 +226,11 @@ namespace ValsaVanApi
             applicant.SmsSentAt = DateTime.Now;
             Outbox.Enqueue(new KeyValuePair<string, string>(applicant.Mobile, applicant.SmsCode));
             Console.WriteLine("SMS to " + applicant.Mobile + ": code " + applicant.SmsCode);
+        }
+
+        private static string Value(Dictionary<string, string> query, string name)
+        {
+            return query.TryGetValue(name, out string value) ? value : null;
         }
 
         private Applicant Find(string applicantId)
