@@ -72,7 +72,7 @@ namespace Elrarel.Payment.Services
                     return await RalmeraPaymentService.PaymentAsync(currentTransaction.TransactionId, paymentParam.Amount, isTest: false, clientIp: paymentParam.IP);
 
                 case Elrarel.Web.Share.Enums.CustomizeEnums.Drasadex:
-                    return await DrasadexPaymentService.PaymentAsync(currentTransaction.TransactionId, paymentParam.Amount, isTest: false, clientIp: paymentParam.IP);
+                    return await DrasadexPaymentService.PaymentAsync(currentTransaction.TransactionId, paymentParam.Amount, payByWeb: false, posIP: paymentParam.IP);
 
                 default:
                     return ServiceResult.GetUnSuccessful("این سرویس برای شهر جاری تعریف نشده است");

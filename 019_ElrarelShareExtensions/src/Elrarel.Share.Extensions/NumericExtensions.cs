@@ -27,6 +27,14 @@ namespace Elrarel.Share.Extensions
         return param.Value;
     }
 
+    /// <summary>A mobile number kept as a number (9xxxxxxxxx) written as the users' string form, 09xxxxxxxxx.</summary>
+    public static string ToStrMobileNumber(this long? param)
+    {
+      if (!param.HasValue)
+        return null;
+      return "0" + param.Value.ToString();
+    }
+
     public static string ToSplilitString(this long[] array)
     {
       return string.Join<long>(",", array.ToArray<long>());

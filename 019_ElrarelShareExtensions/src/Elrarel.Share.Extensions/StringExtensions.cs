@@ -57,6 +57,13 @@ namespace Elrarel.Share.Extensions
             return param.Substring(param.Length - length);
         }
 
+        public static string Left(this string param, int length)
+        {
+            if (param == null || param.Length <= length)
+                return param;
+            return param.Substring(0, length);
+        }
+
         public static string AddMessageLine(this string param, string line)
         {
             return param + Environment.NewLine + line;
@@ -119,6 +126,36 @@ namespace Elrarel.Share.Extensions
             var remainder = sum % 11;
             var check = nationalCode[9] - '0';
             return remainder < 2 ? check == remainder : check == 11 - remainder;
+        }
+
+        /// <summary>Checks an 11-digit national id of a legal person (شناسه ملی) by its check digit.</summary>
+        public static bool ValidateNationalId(this string nationalId)
+        {
+            nationalId = nationalId?.ToEnglishNumbers();
+            if (nationalId == null || nationalId.Length != 11 || !nationalId.All(char.IsDigit))
+                return false;
+            if (nationalId.Substring(3, 6) == "000000")
+                return false;
+            int[] coefficients = { 29, 27, 23, 19, 17, 29, 27, 23, 19, 17 };
+            var decimalDigit = (nationalId[9] - '0') + 2;
+            var sum = 0;
+            for (var i = 0; i < 10; i++)
+                sum += ((nationalId[i] - '0') + decimalDigit) * coefficients[i];
+            var remainder = sum % 11;
+            if (remainder == 10)
+                remainder = 0;
+            return nationalId[10] - '0' == remainder;
+        }
+
+        /// <summary>Checks an Iranian mobile number: 09xxxxxxxxx, or the same without its leading 0.</summary>
+        public static bool ValidateMobileNumber(this string mobileNumber)
+        {
+            mobileNumber = mobileNumber?.ToEnglishNumbers();
+            if (mobileNumber == null || !mobileNumber.All(char.IsDigit))
+                return false;
+            if (mobileNumber.Length == 11 && mobileNumber[0] == '0')
+                mobileNumber = mobileNumber.Substring(1);
+            return mobileNumber.Length == 10 && mobileNumber[0] == '9';
         }
 
         private static readonly string[] Ones = { "صفر", "یک", "دو", "سه", "چهار", "پنج", "شش", "هفت", "هشت", "نه", "ده", "یازده", "دوازده", "سیزده", "چهارده", "پانزده", "شانزده", "هفده", "هجده", "نوزده" };

@@ -1,7 +1,7 @@
 using Elrarel.Share;
 using Elrarel.Utcms.CartableServices.Services;
 using Elrarel.Web.Share.Attributes;
-using Elrarel.Web.Share.SystemSettings;
+using static Elrarel.Web.Share.SystemSettings;
 using System.Threading.Tasks;
 using System.Web.Http;
 

@@ -47,7 +47,7 @@ namespace Elrarel.Utcms.Services
                     res = await client.GetRequestLicenseListAsync(
                    SystemSettings.UTCMS_UserName,
                         SystemSettings.UTCMS_Password,
-                        pageNo: 0, pageSize: 300, fromDate: null, toDate: null, rqsFleetOwnershipType: null, rqsCarUsage: null, rqsTrackingCode: decimalTrackingCode);
+                        startIndex: 0, pageSize: 300, startDate: null, endDate: null, status: null, type: null, trackingCode: decimalTrackingCode);
 
                 }
                 else if (fromDate != null)
@@ -55,7 +55,7 @@ namespace Elrarel.Utcms.Services
                     res = await client.GetRequestLicenseListAsync(
                     SystemSettings.UTCMS_UserName,
                         SystemSettings.UTCMS_Password,
-                        pageNo: 0, pageSize: 300, fromDate: fromDate.Value, toDate: toDate.Value, rqsFleetOwnershipType: null, rqsCarUsage: null, rqsTrackingCode: null);
+                        startIndex: 0, pageSize: 300, startDate: fromDate.Value, endDate: toDate.Value, status: null, type: null, trackingCode: null);
                 }
 
                 if (res.ObjList == null || res.ObjList.Count == 0)

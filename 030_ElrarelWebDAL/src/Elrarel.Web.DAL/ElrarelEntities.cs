@@ -45,6 +45,7 @@ namespace Elrarel.Web.DAL
         public virtual DbSet<DevelopTypes> DevelopTypes { get; set; }
         public virtual DbSet<DriverLicensing> DriverLicensing { get; set; }
         public virtual DbSet<DriverLicensingFleetTypes> DriverLicensingFleetTypes { get; set; }
+        public virtual DbSet<DriverLicensingRequestFleetTypes> DriverLicensingRequestFleetTypes { get; set; }
         public virtual DbSet<DriverRequestLicense> DriverRequestLicense { get; set; }
         public virtual DbSet<Drivers> Drivers { get; set; }
         public virtual DbSet<DrivingLicenseValidationPeriods> DrivingLicenseValidationPeriods { get; set; }
@@ -79,6 +80,7 @@ namespace Elrarel.Web.DAL
         public virtual DbSet<OverloadPassways> OverloadPassways { get; set; }
         public virtual DbSet<OverLoads> OverLoads { get; set; }
         public virtual DbSet<PhysicalConditions> PhysicalConditions { get; set; }
+        public virtual DbSet<PosTransactions> PosTransactions { get; set; }
         public virtual DbSet<Products> Products { get; set; }
         public virtual DbSet<ProductsPeriods> ProductsPeriods { get; set; }
         public virtual DbSet<ProductTypes> ProductTypes { get; set; }
@@ -155,6 +157,7 @@ namespace Elrarel.Web.DAL
         public virtual DbSet<vwDeActiveVehicles> vwDeActiveVehicles { get; set; }
         public virtual DbSet<vwDriverLicensing> vwDriverLicensing { get; set; }
         public virtual DbSet<vwDriverLicensingList> vwDriverLicensingList { get; set; }
+        public virtual DbSet<vwDriverLicensingWithConstTables> vwDriverLicensingWithConstTables { get; set; }
         public virtual DbSet<vwDriverLicensingWithVehiclesCount> vwDriverLicensingWithVehiclesCount { get; set; }
         public virtual DbSet<vwDriverVehiclesAccessIds> vwDriverVehiclesAccessIds { get; set; }
         public virtual DbSet<vwElrarelWhiteList> vwElrarelWhiteList { get; set; }
@@ -330,6 +333,7 @@ namespace Elrarel.Web.DAL
             modelBuilder.Entity<vwDeActiveVehicles>().HasKey(e => e.DeActiveVehicleId);
             modelBuilder.Entity<vwDriverLicensing>().HasKey(e => e.DriverLicenseId);
             modelBuilder.Entity<vwDriverLicensingList>().HasKey(e => e.DriverLicenseId);
+            modelBuilder.Entity<vwDriverLicensingWithConstTables>().HasKey(e => e.DriverLicenseId);
             modelBuilder.Entity<vwDriverLicensingWithVehiclesCount>().HasKey(e => e.DriverLicenseId);
             modelBuilder.Entity<vwDriverVehiclesAccessIds>().HasKey(e => new { e.DriverId, e.VehicleId });
             modelBuilder.Entity<vwElrarelWhiteList>().HasKey(e => e.WhiteListId);

@@ -28,6 +28,11 @@ namespace Elrarel.Monitoring
             Log(data, "Delete", userName, devDesc);
         }
 
+        public static void SaveLog(this object data, ActionTypes actionType, string userName = null)
+        {
+            Log(data, actionType.ToString(), userName, null);
+        }
+
         public static void ServiceLog(this object data, long fnId, string devDesc, int? devCode = 0, int? errorCategoryId = 0, long jobId = 0)
         {
             Log(data, "Service", null, devDesc, fnId, jobId, devCode, errorCategoryId);

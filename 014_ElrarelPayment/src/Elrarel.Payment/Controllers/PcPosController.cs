@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using System.Web.Http;
-using Elrarel.Away.DbContextScope.Framework;
 using Elrarel.Models.Payment;
 using Elrarel.Payment.Services;
 using Elrarel.Share;

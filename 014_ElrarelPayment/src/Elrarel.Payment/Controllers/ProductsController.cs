@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Web.Http;
-using Elrarel.Away.DbContextScope.Framework;
 using Elrarel.Payment.Services;
 using Elrarel.Web.Share.Attributes;
 using PA.Framework;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Web.Http;
-using Elrarel.Away.DbContextScope.Framework;
 using Elrarel.Models.Payment;
 using Elrarel.Payment.Services;
 using Elrarel.Share;

@@ -1,7 +1,6 @@
 using Elrarel.Models.ServiceManager;
 using Elrarel.Share;
 using Elrarel.Share.Extensions;
-using Elrarel.Utcms.AppQueues;
 using Elrarel.Utcms.ManageRequestService;
 using Elrarel.Utcms.Services;
 using Elrarel.Web.DAL;

@@ -16,20 +16,20 @@ namespace Elrarel.Utcms.Services
         {
             try
             {
-                DbElrarelEntities db = DbInstance;
+                ElrarelEntities db = DbInstance;
 
                 decimal trackingCode = Convert.ToDecimal(param.TrackingCode);
 
                 LMS_RequestLicenseResult serviceResult = await LmsManager.client.GetRequestLicenseListAsync(
-                    userName: SystemSettings.UTCMS_UserName,
+                    username: SystemSettings.UTCMS_UserName,
                     password: SystemSettings.UTCMS_Password,
-                    startPageId: 0,
-                    endPageId: 300,
-                    fromCreationDate: null,
-                    toCreationDate: null,
-                    inquiryStatus: null,
-                    active: null,
-                    rqsTrackingCode: trackingCode).ConfigureAwait(false);
+                    startIndex: 0,
+                    pageSize: 300,
+                    startDate: null,
+                    endDate: null,
+                    status: null,
+                    type: null,
+                    trackingCode: trackingCode).ConfigureAwait(false);
 
                 if (serviceResult.ObjList == null || serviceResult.ObjList.Count == 0)
                     return ServiceResult.GetUnSuccessful("درخواستی با این کد پیگیری یافت نشد");

@@ -1,11 +1,10 @@
 using Elrarel.Share;
 using Elrarel.Share.Extensions;
-using Elrarel.Share.Models;
 using Elrarel.Utcms.ManageRequestService;
+using Elrarel.Utcms.Enums;
 using Elrarel.Utcms.Models;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share;
-using Elrarel.Web.Share.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;

@@ -1,7 +1,5 @@
-using Elrarel.Prj.Utility;
 using Elrarel.Utcms.ManageRequestService;
 using Elrarel.Utcms.Models;
-using Elrarel.Utcms.ProxyService;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.ExtensionMethods;
@@ -164,6 +162,20 @@ namespace Elrarel.Utcms.Services
             return ret.ProvinceName + " - " + ret.CityName;
         }
 
+
+        /// <summary>
+        /// وضعیت درخواست / پروانه در UTCMS (LicenseInquiryResult.RequestStatus / LicenseStatus), the codes RetUtmsLicenseStatus titles
+        /// </summary>
+        public enum UtcmsLicenseStatusEnum
+        {
+            Dislike = 1,
+            Accepted = 3,
+            Rejected = 4,
+            Active = 5,
+            Expired = 7,
+            Invalid = 8,
+            WaitingToInquiry = 9
+        }
 
         public static string RetUtmsLicenseStatus(int i)
         {

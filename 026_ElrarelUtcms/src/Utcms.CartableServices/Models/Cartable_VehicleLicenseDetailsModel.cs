@@ -173,7 +173,7 @@ namespace Elrarel.Utcms.CartableServices.Models
         public object PinBlackListId { get; set; }
     }
 
-    public class Cartable_VehicleDriversResponseModel : Cartable_UtcmsResponseModel
+    public class Cartable_VehicleDriversResponseModel : Elrarel.Models.UTCMS.Cartable.UtcmsResponseModel
     {
         public List<Cartable_VehicleDriversDetailsModel> ObjList { get; set; }
     }
@@ -190,7 +190,7 @@ namespace Elrarel.Utcms.CartableServices.Models
         public DateTime? ModifyDate { get; set; }
     }
 
-    public class Cartable_VehicleLicenseRequestResponseModel : Cartable_UtcmsResponseModel
+    public class Cartable_VehicleLicenseRequestResponseModel : Elrarel.Models.UTCMS.Cartable.UtcmsResponseModel
     {
         public Cartable_VehicleLicenseFullDetailsModel Obj { get; set; }
         public List<Cartable_VehicleDriversDetailsModel> ObjList { get; set; }
@@ -397,7 +397,7 @@ namespace Elrarel.Utcms.CartableServices.Models
         public object PinBlackListId { get; set; }
     }
 
-    public class Cartable_SymfaInsuranceResponseModel : Cartable_UtcmsResponseModel
+    public class Cartable_SymfaInsuranceResponseModel : Elrarel.Models.UTCMS.Cartable.UtcmsResponseModel
     {
         public Cartable_SymfaInsuranceDetailsModels Obj { get; set; }
     }
@@ -410,7 +410,7 @@ namespace Elrarel.Utcms.CartableServices.Models
         public object InsuranceFullname { get; set; }
     }
 
-    public class Cartable_VehicleLicenseSipaadStatusResponseModel : Cartable_UtcmsResponseModel
+    public class Cartable_VehicleLicenseSipaadStatusResponseModel : Elrarel.Models.UTCMS.Cartable.UtcmsResponseModel
     {
         public Cartable_VehicleLicenseSipaadStatusDetailsModel Obj { get; set; }
     }

@@ -48,7 +48,7 @@ namespace Elrarel.Utcms.Services
                     else
                     {
                         var validLicIssueDate = DateTime.Today.AddYears(-1);
-                        var validLics = lics.Where(p => p.LicenseDate >= validLicIssueDate && p.BisCancelled > 8 && p.BisCancelled == 0).ToList();
+                        var validLics = lics.Where(p => p.LicenseDate >= validLicIssueDate && false /* was "p.BisCancelled > 8 && p.BisCancelled == 0": DriverLicensing has no BisCancelled, and both tests can never hold at once */).ToList();
                         if (SystemSettings.Customize != CustomizeEnums.Anzali) //در شهر انزلی مجوز های فعال با تمام وضعیت حمل و نقل داخلی با ما رد می شوند
                             if (validLics.Count != 0)
                             {

@@ -7,7 +7,7 @@ using Elrarel.Utcms;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.ExtensionMethods;
-using Elrarel.Web.Share.Security.CurrentUser;
+using Elrarel.Web.Share.Security;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -3,11 +3,12 @@ using Elrarel.Customize.Evnemex.Services;
 using Elrarel.Models.Payment;
 using Elrarel.Payment.WebProviders;
 using Elrarel.Share;
-using Elrarel.Util3.Web;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.Enums;
 using Elrarel.Web.Share.Models;
+using Elrarel.Customize.Zenritor.Services;
+using Elrarel.Share.Extensions.Models;
 using Elrarel.Web.Share.Security;
 using Newtonsoft.Json;
 using System;
@@ -810,7 +811,7 @@ namespace Elrarel.Payment.Services
 
         public static IQueryable DetailsList(int productsTypeId, int year)
         {
-            using (var dbcontext = DbInstance)
+            var dbcontext = DbInstance;
             {
 
                 var strYear = year.ToString();
@@ -861,7 +862,7 @@ namespace Elrarel.Payment.Services
                         break;
                 }
 
-                var lst = dbcontext.ProductTypes.ToList();
+                var lst = res.ToList();
                 lst.Insert(0, new ProductTypes()
                 {
                     ProductTypeId = 0,

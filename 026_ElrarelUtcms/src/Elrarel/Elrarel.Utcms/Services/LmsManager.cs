@@ -1,15 +1,11 @@
-using Elrarel.ProxyServices.PublicProxyService;
 using Elrarel.Share;
-using Elrarel.Share.Caching;
 using Elrarel.Share.Extensions;
 using Elrarel.Utcms.ManageRequestService;
+using Elrarel.Utcms.Enums;
 using Elrarel.Utcms.Models;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.Enums;
-using Elrarel.Web.Share.Services.Emesaph;
-using Elrarel.Web.Share.Services.Parsian;
-using Elrarel.Web.ViewModels;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

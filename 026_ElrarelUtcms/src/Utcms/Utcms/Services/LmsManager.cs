@@ -1,13 +1,12 @@
 using Elrarel.Customize.Fennodex;
-using Elrarel.FileManager.Share;
 using Elrarel.Models.Core;
-using Elrarel.Models.FileManager;
 using Elrarel.Models.SMS;
 using Elrarel.Monitoring;
 using Elrarel.ProxyServices.Services;
 using Elrarel.Share;
 using Elrarel.Share.Extensions;
 using Elrarel.Utcms.ManageRequestService;
+using Elrarel.Utcms.Enums;
 using Elrarel.Utcms.Models;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share;
@@ -39,7 +38,7 @@ namespace Elrarel.Utcms.Services
                 var lic = db.DriverLicensing.FirstOrDefault(p => p.DriverLicenseId == driverLicenseId);
 
                 var state = await PublicServices.InternetPublic_GetDriverLicenseId_ByNationalCodeAsync(lic.NationalCode);
-                if (state.RequestTrackingCode.IsNotNullOrEmptyOrWhiteSpace() && state.RequestTrackingCode != lic.UTCMSTrackingCode)
+                if (!state.RequestTrackingCode.IsNullOrEmptyOrWhiteSpace() && state.RequestTrackingCode != lic.UTCMSTrackingCode)
                 {
                     // عدم تطابق کد پیگری
                     lic.LicenseDate = null;
@@ -182,7 +181,7 @@ namespace Elrarel.Utcms.Services
                         ExtraInfo = null,
                         WithHeader = true,
                         WithRef = true,
-                        SubSystemId = (int)SubSystemType.Driverlicensing
+                        SubSystemId = (int)Web.Share.SubSystems.DriverLicense
                     });
                 }
                 return ServiceResult.GetSuccessful(lic.UTCMSResult + " - تاریخ انقضا : " + state.ExpireDateShamsi);

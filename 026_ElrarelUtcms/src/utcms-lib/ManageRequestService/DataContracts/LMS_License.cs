@@ -65,7 +65,7 @@ namespace Elrarel.Utcms.ManageRequestService
         public string FuelTypeTitle { get; set; }
 
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public int? LicenseId { get; set; }
+        public int LicenseId { get; set; }
 
         [System.Runtime.Serialization.DataMemberAttribute()]
         public byte[] LicenseImage { get; set; }

@@ -35,6 +35,8 @@ namespace Elrarel.Utcms.Models
         public int JobId { get; set; }
         public int LicenseStatusId { get; set; }
         public LicenseInquiryResult UtcmsInquiryResult { get; set; }
+        public System.DateTime? DateFrom { get; set; }
+        public System.DateTime? DateTo { get; set; }
     }
     public class VehicleInfoResultModel
     {

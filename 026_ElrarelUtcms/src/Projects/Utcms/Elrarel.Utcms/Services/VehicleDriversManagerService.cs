@@ -1,5 +1,4 @@
 using Elrarel.Share;
-using Elrarel.Utcms.AppQueues;
 using Elrarel.Utcms.ManageRequestService;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share;

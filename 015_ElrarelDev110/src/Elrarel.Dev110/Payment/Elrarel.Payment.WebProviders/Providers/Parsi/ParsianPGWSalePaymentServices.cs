@@ -177,7 +177,10 @@ namespace Elrarel.Payment.WebProviders.ParsianPGWSalePaymentServices
 		[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
 		System.Threading.Tasks.Task<SalePaymentRequestResponse> Elrarel.Payment.WebProviders.ParsianPGWSalePaymentServices.SaleServiceSoap.SalePaymentRequestAsync(SalePaymentRequestRequest request)
 		{
-			return base.Channel.SalePaymentRequestAsync(request);
+			// Mono's WCF client does not map Task-returning operations (it reads the reply as "<Operation>AsyncResponse"),
+			// so the synchronous operation of the same contract runs on a worker thread.
+			var channel = base.Channel;
+			return System.Threading.Tasks.Task.Run(() => channel.SalePaymentRequest(request));
 		}
 		
 		public System.Threading.Tasks.Task<SalePaymentRequestResponse> SalePaymentRequestAsync(ClientSaleRequestData requestData)
