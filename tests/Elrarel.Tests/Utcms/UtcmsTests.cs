@@ -13,7 +13,7 @@ using Status = Elrarel.Utcms.Services.LmsServices.UtcmsLicenseStatusEnum;
 
 namespace Elrarel.Tests.Utcms
 {
-    /// <summary>UTCMS WCF (127.0.0.1:18091) and the database are not there; the Cartable API is answered by the test on 127.0.0.1:18093.</summary>
+    /// <summary>UTCMS WCF (127.0.0.1:18099) and the database are not there; the Cartable API is answered by the test on 127.0.0.1:18093.</summary>
     public class UtcmsTests
     {
         [Fact]
