@@ -32,6 +32,8 @@ namespace Elrarel.Tests.ProgramStart
         [InlineData("GET", "Map/API/Neshan/DefaultCityLocationToObject", 200, "\"IsSuccessful\":")]
         [InlineData("GET", "DesktopModules/MotorcycleProxy/API/Motorcycle/GetAllMotorcycleUsages", 500, "SqlException")]
         [InlineData("GET", "Sippad/API/SipaadVoucher/GetInquery?fromDate=14020101&toDate=14020102&startRow=1", 200, "\"IsSuccessful\":")]
+        [InlineData("GET", "Vouchers/API/Voucher/Peronalities", 200, "\"IsSuccessful\":true")]
+        [InlineData("GET", "DesktopModules/ElrarelServices/API/Office/VoucherRegions", 200, "\"IsSuccessful\":true")]
         public async Task A_routed_assembly_answers_from_its_controller(string method, string path, int status, string fragment)
         {
             using (var response = await program.Send(new HttpMethod(method), path, program.Token()))

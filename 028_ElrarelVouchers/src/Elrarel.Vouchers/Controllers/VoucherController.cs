@@ -192,7 +192,7 @@ namespace Elrarel.Vouchers.Controllers
         [PaQueryable]
         public async Task<IQueryable> VouchersList([FromUri]string plateNo, [FromUri]int companyId, [FromUri]DateTime? voucherDate)
         {
-            return await VoucherService.VouchersListAsync(plateNo, companyId, voucherDate);
+            return await VoucherService.VouchersListAsync(plateNo, companyId, voucherDate, null);
         }
 
         [HttpGet]
@@ -206,7 +206,7 @@ namespace Elrarel.Vouchers.Controllers
         [HttpGet]
         public async Task<object> GetByInformationId(int voucherInformationId)
         {
-            return VoucherService.GetByInformationId(voucherInformationId);
+            return await VoucherService.GetByInformationId(voucherInformationId);
         }
 
         

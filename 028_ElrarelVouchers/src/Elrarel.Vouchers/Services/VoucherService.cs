@@ -2,7 +2,6 @@ using Elrarel.Customize.Fennodex.Services;
 using Elrarel.Payment.Services;
 using Elrarel.ProxyServices.Services;
 using Elrarel.Share;
-using Elrarel.Share.ActionResults.Kendo;
 using Elrarel.Share.Extensions;
 using Elrarel.Web.DAL;
 using Elrarel.Vouchers.Models;
@@ -16,11 +15,9 @@ using System.Linq;
 using System.Threading.Tasks;
 using PA.Framework;
 using Elrarel.Customize.Fennodex;
-using Elrarel.Monitoring.Models;
 using Elrarel.Models.Payment;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.Enums;
-using Elrarel.Web.Share.Infra;
 using System.Data.Entity.SqlServer;
 
 namespace Elrarel.Vouchers.Services
@@ -204,7 +201,7 @@ namespace Elrarel.Vouchers.Services
 
             var errorMessageViewModelList = voucher.Validate();
 
-            List<ErrorMessageViewModel> validateResultList = new List<ErrorMessageViewModel>();
+            List<ErrorMessageViewModel> validateResultList = errorMessageViewModelList.ToList();
             string errorMessageStr = "";
 
             foreach (var message in errorMessageViewModelList)

@@ -1,0 +1,7 @@
+namespace Elrarel.Vouchers.Models
+{
+    public class PlatesModel
+    {
+        public int Plate { get; set; }
+    }
+}

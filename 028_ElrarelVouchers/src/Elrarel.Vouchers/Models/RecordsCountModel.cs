@@ -1,0 +1,7 @@
+namespace Elrarel.Vouchers.Models
+{
+    public class RecordsCountModel
+    {
+        public int Count { get; set; }
+    }
+}
