@@ -19,8 +19,8 @@ namespace Elrarel.Web.UI
                 Response.Redirect("/login.aspx", false);
             }
             navContent.InnerHtml = System.IO.File.ReadAllText(Server.MapPath("/Menus/Menu.html"));
-            SupportContact.InnerText = Elrarel.Web.Share.SystemSettings.DbSettingItems.SupportContact;
-            this.txtVersion.InnerText = Elrarel.Web.Share.SystemSettings.Customize.ToString();
+            SupportContact.InnerText = global::Elrarel.Web.Share.SystemSettings.DbSettingItems.SupportContact;
+            this.txtVersion.InnerText = global::Elrarel.Web.Share.SystemSettings.Customize.ToString();
         }
 
 

@@ -34,12 +34,78 @@ namespace Elrarel.Tests.ProgramStart
         [InlineData("GET", "Sippad/API/SipaadVoucher/GetInquery?fromDate=14020101&toDate=14020102&startRow=1", 200, "\"IsSuccessful\":")]
         [InlineData("GET", "Vouchers/API/Voucher/Peronalities", 200, "\"IsSuccessful\":true")]
         [InlineData("GET", "DesktopModules/ElrarelServices/API/Office/VoucherRegions", 200, "\"IsSuccessful\":true")]
+        [InlineData("GET", "PcPos/API/Core/GetClientVersion", 200, "\"IsSuccessful\":true")]
+        [InlineData("GET", "Companies/API/Companies/IsCompanyGradAble", 200, "false")]
+        [InlineData("GET", "TrafficLicenses/API/TrafficLicense/CargoTypes", 500, "SqlException")]
         public async Task A_routed_assembly_answers_from_its_controller(string method, string path, int status, string fragment)
         {
             using (var response = await program.Send(new HttpMethod(method), path, program.Token()))
             {
                 var body = await response.Content.ReadAsStringAsync();
                 Assert.True(status == (int)response.StatusCode, (int)response.StatusCode + " " + body);
+                Assert.Contains(fragment, body);
+            }
+        }
+
+        /// <summary>Every ApiController of 029 answers on CoreServices/API/{controller}/{action}: from its own code, or with the
+        /// database error where the action reads the database (none runs here).</summary>
+        [Theory]
+        [InlineData("GET", "App/AppVersion", 200, "\"IsSuccessful\":true")]
+        [InlineData("GET", "ApplicationPages/PagesList", 500, "SqlException")]
+        [InlineData("GET", "Base/FleetTypes", 500, "SqlException")]
+        [InlineData("GET", "Car/CheckIsAllowToAdd", 200, "\"ReadyToAdd\":false")]
+        [InlineData("GET", "Carry/GetListCarryType", 500, "SqlException")]
+        [InlineData("GET", "CoreHandler/AppParams", 200, "\"AppVersion\"")]
+        [InlineData("GET", "DashReports/GetMonthlyIncome?fromDate=2024-01-01&toDate=2024-02-01", 500, "SqlException")]
+        [InlineData("GET", "Dashboard/GetCurrentDate", 200, "\"14")]
+        [InlineData("GET", "DevRequest/DevelopTypes", 500, "SqlException")]
+        [InlineData("POST", "DocumentsGallery/GetByTypeId", 200, "\"IsSuccessful\":false", "{\"CategoryId\":9}")]
+        [InlineData("GET", "Driver/GetDriverLicensesByNationalCode?nationalCode=1234567890", 200, "null")]
+        [InlineData("GET", "Editor/GetNotification", 500, "SqlException")]
+        [InlineData("GET", "ExitPublicPlate/GetAll?plateNo=1", 500, "SqlException")]
+        [InlineData("GET", "Faqs/FaqListByCat?catId=1", 500, "SqlException")]
+        [InlineData("GET", "FileAPI/GetFile?fileName=/Login.aspx", 200, "<%@ Page")]
+        [InlineData("GET", "FileAttachments/GetByDetailsId?foreignKeyId=1&typeId=1", 500, "SqlException")]
+        [InlineData("GET", "GroupPermissions/GroupPermissionsList", 500, "SqlException")]
+        [InlineData("GET", "Letter/PrintInsuranceLetterByDriverGuid?driverLicenseGUID=x", 200, "\"IsSuccessful\":false")]
+        [InlineData("GET", "Licensing/LicensingList?plateNo=1&licenseStatusId=0&isNewLicense=0", 500, "SqlException")]
+        [InlineData("GET", "LicensingStatucesUserAccess/StatusesList?subSysetmId=1&withAll=true", 500, "SqlException")]
+        [InlineData("GET", "Login/IsAuthenticated", 200, "true")]
+        [InlineData("GET", "MessageTemplates/GetTitleList?subSystemId=1", 500, "SqlException")]
+        [InlineData("GET", "Nationalities/NationalityList", 500, "SqlException")]
+        [InlineData("GET", "Notification/GetNotificationById?notificationId=1", 500, "SqlException")]
+        [InlineData("GET", "Permission/GetListApplicationPage", 500, "SqlException")]
+        [InlineData("GET", "PoliceInquiry/DriverInquiry?nationalCode=0012345678", 500, "SqlException")]
+        [InlineData("GET", "Request/GetList?plaqueValue=1", 200, "null")]
+        [InlineData("GET", "SateCity/GetStateList", 500, "SqlException")]
+        [InlineData("GET", "SecurityGroupUsersPermission/SecurityGroupUsersPermissionList", 500, "SqlException")]
+        [InlineData("GET", "SecurityGroups/SecurityGroupsList", 500, "SqlException")]
+        [InlineData("GET", "SecurityUser/GetList", 200, "null")]
+        [InlineData("GET", "Shared/GetCurrentEnYear", 200, "\"20")]
+        [InlineData("GET", "SwaggerManager/SwaggerGroupsList", 500, "SqlException")]
+        [InlineData("GET", "Tickets/GetTicketSubSystems", 500, "SqlException")]
+        [InlineData("POST", "Token/RequestJwtToken", 200, "\"IsSuccessful\":false", "{\"UserName\":\"x\",\"Password\":\"y\"}")]
+        [InlineData("POST", "TransferLicensePlate/Save", 200, "شماره پلاک نامعتبر است", "{\"FirstVehiclePlateNo\":\"12a\",\"SecondVehiclePlateNo\":\"1\"}")]
+        [InlineData("GET", "TrolleyPersons/TrolleyPersonsList?searchValue=a", 500, "SqlException")]
+        [InlineData("GET", "TrolleyRegions/TrolleyRegionsList", 500, "SqlException")]
+        [InlineData("POST", "UTCMS/RejectedLicensing", 200, "\"IsSuccessful\":false", "{}")]
+        [InlineData("GET", "UserPermissions/UserPermissionsList", 500, "SqlException")]
+        [InlineData("GET", "UsersAccess/NavigateDashboard", 200, "/Default.aspx")]
+        [InlineData("GET", "Users/GetOfficeUsername", 200, "شما به عنوان دفاتر وارد نشده اید")]
+        [InlineData("GET", "VehicleRequestLicenseOwner/GetListByLicenseOwnerId", 500, "SqlException")]
+        [InlineData("GET", "VehicleTracking/GetInQuery?vehicleId=1", 500, "SqlException")]
+        [InlineData("POST", "Verify/SendTrolleyVerifyCode", 500, "SqlException", "{}")]
+        [InlineData("GET", "VersionSettings/GetById?id=1", 500, "SqlException")]
+        [InlineData("GET", "WalletChargeCalc/Calc?fileCode=1&nationalCode=0012345678", 200, "null")]
+        [InlineData("GET", "WhiteList/GetList?plateNo=1&voucherDate=", 500, "SqlException")]
+        [InlineData("POST", "WhiteListExceptions/SaveWhiteExceptionVehicles", 200, "پلاک و وین خودرو را وارد نمایید", "{\"PlaqueNo\":\"1\"}")]
+        [InlineData("GET", "WorkPlace/GetCurrentUserWorkPlaces", 500, "SqlException")]
+        public async Task A_core_services_controller_answers(string method, string path, int status, string fragment, string json = null)
+        {
+            using (var response = await program.Send(new HttpMethod(method), "CoreServices/API/" + path, program.Token(), json))
+            {
+                var body = await response.Content.ReadAsStringAsync();
+                Assert.True(status == (int)response.StatusCode, path + ": " + (int)response.StatusCode + " " + body);
                 Assert.Contains(fragment, body);
             }
         }

@@ -590,7 +590,8 @@ namespace Elrarel.Companies.Services
 
         public async static Task<ServiceResult> LicensePriceByGuidAsync(string companyLicensingGuid)
         {
-            var id = await CompanyIdByGuidAsync(companyLicensingGuid);
+            var g = new Guid(companyLicensingGuid);
+            var id = DbInstance.CompanyLicensing.Where(p => p.CompanyLicensingGUID == g).Select(p => p.CompanyLicensingId).FirstOrDefault();
             return await LicensePriceAsync(id);
         }
 
@@ -605,9 +606,9 @@ namespace Elrarel.Companies.Services
             try
             {
                 ElrarelEntities db = DbInstance;
-                DbSet<Companies> tbl = db.Companies;
+                DbSet<Web.DAL.Companies> tbl = db.Companies;
                 bool isNewRecord = true;
-                Companies selectedCompany = new Companies();
+                Web.DAL.Companies selectedCompany = new Web.DAL.Companies();
                 var managerBirthDateShamsi = Convert.ToInt32(company.ManagerBirthDate.ToShamsiShortDateString().Replace("/", ""));//تاریخ شمسی تولد به صورت پشت سرهم به عدد تبدیل شده - به سرویس پسخوانی مدیرعامل پاس داده می شه
                 var selectedCompanyFromDb = await tbl.FirstOrDefaultAsync(p => p.NationalId == CurrentUser.CurrentUserInfo.NationalId);
                 if (selectedCompanyFromDb != null)
@@ -883,7 +884,7 @@ namespace Elrarel.Companies.Services
                 {
                     if (result == null)
                     {
-                        return ServiceResult.GetSuccessful("Ok", new Companies());
+                        return ServiceResult.GetSuccessful("Ok", new Web.DAL.Companies());
                     }
                     return ServiceResult.GetSuccessful("Ok", result);
                 }

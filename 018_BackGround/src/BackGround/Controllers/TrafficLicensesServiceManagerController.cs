@@ -90,7 +90,7 @@ namespace Elrarel.ServiceManager.Controllers
             }
 
             // Job name should be unique
-            Hangfire.RecurringJob.AddOrUpdate("IssueRegisteredRequestsPeriodic", () => TrafficLicensesServiceManager.IssueRegisteredRequestsAsync(), cronExpression);
+            Hangfire.RecurringJob.AddOrUpdate("IssueRegisteredRequestsPeriodic", () => TrafficLicensesServiceManager.IssueRegisteredRequestsAsync(null), cronExpression);
             return ServiceResult.GetSuccessful(Const.MESSAGE_SUCCESS, "JobName : IssueRegisteredRequestsPeriodic");
         }
     }

@@ -162,8 +162,8 @@ namespace Elrarel.TrafficLicenses.Services
             {
                 return ServiceResult.GetUnSuccessful("دسته ناوگان نامشخص می باشد");
             }
-            string licOwnerUserName = (Security.CurrentUser.CurrentUserInfo.SecurityGroupId == 2 /*securityGroup_Driver*/ || Security.CurrentUser.CurrentUserInfo.SecurityGroupId == 1 /*OfficeDriver*/
-                ? selectedLic.RequestByUser : Security.CurrentUser.CurrentUserInfo.UserName);
+            string licOwnerUserName = (Web.Share.Security.CurrentUser.CurrentUserInfo.SecurityGroupId == 2 /*securityGroup_Driver*/ || Web.Share.Security.CurrentUser.CurrentUserInfo.SecurityGroupId == 1 /*OfficeDriver*/
+                ? selectedLic.RequestByUser : Web.Share.Security.CurrentUser.CurrentUserInfo.UserName);
 
             VoucherGoods selectedCargoType = db.VoucherGoods.AsNoTracking().FirstOrDefault(p => p.VoucherGoodId == param.CargoTypeId);
 
@@ -206,7 +206,7 @@ namespace Elrarel.TrafficLicenses.Services
             }
 
 
-            ServiceResult result = Payment.Services.ProductService.TrafficLicensePrice(selectedLic.CarCategoryId.Value, periodDetails.MapAndClone<Web.Share.Models.PeriodModel>(), param.LicenseKindId);
+            ServiceResult result = Payment.Services.ProductService.TrafficLicensePrice(selectedLic.CarCategoryId.Value, periodDetails.MapAndClone<PeriodModel>(), param.LicenseKindId);
 
             if (!result.IsSuccessful)
             {
@@ -317,13 +317,13 @@ namespace Elrarel.TrafficLicenses.Services
         /// <returns></returns>
         public static async Task<ServiceResult> TrafficLicenseSaveRequestAsync(TrafficLicenseRequestModel param, string currentUser)
         {
-            if (currentUser.IsNullOrEmptyOrWhiteSpace() && Security.CurrentUser.CurrentUserInfo == null)
+            if (currentUser.IsNullOrEmptyOrWhiteSpace() && Web.Share.Security.CurrentUser.CurrentUserInfo == null)
             {
                 return ServiceResult.GetUnSuccessful("کاربر درخواست کننده نامشخص است");
 
             }
-            if (currentUser.IsNullOrEmptyOrWhiteSpace() && Security.CurrentUser.CurrentUserInfo != null)
-                currentUser = (Security.CurrentUser.CurrentUserInfo.OfficeUsername.IsNullOrEmptyOrWhiteSpace() ? Security.CurrentUser.CurrentUserInfo.UserName : Security.CurrentUser.CurrentUserInfo.OfficeUsername);
+            if (currentUser.IsNullOrEmptyOrWhiteSpace() && Web.Share.Security.CurrentUser.CurrentUserInfo != null)
+                currentUser = (Web.Share.Security.CurrentUser.CurrentUserInfo.OfficeUsername.IsNullOrEmptyOrWhiteSpace() ? Web.Share.Security.CurrentUser.CurrentUserInfo.UserName : Web.Share.Security.CurrentUser.CurrentUserInfo.OfficeUsername);
 
             ElrarelEntities db = DbInstance;
 
@@ -389,8 +389,8 @@ namespace Elrarel.TrafficLicenses.Services
             }
             CarCategories selectedCarCategory = db.CarCategories.AsNoTracking().FirstOrDefault(p => p.CarCategoryId == selectedLic.CarCategoryId);
 
-            string licOwnerUserName = (Security.CurrentUser.CurrentUserInfo.SecurityGroupId == 2 /*securityGroup_Driver*/ || Security.CurrentUser.CurrentUserInfo.SecurityGroupId == 1 /*OfficeDriver*/
-                   ? selectedLic.RequestByUser : Security.CurrentUser.CurrentUserInfo.UserName);
+            string licOwnerUserName = (Web.Share.Security.CurrentUser.CurrentUserInfo.SecurityGroupId == 2 /*securityGroup_Driver*/ || Web.Share.Security.CurrentUser.CurrentUserInfo.SecurityGroupId == 1 /*OfficeDriver*/
+                   ? selectedLic.RequestByUser : Web.Share.Security.CurrentUser.CurrentUserInfo.UserName);
 
             var pf = new TrafficLicenseCalcResultModel()
             {
@@ -413,7 +413,7 @@ namespace Elrarel.TrafficLicenses.Services
 
             }
 
-            ServiceResult result = Payment.Services.ProductService.TrafficLicensePrice(selectedLic.CarCategoryId.Value, periodDetails.MapAndClone<Web.Share.Models.PeriodModel>(), param.LicenseKindId);
+            ServiceResult result = Payment.Services.ProductService.TrafficLicensePrice(selectedLic.CarCategoryId.Value, periodDetails.MapAndClone<PeriodModel>(), param.LicenseKindId);
 
             if (!result.IsSuccessful)
             {
@@ -432,7 +432,7 @@ namespace Elrarel.TrafficLicenses.Services
                 PlateNo = selectedLic.PlateNo,
                 RequestDate = DateTime.Now,
                 RequestBy = licOwnerUserName,
-                RequestedBy_OfficeUsername = Security.CurrentUser.CurrentUserInfo.OfficeUsername,
+                RequestedBy_OfficeUsername = Web.Share.Security.CurrentUser.CurrentUserInfo.OfficeUsername,
                 RegYear = System.DateTime.Now.ToShamsiYear(),
                 RegMonth = System.DateTime.Now.ToShamsiMonth(),
                 RegDay = System.DateTime.Now.ToShamsiDay(),
@@ -491,14 +491,14 @@ namespace Elrarel.TrafficLicenses.Services
         /// <returns></returns>
         public async static Task<ServiceResult> TrafficLicensePayRequestAsync(int TrafficLicenseId, string currentUser)
         {
-            if (currentUser.IsNullOrEmptyOrWhiteSpace() && Security.CurrentUser.CurrentUserInfo == null)
+            if (currentUser.IsNullOrEmptyOrWhiteSpace() && Web.Share.Security.CurrentUser.CurrentUserInfo == null)
             {
                 return ServiceResult.GetUnSuccessful("کاربر درخواست کننده نامشخص است");
 
             }
-            if (currentUser.IsNullOrEmptyOrWhiteSpace() && Security.CurrentUser.CurrentUserInfo != null)
+            if (currentUser.IsNullOrEmptyOrWhiteSpace() && Web.Share.Security.CurrentUser.CurrentUserInfo != null)
             {
-                currentUser = (Security.CurrentUser.CurrentUserInfo.OfficeUsername.IsNullOrEmptyOrWhiteSpace() ? Security.CurrentUser.CurrentUserInfo.UserName : Security.CurrentUser.CurrentUserInfo.OfficeUsername);
+                currentUser = (Web.Share.Security.CurrentUser.CurrentUserInfo.OfficeUsername.IsNullOrEmptyOrWhiteSpace() ? Web.Share.Security.CurrentUser.CurrentUserInfo.UserName : Web.Share.Security.CurrentUser.CurrentUserInfo.OfficeUsername);
             }
 
             ElrarelEntities db = DbInstance;
@@ -614,13 +614,13 @@ namespace Elrarel.TrafficLicenses.Services
 
         private static void TrafficLicenseSetEvent(WorkFlowEvents param, string currentUser)
         {
-            if (currentUser.IsNullOrEmptyOrWhiteSpace() && Security.CurrentUser.CurrentUserInfo == null)
+            if (currentUser.IsNullOrEmptyOrWhiteSpace() && Web.Share.Security.CurrentUser.CurrentUserInfo == null)
             {
                 return;
             }
-            if (currentUser.IsNullOrEmptyOrWhiteSpace() && Security.CurrentUser.CurrentUserInfo != null)
+            if (currentUser.IsNullOrEmptyOrWhiteSpace() && Web.Share.Security.CurrentUser.CurrentUserInfo != null)
             {
-                currentUser = (Security.CurrentUser.CurrentUserInfo.OfficeUsername.IsNullOrEmptyOrWhiteSpace() ? Security.CurrentUser.CurrentUserInfo.UserName : Security.CurrentUser.CurrentUserInfo.OfficeUsername);
+                currentUser = (Web.Share.Security.CurrentUser.CurrentUserInfo.OfficeUsername.IsNullOrEmptyOrWhiteSpace() ? Web.Share.Security.CurrentUser.CurrentUserInfo.UserName : Web.Share.Security.CurrentUser.CurrentUserInfo.OfficeUsername);
             }
 
             ElrarelEntities db = DbInstance;
@@ -648,13 +648,13 @@ namespace Elrarel.TrafficLicenses.Services
         }
         public static async Task<ServiceResult> TrafficLicenseWorkFlowActionAsync(int trafficLicenseId, int actionType, string actionDesc, string currentUser)
         {
-            if (currentUser.IsNullOrEmptyOrWhiteSpace() && Security.CurrentUser.CurrentUserInfo == null)
+            if (currentUser.IsNullOrEmptyOrWhiteSpace() && Web.Share.Security.CurrentUser.CurrentUserInfo == null)
             {
                 return ServiceResult.GetUnSuccessful("کاربر درخواست کننده نامشخص است");
 
             }
-            if (currentUser.IsNullOrEmptyOrWhiteSpace() && Security.CurrentUser.CurrentUserInfo != null)
-                currentUser = (Security.CurrentUser.CurrentUserInfo.OfficeUsername.IsNullOrEmptyOrWhiteSpace() ? Security.CurrentUser.CurrentUserInfo.UserName : Security.CurrentUser.CurrentUserInfo.OfficeUsername);
+            if (currentUser.IsNullOrEmptyOrWhiteSpace() && Web.Share.Security.CurrentUser.CurrentUserInfo != null)
+                currentUser = (Web.Share.Security.CurrentUser.CurrentUserInfo.OfficeUsername.IsNullOrEmptyOrWhiteSpace() ? Web.Share.Security.CurrentUser.CurrentUserInfo.UserName : Web.Share.Security.CurrentUser.CurrentUserInfo.OfficeUsername);
 
             WorkFlowActionResultModel actionsResult = null;
 
@@ -955,13 +955,13 @@ namespace Elrarel.TrafficLicenses.Services
 
         public static async Task<ServiceResult> SendSaveSmsAsync(SendSmsModel sms, string currentUser)
         {
-            if (currentUser.IsNullOrEmptyOrWhiteSpace() && Security.CurrentUser.CurrentUserInfo == null)
+            if (currentUser.IsNullOrEmptyOrWhiteSpace() && Web.Share.Security.CurrentUser.CurrentUserInfo == null)
             {
                 return ServiceResult.GetUnSuccessful("کاربر درخواست کننده نامشخص است");
 
             }
-            if (currentUser.IsNullOrEmptyOrWhiteSpace() && Security.CurrentUser.CurrentUserInfo != null)
-                currentUser = (Security.CurrentUser.CurrentUserInfo.OfficeUsername.IsNullOrEmptyOrWhiteSpace() ? Security.CurrentUser.CurrentUserInfo.UserName : Security.CurrentUser.CurrentUserInfo.OfficeUsername);
+            if (currentUser.IsNullOrEmptyOrWhiteSpace() && Web.Share.Security.CurrentUser.CurrentUserInfo != null)
+                currentUser = (Web.Share.Security.CurrentUser.CurrentUserInfo.OfficeUsername.IsNullOrEmptyOrWhiteSpace() ? Web.Share.Security.CurrentUser.CurrentUserInfo.UserName : Web.Share.Security.CurrentUser.CurrentUserInfo.OfficeUsername);
 
             ElrarelEntities db = DbInstance;
             var smsResult = await SmsProxyService.SendSaveSmsAsync(sms);
@@ -1122,7 +1122,7 @@ namespace Elrarel.TrafficLicenses.Services
             {
                 return ServiceResult.GetUnSuccessful("کاربر درخواست کننده نامشخص است ");
             }
-            string currentUser = (Security.CurrentUser.CurrentUserInfo.OfficeUsername.IsNullOrEmptyOrWhiteSpace() ? Security.CurrentUser.CurrentUserInfo.UserName : Security.CurrentUser.CurrentUserInfo.OfficeUsername);
+            string currentUser = (Web.Share.Security.CurrentUser.CurrentUserInfo.OfficeUsername.IsNullOrEmptyOrWhiteSpace() ? Web.Share.Security.CurrentUser.CurrentUserInfo.UserName : Web.Share.Security.CurrentUser.CurrentUserInfo.OfficeUsername);
 
 
             ElrarelEntities db = DbInstance;
@@ -1131,7 +1131,7 @@ namespace Elrarel.TrafficLicenses.Services
             Web.DAL.TrafficLicenses selectedLicense = db.TrafficLicenses.FirstOrDefault(p => p.TrafficLicenseGUID == cguid);
             if (selectedLicense == null) return ServiceResult.GetUnSuccessful("درخواست مجوز تردد یافت نشد");
 
-            switch (Security.CurrentUser.CurrentUserInfo.SecurityGroupId)
+            switch (Web.Share.Security.CurrentUser.CurrentUserInfo.SecurityGroupId)
             {
                 case 6:
                 case 7:

@@ -7,14 +7,11 @@ using System.Web;
 using System.Web.Http;
 using System.Web.Http.ModelBinding;
 using Elrarel.Share;
-using Elrarel.Utcms.Models.CEntities;
 using Elrarel.Utcms.Services;
 using System.Data.Entity;
-using Elrarel.Web.Controllers.CModels;
 using Elrarel.Web.DAL;
 using PA.Framework;
 using Elrarel.Web.Controllers.CControllers;
-using Elrarel.Web.DAL.Enums;
 using Elrarel.Web.Share.Attributes;
 
 namespace Elrarel.Web.Controllers.ApiControllers

@@ -3,7 +3,6 @@ using Elrarel.Share.Extensions;
 using Elrarel.Web.Controllers.Model;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share;
-using Elrarel.Web.Share.EFHelper;
 using Elrarel.Web.Share.Security;
 using System;
 using System.Data.Entity.Core.EntityClient;
@@ -58,7 +57,7 @@ namespace Elrarel.Web.Controllers.ApiControllers
         {
              ElrarelEntities db = new ElrarelEntities();
 
-            Users selectedUser = db.Users.FirstOrDefault(p => p.UserName == param.UserName);
+            DAL.Users selectedUser = db.Users.FirstOrDefault(p => p.UserName == param.UserName);
             if (selectedUser == null)
             {
                 return ServiceResult.GetUnSuccessful("کاربر یافت نشد");

@@ -16,7 +16,7 @@ namespace Elrarel.Web.Controllers.ApiControllers
         [PaQueryable]
         public IQueryable GetList([FromUri] string plaqueValue)
         {
-            return Controllers.CControllers.CRequest.GetList(plaqueValue);
+            return CControllers.CRequest.GetList(plaqueValue);
         }
 
  
@@ -24,13 +24,13 @@ namespace Elrarel.Web.Controllers.ApiControllers
         [PaQueryable]
         public IQueryable GetListBySearch([FromUri] string plaqueValue, [FromUri] string type, [FromUri] string ownerName)
         {
-            return Controllers.CControllers.CRequest.GetListBySearch(plaqueValue, type, ownerName);
+            return CControllers.CRequest.GetListBySearch(plaqueValue, type, ownerName);
         }
 
         [HttpGet]
         public ServiceResult RequestReception([FromUri] int[] selectedRquests, [FromUri] int type, [FromUri] int[] licenseOwnerIds)
         {
-            return Controllers.CControllers.CRequest.RequestReception(selectedRquests, type, licenseOwnerIds);
+            return CControllers.CRequest.RequestReception(selectedRquests, type, licenseOwnerIds);
         }
     }
 

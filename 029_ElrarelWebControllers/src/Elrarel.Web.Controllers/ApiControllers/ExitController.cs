@@ -12,11 +12,11 @@ namespace Elrarel.Web.Controllers.ApiControllers
     [Elrarel.Web.Share.Attributes.ShowInSwagger(true, "Developers")]
     public class ExitPublicPlateController : ApiController
     {
-         private Controllers.CControllers.CExitPublicPlate CExitPublicPlate;
+         private CControllers.CExitPublicPlate CExitPublicPlate;
 
         public ExitPublicPlateController()
         {
-            CExitPublicPlate = new Controllers.CControllers.CExitPublicPlate();
+            CExitPublicPlate = new CControllers.CExitPublicPlate();
         }
 
         [HttpPost]

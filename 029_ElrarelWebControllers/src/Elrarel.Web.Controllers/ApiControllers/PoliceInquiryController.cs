@@ -9,13 +9,13 @@ namespace Elrarel.Web.Controllers.ApiControllers
         [HttpGet]
         public async Task<object> VehicleInquiry([FromUri]int plateNo)
         {
-            var vehicle =await Controllers.CControllers.PoliceInquiryService.VehicleInquiryAsync(plateNo);
+            var vehicle =await CControllers.PoliceInquiryService.VehicleInquiryAsync(plateNo);
             return vehicle;
         }
         [HttpGet]
         public async Task<object> DriverInquiry([FromUri]string nationalCode)
         {
-            var vehicle =await Controllers.CControllers.PoliceInquiryService.DriverInquiryAsync(nationalCode);
+            var vehicle =await CControllers.PoliceInquiryService.DriverInquiryAsync(nationalCode);
             return vehicle;
         }
     }

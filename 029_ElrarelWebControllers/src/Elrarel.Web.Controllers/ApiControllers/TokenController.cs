@@ -1,4 +1,5 @@
 using Elrarel.Vouchers.Models;
+using Elrarel.Web.Controllers.Model;
 using Elrarel.Web.DAL;
 using System.Threading.Tasks;
 using System.Web.Http;
@@ -21,7 +22,7 @@ namespace Elrarel.Web.Controllers.ApiControllers
         [System.ComponentModel.DisplayName("RequestToken")]
         public async Task<object> RequestJwtToken([FromBody] RequestTokenModel context)
         {
-            return   await CLogin.Login(context.UserName, context.Password,Request, "JWT");
+            return   await CControllers.CLogin.Login(context.UserName, context.Password,Request, "JWT");
           
         }
     }

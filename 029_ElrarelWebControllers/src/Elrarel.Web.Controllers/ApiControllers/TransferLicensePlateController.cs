@@ -11,11 +11,11 @@ namespace Elrarel.Web.Controllers.ApiControllers
     [Elrarel.Web.Share.Attributes.ShowInSwagger(true, "Developers")]
     public class TransferLicensePlateController : ApiController
     {
-         private Controllers.CControllers.CTransferLicensePlate CTransfer;
+         private CControllers.CTransferLicensePlate CTransfer;
 
         public TransferLicensePlateController()
         {
-            CTransfer = new Controllers.CControllers.CTransferLicensePlate();
+            CTransfer = new CControllers.CTransferLicensePlate();
         }
 
         [HttpPost]

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Elrarel.Web.DAL;
+using Elrarel.Web.Share;
 using Elrarel.Web.Share.Security;
 using Elrarel.Share;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
+using Elrarel.Share.Extensions;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share;
-using Elrarel.Web.Share.CatalogType;
 using Elrarel.Web.Share.Enums;
 using Elrarel.Web.Share.Security;
 using System;

@@ -1,20 +1,14 @@
 using Elrarel.Models;
 using Elrarel.Web.DAL;
-using Elrarel.Web.Share.Controllers;
 using Elrarel.Share;
 using Elrarel.Web.Controllers.Model;
 using System;
 using System.Linq;
 using System.Data.Entity.Core.Objects;
 using System.Threading.Tasks;
-using Elrarel.Web.Share.CLicensing;
-using Elrarel.Web.Controllers.WebApp;
 using Elrarel.Share.Extensions;
 using Elrarel.Web.Share.Security;
 using System.Data.Entity;
-using Elrarel.Web.Share.CWelfare;
-using Elrarel.Web.Controllers.Model.Welfare;
-using Elrarel.Web.Controllers.CMediaConversion;
 
 namespace Elrarel.Web.Controllers.CControllers
 {

@@ -49,7 +49,7 @@ namespace Elrarel.Web.Controllers.CControllers
                 return ServiceResult.GetUnSuccessful(Const.MESSAGE_UN_SUCCESS);
             }
 
-            new { carry, carryTypeIds }.InsertLog(Security.CurrentUser.CurrentUserInfo.UserName);
+            new { carry, carryTypeIds }.InsertLog(Web.Share.Security.CurrentUser.CurrentUserInfo.UserName);
 
             var saveCarryType = SaveCarryType(newCarry.CarryInformationId, carryTypeIds);
 

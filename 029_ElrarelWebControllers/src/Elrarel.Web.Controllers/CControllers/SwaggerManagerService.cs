@@ -2,7 +2,7 @@ using Elrarel.Share;
 using Elrarel.Share.Extensions;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share;
-using Elrarel.Web.Share.Security.CurrentUser;
+using static Elrarel.Web.Share.Security.CurrentUser;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity.Migrations;

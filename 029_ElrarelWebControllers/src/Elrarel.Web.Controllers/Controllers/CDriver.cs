@@ -7,7 +7,6 @@ using System.Web.Http;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.Security;
-using Elrarel.Utility.NGTable.Helper;
 
 namespace Elrarel.Web.Controllers.CControllers
 {
@@ -39,6 +38,12 @@ namespace Elrarel.Web.Controllers.CControllers
                 })
                 .ToListAsync();
             return result;
+        }
+
+        /// <summary>درخواست های در دست بررسی رانندگان برای خودروهای مالک جاری</summary>
+        public static async Task<object> GetDriverByCurrentVehiclesOwnerAsync(string searchValue)
+        {
+            return await GetListOfDriverByUserName(searchValue);
         }
     }
 }

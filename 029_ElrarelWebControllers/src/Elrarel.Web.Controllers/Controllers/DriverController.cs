@@ -4,14 +4,11 @@ using Elrarel.Security;
 using Elrarel.Share;
 using Elrarel.Share.Extensions;
 using Elrarel.Utility;
-using Elrarel.Web.Business;
-using Elrarel.Web.Business.BusinessObject;
 using Elrarel.Web.Controllers.CControllers;
-using Elrarel.Web.Controllers.Filters;
 using Elrarel.Web.Controllers.Model;
-using Elrarel.Web.Controllers.UModels;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share.Security;
+using Enums = Elrarel.Web.Share.Enums;
 using Newtonsoft.Json;
 using System;
 using System.Data.Entity;
@@ -21,11 +18,6 @@ using System.Web.Http;
 using Elrarel.Web.Share.ExtensionMethods;
 using Elrarel.Monitoring;
 using System.Linq.Expressions;
-using static Elrarel.Utility.EnumUtility;
-using Elrarel.Web.Controllers.Business.BusinessObject;
-using Elrarel.Web.Business.Interfaces;
-using Elrarel.Web.Share.Middleware;
-using Elrarel.Share.Paging;
 
 namespace Elrarel.Web.Controllers.CControllers
 {

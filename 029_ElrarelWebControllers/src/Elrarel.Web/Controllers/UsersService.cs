@@ -25,7 +25,8 @@ using Elrarel.Web.DAL;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.ExtensionMethods;
 using Elrarel.Web.Share.Security;
-using Elrarel.Web.Share.Security.UserInfo;
+using Enums = Elrarel.Web.Share.Enums;
+using static Elrarel.Web.Share.Security.UserInfo;
 using Elrarel.Web.Users.Models;
 using Newtonsoft.Json;
 using PA.Framework;
@@ -981,7 +982,7 @@ namespace Elrarel.Web.Controllers
                         break;
                 }
 
-                var usersEntityMap = userInfo.MapAndClone<Users>();
+                var usersEntityMap = userInfo.MapAndClone<DAL.Users>();
                 var insertResult = db.Users.Add(usersEntityMap);
                 int result = await db.SaveChangesAsync();
 

@@ -3,7 +3,6 @@ using Elrarel.Share.Extensions;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.ExtensionMethods;
-using Elrarel.Web.Share.Model;
 using System.Data.Entity;
 using System.Web;
 

@@ -40,5 +40,11 @@ namespace Elrarel.Web.Controllers
                 return false;
             }
         }
+
+        /// <summary>Saves a picture whose attachment type the caller gives as its picture version number (e.g. 120: the white-list exception letter).</summary>
+        public static bool SaveImages(string base64Image, int imageId, int? pictureVersionNumber)
+        {
+            return pictureVersionNumber.HasValue && SaveImages(base64Image, imageId, pictureVersionNumber.Value);
+        }
     }
 }

@@ -1,5 +1,3 @@
-using Elrarel.Monitoring.ExceptionMngr;
-using Elrarel.Monitoring.LogTracer;
 using Elrarel.Share;
 using Elrarel.Share.Extensions;
 using Elrarel.Utcms.ManageRequestService;
@@ -116,13 +114,13 @@ namespace Elrarel.Web.PcPos.Services
                 var othTC = "";
 
                 string requestedBy_OfficeUsername = "";
-                if (Security.CurrentUser.CurrentUserInfo.SecurityGroupId == (int)UserSecurityGroups.OfficeManager)
+                if (Elrarel.Web.Share.Security.CurrentUser.CurrentUserInfo.SecurityGroupId == (int)UserSecurityGroups.OfficeManager)
                 {
-                    requestedBy_OfficeUsername = Security.CurrentUser.CurrentUserInfo.UserName;
+                    requestedBy_OfficeUsername = Elrarel.Web.Share.Security.CurrentUser.CurrentUserInfo.UserName;
                 }
-                else if (!Security.CurrentUser.CurrentUserInfo.OfficeUsername.IsNullOrEmptyOrWhiteSpace())
+                else if (!Elrarel.Web.Share.Security.CurrentUser.CurrentUserInfo.OfficeUsername.IsNullOrEmptyOrWhiteSpace())
                 {
-                    requestedBy_OfficeUsername = Security.CurrentUser.CurrentUserInfo.OfficeUsername;
+                    requestedBy_OfficeUsername = Elrarel.Web.Share.Security.CurrentUser.CurrentUserInfo.OfficeUsername;
                 }
 
                 var resultUtcmsInquiry = await OthServices.GetLicenseStatusByPlateNoAsync(plateNo);
@@ -191,13 +189,13 @@ namespace Elrarel.Web.PcPos.Services
         }
         public static async Task<ServiceResult> ImportVehiclRequestLicenseFromDbWithUserRegistrationAsync(UserRegistrationModel param)
         {
-            if (Security.CurrentUser.IsAuthenticated && Security.CurrentUser.CurrentUserInfo.SecurityGroupId == (int)UserSecurityGroups.OfficeOperator)
+            if (Elrarel.Web.Share.Security.CurrentUser.IsAuthenticated && Elrarel.Web.Share.Security.CurrentUser.CurrentUserInfo.SecurityGroupId == (int)UserSecurityGroups.OfficeOperator)
             {
-                param.RequestedBy_OfficeUsername = Security.CurrentUser.CurrentUserInfo.OfficeUsername;
+                param.RequestedBy_OfficeUsername = Elrarel.Web.Share.Security.CurrentUser.CurrentUserInfo.OfficeUsername;
             }
-            if (Security.CurrentUser.IsAuthenticated && Security.CurrentUser.CurrentUserInfo.SecurityGroupId == (int)UserSecurityGroups.OfficeManager)
+            if (Elrarel.Web.Share.Security.CurrentUser.IsAuthenticated && Elrarel.Web.Share.Security.CurrentUser.CurrentUserInfo.SecurityGroupId == (int)UserSecurityGroups.OfficeManager)
             {
-                param.RequestedBy_OfficeUsername = Security.CurrentUser.CurrentUserInfo.UserName;
+                param.RequestedBy_OfficeUsername = Elrarel.Web.Share.Security.CurrentUser.CurrentUserInfo.UserName;
             }
 
             if (param.UserName.IsNullOrEmptyOrWhiteSpace())

@@ -12,7 +12,6 @@ using Elrarel.Web.Share.Attributes;
 using FromUriAttribute = System.Web.Http.FromUriAttribute;
 using HttpPostAttribute = System.Web.Http.HttpPostAttribute;
 using RouteAttribute = System.Web.Http.RouteAttribute;
-using RouteNameAttribute = System.Web.Http.RouteNameAttribute;
 
 namespace Elrarel.Web.Swagger.Controllers
 {

@@ -1,4 +1,3 @@
-using Elrarel.Models.ViewModels;
 using Elrarel.MotorcycleProxy.Model;
 using Elrarel.Monitoring;
 using Elrarel.Share;

@@ -1,5 +1,6 @@
 using Elrarel.Monitoring;
 using Elrarel.Share;
+using Elrarel.Web.Share;
 using Elrarel.Vouchers.Models;
 using Elrarel.Vouchers.Services;
 using System;

@@ -3,7 +3,7 @@ using Elrarel.Share;
 using Elrarel.Share.Extensions;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share;
-using Elrarel.Web.Share.ApisInfrastructure.SharedConsts;
+using static Elrarel.Web.Share.ApisInfrastructure.SharedConsts;
 using Elrarel.Web.Share.Attributes;
 using Elrarel.Weighbridge.Models;
 using Elrarel.Weighbridge.Services;

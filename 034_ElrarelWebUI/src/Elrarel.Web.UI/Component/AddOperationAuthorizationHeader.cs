@@ -3,7 +3,6 @@ using System.Web.Http;
 using System.Web.Http.Description;
 using System.Web.Script.Serialization;
 using Swashbuckle.Swagger;
-using Swashbuckle.Swagger.Annotations;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.Attributes;
 

@@ -25,7 +25,7 @@ namespace Elrarel.Web.UI.Component
             if (apiKey.IsNullOrEmptyOrWhiteSpace())
                 return;
 
-            var result = Task.Run(async () => await CControllers.SwaggerManagerService.SwaggerAccessGroupsListByUserGUIDAsync(apiKey)).Result;
+            var result = Task.Run(async () => await global::Elrarel.Web.Controllers.CControllers.SwaggerManagerService.SwaggerAccessGroupsListByUserGUIDAsync(apiKey)).Result;
 
 
             if (!result.IsSuccessful) return;

@@ -1,11 +1,7 @@
-using Elrarel.Customize.BGServices.Services;
 using Elrarel.Customize.Fennodex.Enums;
-using Elrarel.Customize.Fennodex.Helpers;
 using Elrarel.Customize.Fennodex.Services;
-using Elrarel.DbContext;
 using Elrarel.Models.SMS;
 using Elrarel.ValsaVanAPIProxy.Models;
-using Elrarel.Payment.DB;
 using Elrarel.ProxyServices.Services;
 using Elrarel.Share;
 using Elrarel.Share.Extensions;
@@ -20,7 +16,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Elrarel.Monitoring;
-using Elrarel.Web.Share.Payment;
 using Elrarel.Models;
 
 namespace Elrarel.Customize.Fennodex.BGServices.Services

@@ -18,7 +18,7 @@ namespace Elrarel.ServiceManager.Services
         {
             var db = DbInstance;
             var selectedUser = db.Users.FirstOrDefault(p => p.UserId == userId);
-            selectedUser.Password = selectedUser.UserName.HashSHA512();
+            selectedUser.Password = HashingTools.HashSHA512(selectedUser.UserName);
             return db.SaveChanges();
         }
         #endregion

@@ -19,7 +19,7 @@ using Elrarel.Utcms.Services;
 namespace Elrarel.ServiceManager.Services
 {
     using static Elrarel.Monitoring.MonitoringExtensions;
-    using static Elrarel.Web.Controllers.CControllers;
+    using Elrarel.Web.Controllers.CControllers;
     using PublicServices = Elrarel.Utcms.Services.PublicServices;
     using static Elrarel.Customize.Fennodex.Enums.FennodexSmsMessagesEnums;
     using CustomizeFennodex.Models.ModelClasses.DriverLicensingEnums;
@@ -216,8 +216,8 @@ namespace Elrarel.ServiceManager.Services
 
                 if (res.HasLicense && res.LicenseCodeMapper == SystemSettings.UTCMS_CodeMapper)
                 {
-                    if (res.LicenseStatus != LicenseInquiryStatusEnum.LicenceActivated
-                        && res.LicenseStatus != LicenseInquiryStatusEnum.LicenseIntroductionMessage)
+                    if (res.LicenseStatus != (int)LicenseInquiryStatusEnum.LicenceActivated
+                        && res.LicenseStatus != (int)LicenseInquiryStatusEnum.LicenseIntroductionMessage)
                     {
                         var msg = FennodexSmsMessagesEnums.DriverLicensing_RejectedByFinalSystem.GetDisplayName() + " " + FennodexSmsMessagesEnums.RejectAgreementDes.GetDisplayName();
                         await SmsProxyService.SendSaveSmsAsync(new SendSmsModel()
@@ -241,7 +241,7 @@ namespace Elrarel.ServiceManager.Services
                         selectedLic.ServiceJustLog(selectedLic.DriverLicenseId, jobId);
 
                     }
-                    else if ((res.LicenseStatus == LicenseInquiryStatusEnum.LicenceActivated || res.LicenseStatus == LicenseInquiryStatusEnum.LicenseIntroductionMessage)
+                    else if ((res.LicenseStatus == (int)LicenseInquiryStatusEnum.LicenceActivated || res.LicenseStatus == (int)LicenseInquiryStatusEnum.LicenseIntroductionMessage)
                         && res.ExpireDate.HasValue && res.ExpireDate.Value < DateTime.Now.AddDays(30))
                     {
                         var msg = FennodexSmsMessagesEnums.DriverLicenseHasExpiry.GetDisplayName() + " " + FennodexSmsMessagesEnums.RejectAgreementDes.GetDisplayName();

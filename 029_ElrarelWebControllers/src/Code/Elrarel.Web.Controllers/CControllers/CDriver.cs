@@ -1,7 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Microsoft.AspNet.Identity;
-using Microsoft.AspNet.Identity.Owin;
 using System.Net.Http;
 using System.Web.Http;
 using Newtonsoft.Json;
@@ -13,28 +11,17 @@ using System.Data.Entity;
 using Elrarel.Web.DAL;
 using Elrarel.Models;
 using Elrarel.Models.Payment;
-using NewQueryLogger = Elrarel.Monitoring.NewQueryLogger;
-using HelloQueryLogger = Elrarel.Monitoring.HelloQueryLogger;
-using Elrarel.Share.Attributes;
 using Elrarel.Web.Controllers.Model;
 using System.Web;
 using Elrarel.Web.Share;
 using Elrarel.Security;
-using Elrarel.Share.Consts;
 using Elrarel.Share;
-using Elrarel.Share.Classes;
 using Elrarel.Payment.Services;
-using static Elrarel.Share.Consts.EnumNamespace;
 
 
 using Elrarel.Utility;
 using Elrarel.FileManager;
 
-using Elrarel.Utility.Statics;
-using Microsoft.Reporting.WebForms;
-using Elrarel.Web.Share.ViewModels;
-using Microsoft.AspNet.Identity.EntityFramework;
-using ApiModel;
 
 
 namespace Elrarel.Web.Controllers.CControllers

@@ -1,6 +1,5 @@
 using Elrarel.Customize.Ralmera;
 using Elrarel.Customize.Zenritor;
-using Elrarel.FileManager.Interfaces;
 using Elrarel.FileManager.Services;
 using Elrarel.ValsaVanAPIProxy.Models;
 using Elrarel.ProxyServices.Services;
@@ -12,7 +11,6 @@ using Elrarel.Web.DAL;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.ExtensionMethods;
 using Elrarel.Web.Share.Security;
-using Elrarel.Web.Share.SystemObjects;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using PA.Framework;
 using Elrarel.Monitoring;
 using Elrarel.Share;
 using Elrarel.Web.DAL;
-using Elrarel.Web.Helpers;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.Security;
 using System.Linq;

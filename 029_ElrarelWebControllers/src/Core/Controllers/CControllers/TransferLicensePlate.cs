@@ -4,7 +4,11 @@ using Elrarel.Web.Controllers.Model;
 using Elrarel.Web.DAL;
 using PA.Framework;
 using Elrarel.Web.Share.Security;
+using Elrarel.Web.Share.ExtensionMethods;
+using System;
 using System.Collections.Generic;
+using System.Data.Entity;
+using System.Threading.Tasks;
 using System.Linq;
 using System.Web;
 using System.Web.Http;
@@ -101,6 +105,75 @@ namespace Elrarel.Web.Controllers.CControllers
 				return ServiceResult.GetSuccessful("حذف با موفقیت انجام شد");
 			}
 			return ServiceResult.GetUnSuccessful("متاسفانه حذف انجام نشد");
+		}
+
+		/// <summary>
+		/// درخواست انتقال پلاک از خودروی اول به خودروی دوم را با مدارک آن ثبت می کند
+		/// </summary>
+		public async Task<ServiceResult> SaveAsync(TransferPlateModel dataModel)
+		{
+			if (dataModel == null)
+			{
+				return ServiceResult.GetUnSuccessful("خطا در داده های ارسالی");
+			}
+			if (!dataModel.FirstVehiclePlateNo.IsNumeric() || !dataModel.SecondVehiclePlateNo.IsNumeric())
+			{
+				return ServiceResult.GetUnSuccessful("شماره پلاک نامعتبر است");
+			}
+			int fromPlateNo = dataModel.FirstVehiclePlateNo.ToInt32();
+			int toPlateNo = dataModel.SecondVehiclePlateNo.ToInt32();
+			try
+			{
+				var fromVehicle = await db.Vehicles.FirstOrDefaultAsync(x => x.PlateNo == fromPlateNo && x.VIN == dataModel.FirstVehicleVIN && x.IsDeleted != true);
+				if (fromVehicle == null)
+				{
+					return ServiceResult.GetUnSuccessful("خودروی اول یافت نشد");
+				}
+				var toVehicle = await db.Vehicles.FirstOrDefaultAsync(x => x.PlateNo == toPlateNo && x.VIN == dataModel.SecondVehicleVIN && x.IsDeleted != true);
+				if (toVehicle == null)
+				{
+					return ServiceResult.GetUnSuccessful("خودروی دوم یافت نشد");
+				}
+				var request = await db.TransferPlateRequests.FirstOrDefaultAsync(x => x.FromTransferPlateVehiceId == fromVehicle.VehicleId &&
+					x.ToTransferPlateVehiceId == toVehicle.VehicleId && x.RequestState == 1 && x.IsDeleted != true);
+				if (request == null)
+				{
+					var now = DateTime.Now;
+					request = new TransferPlateRequests
+					{
+						TransferPlateRequestGUID = Guid.NewGuid(),
+						FromTransferPlateVehiceId = fromVehicle.VehicleId,
+						ToTransferPlateVehiceId = toVehicle.VehicleId,
+						RequestDate = now,
+						RequestState = 1,
+						RegYear = now.ToShamsiYear(),
+						RegMonth = now.ToShamsiMonth(),
+						RegDay = now.ToShamsiDay(),
+						RequestByUserName = CurrentUser.CurrentUserInfo.UserName,
+						IsDeleted = false
+					};
+					db.TransferPlateRequests.Add(request);
+				}
+				request.LastChangeDate = DateTime.Now;
+				if (await db.SaveChangesAsync() > 0)
+				{
+					// انواع پیوست 121 تا 127 : مدارک درخواست انتقال پلاک
+					ImageUtilities.SaveImages(dataModel.SecondVehicleOwnershipCertificateImage, request.TransferPlateRequestId, 121);
+					ImageUtilities.SaveImages(dataModel.TransferPlateTechnicalLicensingImage, request.TransferPlateRequestId, 122);
+					ImageUtilities.SaveImages(dataModel.TransferPlateTehranemanTaxImage, request.TransferPlateRequestId, 123);
+					ImageUtilities.SaveImages(dataModel.TransferPlateDriverLicensingImage, request.TransferPlateRequestId, 124);
+					ImageUtilities.SaveImages(dataModel.TransferPlateNationalCardImage, request.TransferPlateRequestId, 125);
+					ImageUtilities.SaveImages(dataModel.TransferPlatePoliceClearanceCertificateImage, request.TransferPlateRequestId, 126);
+					ImageUtilities.SaveImages(dataModel.TransferPlateNonAddictionImage, request.TransferPlateRequestId, 127);
+					return ServiceResult.GetSuccessful("درخواست شما با موفقیت ثبت شد", request.TransferPlateRequestId);
+				}
+				return ServiceResult.GetUnSuccessful("متاسفانه ذخیره سازی انجام نشد");
+			}
+			catch (Exception ex)
+			{
+				ex.ElmahLog();
+				return ServiceResult.GetUnSuccessful("خطا در ذخیره سازی اطلاعات لطفا مجددا اقدام کنید");
+			}
 		}
 	}
 }

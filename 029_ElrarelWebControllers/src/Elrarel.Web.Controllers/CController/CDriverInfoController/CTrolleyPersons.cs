@@ -88,7 +88,7 @@ namespace Elrarel.Web.Controllers.CControllers
                 var intBirthDate = int.Parse(numericDate);
 
                 var inqueryResult =
-                    await Services.GsbProxyService.SabtAhval_PersonInfoAsync(intBirthDate, trolleyPersoanModel.NationalCode, true);
+                    await ProxyServices.Services.GsbProxyService.SabtAhval_PersonInfoAsync(intBirthDate, trolleyPersoanModel.NationalCode, true);
 
                 if (inqueryResult.IsSuccessful == false) return inqueryResult;
             }
@@ -165,7 +165,7 @@ namespace Elrarel.Web.Controllers.CControllers
                         return ServiceResult.GetUnSuccessful("شماره تلفن همراه اشتباه ثبت شده است",null, "پيام سيستم", false);
                     }
 
-                    var mobileMatch = await Services.GsbProxyService.Shahkar_MobileValidationAsync(trolleyPersoanModel.Mobile,
+                    var mobileMatch = await ProxyServices.Services.GsbProxyService.Shahkar_MobileValidationAsync(trolleyPersoanModel.Mobile,
                         trolleyPersoanModel.NationalCode, true);
 
                     if (mobileMatch.IsSuccessful == false)
@@ -216,7 +216,7 @@ namespace Elrarel.Web.Controllers.CControllers
                         message += "\n";
                         message = message + "کد تایید : " + newTrolleyPerson.VerifyCode;
 
-                        var isSent = await Services.SmsProxyService.SendSaveSmsAsync(new SendSmsModel
+                        var isSent = await ProxyServices.Services.SmsProxyService.SendSaveSmsAsync(new SendSmsModel
                         {
                             MessageBody = message,
                             MobileNumber = newTrolleyPerson.Mobile.ToLong(),

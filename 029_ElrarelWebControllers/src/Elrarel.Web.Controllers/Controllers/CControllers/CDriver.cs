@@ -9,12 +9,10 @@ using System.Data.Entity;
 using System.Linq;
 using Elrarel.Monitoring;
 using System.Threading.Tasks;
-using Elrarel.Web.Share.SystemSettings;
+using static Elrarel.Web.Share.SystemSettings;
 using System.Net.Http;
-using static Elrarel.Share.ElrarelExceptionManager.ElrarelException;
 using static Elrarel.Web.Share.Const;
 using VR = Elrarel.Web.Controllers.CControllers;
-using static Elrarel.Web.Controllers.CControllers.CSSettings;
 
 namespace Elrarel.Web.Controllers.CControllers
 {

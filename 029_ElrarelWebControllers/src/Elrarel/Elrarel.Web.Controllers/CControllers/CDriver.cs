@@ -12,7 +12,7 @@ namespace Elrarel.Web.Controllers.CControllers
     {
         public async Task<IQueryable> GetVehicles(string plateNo = null) {
             var db = DbInstance;
-            var driver = await db.Drivers.FirstOrDefaultAsync(x => x.UserName == Security.CurrentUser.CurrentUserInfo.UserName);
+            var driver = await db.Drivers.FirstOrDefaultAsync(x => x.UserName == Web.Share.Security.CurrentUser.CurrentUserInfo.UserName);
 
             if (driver == null)
                 return null;

@@ -7,7 +7,6 @@ using Elrarel.Web.Controllers.CControllers;
 using Elrarel.Web.Controllers.Model;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.Attributes;
-using Elrarel.Web.Share.Backend;
 using Elrarel.Web.Share.Security;
 
 namespace Elrarel.Web.Controllers

@@ -2,7 +2,6 @@ using Elrarel.Web.Controllers.CControllers;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.Attributes;
-using Elrarel.Web.Share.Backend;
 using Elrarel.Web.Share.Security;
 using System;
 using System.Globalization;

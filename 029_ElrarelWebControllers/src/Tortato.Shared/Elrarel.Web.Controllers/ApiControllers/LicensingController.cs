@@ -1,7 +1,6 @@
 using Elrarel.Payment.Services;
 using Elrarel.Share;
 using Elrarel.Share.Extensions;
-using Elrarel.Utcms.Const;
 using Elrarel.Utcms.Services;
 using Elrarel.Web.Controllers.CControllers;
 using Elrarel.Web.Controllers.Model;

@@ -1,4 +1,3 @@
-using Elrarel.Web.Controllers.Globals;
 using Elrarel.Web.Controllers.Model;
 using System.Net.Http;
 using System.Net.Security;

@@ -1,9 +1,7 @@
 using System;
 using System.Web.UI;
 using Elrarel.Web.Share;
-using Elrarel.Web.Share.Utils;
 using Elrarel.Share;
-using Elrarel.Utilities;
 
 namespace Elrarel.Web.UI.Elrarel.Motorcycles
 {

@@ -1,6 +1,5 @@
 using System;
 using Elrarel.Web.Share;
-using Elrarel.Models.Enums;
 using Elrarel.Web.Share.Security;
 
 namespace Elrarel.Web.UI.Elrarel.PublicPlate

@@ -1,6 +1,4 @@
-using Elrarel.Models.Vehicle;
 using Elrarel.Web.DAL;
-using Elrarel.Web.Share.Entity;
 using System;
 using System.Data.Entity;
 using System.Linq;

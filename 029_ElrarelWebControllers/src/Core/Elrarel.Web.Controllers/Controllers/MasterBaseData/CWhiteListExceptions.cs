@@ -6,7 +6,6 @@ using System.Web;
 using System.Data.Entity;
 using Elrarel.Share;
 using Elrarel.Share.Extensions;
-using Elrarel.Utcms.Entity;
 using Elrarel.Utility;
 using Elrarel.Web.Controllers.Model;
 using Elrarel.Web.DAL;
@@ -31,7 +30,7 @@ namespace Elrarel.Web.Controllers.CControllers
         {
             if (dataModel == null)
             {
-                return ServiceResult.GetUnSuccessful("خطا در داده های ارسالی ", message: "پيام سيستم");
+                return ServiceResult.GetUnSuccessful("خطا در داده های ارسالی ", resultMessageTitle: "پيام سيستم");
             }
             var savingWhiteList = new WhiteListExceptionCommands();
             var existWhiteListException =
@@ -66,20 +65,79 @@ namespace Elrarel.Web.Controllers.CControllers
                     {
                         transaction.Commit();
                         savingWhiteList.InsertLog();
-                        return ServiceResult.GetSuccessful("ذخیره سازی با موفقیت انجام شد", message: "پيام سيستم");
+                        return ServiceResult.GetSuccessful("ذخیره سازی با موفقیت انجام شد", resultMessageTitle: "پيام سيستم");
                     }
                     transaction.Rollback();
-                    return ServiceResult.GetUnSuccessful("خطا در ذخیره سازی اطلاعات ", message: "پيام سيستم");
+                    return ServiceResult.GetUnSuccessful("خطا در ذخیره سازی اطلاعات ", resultMessageTitle: "پيام سيستم");
                 }
                 catch (Exception ex)
                 {
                     ex.ElmahLog();
                     transaction.Rollback();
-                    return ServiceResult.GetUnSuccessful("خطا در ذخیره سازی اطلاعات ", message: "پيام سيستم");
+                    return ServiceResult.GetUnSuccessful("خطا در ذخیره سازی اطلاعات ", resultMessageTitle: "پيام سيستم");
                 }
            }
         }
      
+        /// <summary>
+        /// خودرو را به مصوبه ليست سفيد تخصيص مي دهد.
+        /// </summary>
+        public async Task<object> SaveWhiteExceptionVehiclesAsync(WhiteListExceptionVehiclesModel dataModel)
+        {
+            if (dataModel == null)
+            {
+                return ServiceResult.GetUnSuccessful("خطا در داده های ارسالی ", resultMessageTitle: "پيام سيستم");
+            }
+            var vehicleId = dataModel.VehicleId.ToInt32(false);
+            var plateNo = dataModel.PlaqueNo.ToInt32(false);
+            if (vehicleId == 0 && (plateNo == 0 || dataModel.VIN.IsNullOrEmptyOrWhiteSpace()))
+            {
+                return ServiceResult.GetUnSuccessful("پلاک و وین خودرو را وارد نمایید", resultMessageTitle: "پيام سيستم");
+            }
+            var whiteListException = dataModel.WhiteListExceptionId > 0
+                ? await DBInstance.WhiteListExceptionCommands.Where(x => x.WhiteListExceptionId == dataModel.WhiteListExceptionId).FirstOrDefaultAsync()
+                : await DBInstance.WhiteListExceptionCommands.Where(x => x.OrderNumber == dataModel.OrderNumber).FirstOrDefaultAsync();
+            if (whiteListException == null)
+            {
+                return ServiceResult.GetUnSuccessful("مصوبه یافت نشد", resultMessageTitle: "پيام سيستم");
+            }
+            var vehicle = vehicleId > 0
+                ? await DBInstance.Vehicles.Where(x => x.VehicleId == vehicleId).FirstOrDefaultAsync()
+                : await DBInstance.Vehicles.Where(x => x.PlateNo == plateNo && x.VIN == dataModel.VIN && x.IsDeleted != true).FirstOrDefaultAsync();
+            if (vehicle == null)
+            {
+                return ServiceResult.GetUnSuccessful("خودرو یافت نشد", resultMessageTitle: "پيام سيستم");
+            }
+            var isAssigned = await DBInstance.WhiteListExceptionVehicles.AnyAsync(x => x.WhiteListExceptionId == whiteListException.WhiteListExceptionId &&
+                                                                                       x.VehicleId == vehicle.VehicleId && x.ExpireDate == null);
+            if (isAssigned)
+            {
+                return ServiceResult.GetUnSuccessful("خودرو قبلا به این مصوبه تخصیص داده شده است", resultMessageTitle: "پيام سيستم");
+            }
+            var savingVehicle = new WhiteListExceptionVehicles
+            {
+                WhiteListExceptionId = whiteListException.WhiteListExceptionId,
+                VehicleId = vehicle.VehicleId,
+                CreateDate = DateTime.Now,
+                IsDeleted = false
+            };
+            try
+            {
+                DBInstance.WhiteListExceptionVehicles.Add(savingVehicle);
+                if (await DBInstance.SaveChangesAsync() > 0)
+                {
+                    savingVehicle.InsertLog();
+                    return ServiceResult.GetSuccessful("ذخیره سازی با موفقیت انجام شد", resultMessageTitle: "پيام سيستم");
+                }
+                return ServiceResult.GetUnSuccessful("خطا در ذخیره سازی اطلاعات ", resultMessageTitle: "پيام سيستم");
+            }
+            catch (Exception ex)
+            {
+                ex.ElmahLog();
+                return ServiceResult.GetUnSuccessful("خطا در ذخیره سازی اطلاعات ", resultMessageTitle: "پيام سيستم");
+            }
+        }
+
         /// <summary>
         /// حذف وسائل ليست سفيد
         /// </summary>
@@ -90,7 +148,7 @@ namespace Elrarel.Web.Controllers.CControllers
                   DBInstance.WhiteListExceptionVehicles.Where(x => x.WhiteListExceptionVehicleId == WhiteListExceptionVehiclesId).FirstOrDefaultAsync();
             if (existWhiteListExceptionVehicle == null)
             {
-                return ServiceResult.GetUnSuccessful("مورد یافت نشد", message: "پيام سيستم");
+                return ServiceResult.GetUnSuccessful("مورد یافت نشد", resultMessageTitle: "پيام سيستم");
             }
             using (var transaction = DBInstance.Database.BeginTransaction())
             {
@@ -102,16 +160,16 @@ namespace Elrarel.Web.Controllers.CControllers
                     {
                         transaction.Commit();
                         existWhiteListExceptionVehicle.DeleteLog();
-                        return ServiceResult.GetSuccessful("حذف با موفقیت انجام شد", message: "پيام سيستم");
+                        return ServiceResult.GetSuccessful("حذف با موفقیت انجام شد", resultMessageTitle: "پيام سيستم");
                     }
                     transaction.Rollback();
-                    return ServiceResult.GetUnSuccessful("خطا در ذخیره سازی لطفا مجددا اقدام کنید", message: "پيام سيستم");
+                    return ServiceResult.GetUnSuccessful("خطا در ذخیره سازی لطفا مجددا اقدام کنید", resultMessageTitle: "پيام سيستم");
                 }
                 catch(Exception ex)
                 {
                     transaction.Rollback();
                     ex.ElmahLog();
-                    return ServiceResult.GetUnSuccessful("خطا در ذخیره سازی لطفا مجددا اقدام کنید", message: "پيام سيستم");
+                    return ServiceResult.GetUnSuccessful("خطا در ذخیره سازی لطفا مجددا اقدام کنید", resultMessageTitle: "پيام سيستم");
                 }
                 
             }
@@ -159,7 +217,7 @@ namespace Elrarel.Web.Controllers.CControllers
                   DBInstance.WhiteListExceptionCommands.Where(x => x.WhiteListExceptionId == WhiteListExceptionId).FirstOrDefaultAsync();
             if (existWhiteListExceptionCommands == null)
             {
-                return ServiceResult.GetUnSuccessful("مورد یافت نشد", message: "پيام سيستم");
+                return ServiceResult.GetUnSuccessful("مورد یافت نشد", resultMessageTitle: "پيام سيستم");
             }
             using (var transaction = DBInstance.Database.BeginTransaction())
             {
@@ -171,16 +229,16 @@ namespace Elrarel.Web.Controllers.CControllers
                     {
                         transaction.Commit();
                         existWhiteListExceptionCommands.DeleteLog();
-                        return ServiceResult.GetSuccessful("حذف با موفقیت انجام شد", message: "پيام سيستم");
+                        return ServiceResult.GetSuccessful("حذف با موفقیت انجام شد", resultMessageTitle: "پيام سيستم");
                     }
                     transaction.Rollback();
-                    return ServiceResult.GetUnSuccessful("خطا در ذخیره سازی لطفا مجددا اقدام کنید", message: "پيام سيستم");
+                    return ServiceResult.GetUnSuccessful("خطا در ذخیره سازی لطفا مجددا اقدام کنید", resultMessageTitle: "پيام سيستم");
                 }
                 catch (Exception ex)
                 {
                     transaction.Rollback();
                     ex.ElmahLog();
-                    return ServiceResult.GetUnSuccessful("خطا در ذخیره سازی احتمال وجود وابستگی برای نامه مورد نظر لطفا مجددا اقدام کنید", message: "پيام سيستم");
+                    return ServiceResult.GetUnSuccessful("خطا در ذخیره سازی احتمال وجود وابستگی برای نامه مورد نظر لطفا مجددا اقدام کنید", resultMessageTitle: "پيام سيستم");
                 }
 
             }

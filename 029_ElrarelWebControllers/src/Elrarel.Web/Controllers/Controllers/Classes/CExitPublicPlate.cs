@@ -11,6 +11,7 @@ using Elrarel.Share.Extensions;
 using Elrarel.Web.Controllers.Model;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share.ExtensionMethods;
+using LogExtensions = Elrarel.Web.Share.ExtensionMethods.ExceptionExtensions;
 using Elrarel.Web.Share.Security;
 
 namespace Elrarel.Web.Controllers.CControllers

@@ -78,13 +78,13 @@ namespace Elrarel.Web.Controllers.CControllers
         }
 
 
-        public static async Task<List<int>> AccessLicenseStatuseIdsAsync(int subSystemId, bool includeIsEdit)
+        public static async Task<List<int>> AccessLicenseStatuseIdsAsync(int subSystemId, bool includeIsEdit = false)
         {
             var statuses = await LicenseStatusesAsync(subSystemId, false, includeIsEdit);
             return statuses.Select(p => p.LicenseStatusId).ToList();
         }
 
-        public static async Task<List<LicenseStatusesResultModel>> AccessLicenseStatusesAsync(int subSysetmId, bool includeIsEdit)
+        public static async Task<List<LicenseStatusesResultModel>> AccessLicenseStatusesAsync(int subSysetmId, bool includeIsEdit = false)
         {
 
             var statuses = await LicenseStatusesAsync(subSysetmId, true, includeIsEdit);

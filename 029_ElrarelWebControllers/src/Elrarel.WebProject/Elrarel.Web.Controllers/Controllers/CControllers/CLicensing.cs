@@ -545,7 +545,7 @@ namespace Elrarel.Web.Controllers.CControllers
 
                 var selectedVehicle = db.Vehicles.FirstOrDefault(p => p.VehicleId == selectedLic.VehicleId);
 
-                Users selectedUser = new Users();
+                DAL.Users selectedUser = new DAL.Users();
 
                 if (selectedVehicle.OwnerUserName.IsNullOrEmptyOrWhiteSpace())
                 {
@@ -571,7 +571,7 @@ namespace Elrarel.Web.Controllers.CControllers
                         {
                             return regUser;
                         }
-                        selectedUser = (Users)regUser.ReturnValue;
+                        selectedUser = (DAL.Users)regUser.ReturnValue;
                     }
                 }
                 selectedVehicle.RequestByUser = selectedUser.UserName;

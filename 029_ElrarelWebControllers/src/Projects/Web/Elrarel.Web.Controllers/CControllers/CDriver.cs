@@ -8,7 +8,6 @@ using Elrarel.Share;
 using Elrarel.Utcms.Services;
 using System.Data.Entity;
 using Elrarel.Customize.Ralmera.Logic.Services;
-using Elrarel.Web.Share.UTCMS;
 using Elrarel.Utcms;
 using Elrarel.Web.Share.ExtensionMethods;
 using Elrarel.Share.Extensions;
@@ -16,7 +15,7 @@ using Elrarel.Web.Share;
 
 namespace Elrarel.Web.Controllers.CControllers
 {
-    public class CDriver
+    public partial class CDriver
     {
         private static ElrarelEntities DbInstance => new ElrarelEntities();
         #region مشاهده لیست تمدید کنندگان پروانه های رانندگی
@@ -101,7 +100,7 @@ namespace Elrarel.Web.Controllers.CControllers
                 if (inquiryResult.IsSucceed)
                 {
                     var result = "";
-                    result += "وضعیت پروانه :" + UtcmsLicenseStatusTypes.UtmsLicenseStatus(inquiryResult.LicenseStatus) + "<br/>";
+                    result += "وضعیت پروانه :" + LmsServices.RetUtmsLicenseStatus(inquiryResult.LicenseStatus) + "<br/>";
                     result += "تاریخ انقضا : " + inquiryResult.ExpireDateShamsi;
 
                     return ServiceResult.GetSuccessful(Const.MESSAGE_SUCCESS, result, "پيام سيستم");
@@ -230,50 +229,7 @@ namespace Elrarel.Web.Controllers.CControllers
         #region درخواست های راننده
         public static async Task<object> GetCurrentUserDriverVehicleRequestsAsync()
         {
-            var db = DbInstance;
-            var q = from x in db.VehicleDrivers
-                    join v in db.Vehicles on x.VehicleId equals v.VehicleId
-                    join req in db.Requests on x.RequestId equals req.RequestId
-                    join RequestStatus in db.RequestStatus on req.RequestStatusId equals RequestStatus.RequestStatusId
-                    join RequestTypes in db.RequestTypes on req.RequestTypeId equals RequestTypes.RequestTypeId
-                    join vo in db.Vehicles on v.VehicleOwnerId equals vo.VehicleOwnerId
-                    join d in db.Drivers on x.DriverId equals d.DriverId
-                    where d.UserName == CurrentUser.CurrentUserInfo.UserName
-                    select new
-                    {
-                        x.VehicleId,
-                        x.RequestId,
-                        RequestStatus = RequestStatus.Title,
-                        RequestTypes = RequestTypes.Title,
-                        v.PlateNo,
-                        v.PlateNoFa,
-                        VehicleClassification = v.VehicleClassification.Title,
-                        vo.Vin,
-                        v.VehicleOwnerId,
-                        vo.VehicleOwnerName,
-                        vOwnerNationalCode = vo.NationalCode,
-                        vOwnerNationalId = vo.NationalId,
-                        x.CreatedDate,
-                        x.AcceptedDate,
-                        x.RejectedDate,
-                        x.VehicleDriverId,
-                        x.AcceptedPlace,
-                        x.RejectedPlace,
-                        x.DeletedByDriverDate,
-                        x.DeletedByVehicleOwnerDate,
-                        x.RejecteReason,
-                        CreationDate = CDateTime.ToPersianDateTime(x.CreatedDate),
-                        AcceptedDt = CDateTime.ToPersianDateTime(x.AcceptedDate),
-                        RejectedDt = CDateTime.ToPersianDateTime(x.RejectedDate),
-                        CV = db.Cars.FirstOrDefault(a => a.VehicleId == x.VehicleId) == null ? null : db.Cars.FirstOrDefault(a => a.VehicleId == x.VehicleId),
-                        Ca = db.CadasterAttributes.FirstOrDefault(a => a.VehicleId == x.VehicleId) == null ? null : db.CadasterAttributes.FirstOrDefault(a => a.VehicleId == x.VehicleId),
-                        Va = db.VehicleAttributes.FirstOrDefault(a => a.VehicleId == x.VehicleId) == null ? null : db.VehicleAttributes.FirstOrDefault(a => a.VehicleId == x.VehicleId),
-                        x.VehicleDriverGUID,
-                        EndDate = x.AcceptedDate.HasValue ? CDateTime.ToPersianDateTime(x.AcceptedDate.Value.AddMonths(6)) : null,
-                        EndDateValue = x.AcceptedDate.Value.AddMonths(6)
-                    };
-            var result = await q.OrderByDescending(x => x.VehicleDriverId).Take(80).ToListAsync();
-            return result;
+            return await new CDriver().GetVehicles();
         }
 
         /// <summary>
@@ -425,100 +381,13 @@ namespace Elrarel.Web.Controllers.CControllers
 
         public static async Task<IQueryable> GetCurrentDriverVehicleRequestsAsync(string plateNo)
         {
-            var db = DbInstance;
-            var q = from x in db.VehicleDrivers
-                    join v in db.Vehicles on x.VehicleId equals v.VehicleId
-                    join req in db.Requests on x.RequestId equals req.RequestId
-                    join RequestStatus in db.RequestStatus on req.RequestStatusId equals RequestStatus.RequestStatusId
-                    join RequestTypes in db.RequestTypes on req.RequestTypeId equals RequestTypes.RequestTypeId
-
-                    join d in db.Drivers on x.DriverId equals d.DriverId
-                    where d.UserName == CurrentUser.CurrentUserInfo.UserName
-                    select new
-                    {
-                        x.VehicleId,
-                        x.RequestId,
-                        RequestStatus = RequestStatus.Title,
-                        RequestTypes = RequestTypes.Title,
-                        v.PlateNo,
-                        v.PlateNoFa,
-                        VehicleClassification = v.VehicleClassification.Title,
-                        v.Vin,
-                        v.VehicleOwnerId,
-
-                        x.VehicleDriverId,
-                        x.AcceptedPlace,
-                        x.RejectedPlace,
-                        x.DeletedByDriverDate,
-                        x.DeletedByVehicleOwnerDate,
-                        x.CreatedDate,
-                        x.AcceptedDate,
-                        x.RejectedDate,
-                        CV = db.Cars.FirstOrDefault(a => a.VehicleId == x.VehicleId) == null ? null : db.Cars.FirstOrDefault(a => a.VehicleId == x.VehicleId),
-                        Ca = db.CadasterAttributes.FirstOrDefault(a => a.VehicleId == x.VehicleId) == null ? null : db.CadasterAttributes.FirstOrDefault(a => a.VehicleId == x.VehicleId),
-                        Va = db.VehicleAttributes.FirstOrDefault(a => a.VehicleId == x.VehicleId) == null ? null : db.VehicleAttributes.FirstOrDefault(a => a.VehicleId == x.VehicleId)
-                    };
-            return q;
-
+            return await new CDriver().GetVehicles(plateNo);
         }
 
         #region ارتباط با خودرو توسط راننده
         public static async Task<ServiceResult> SaveDriverVehicleRequstAsync(string vehicleGUID)
         {
-            var db = DbInstance;
-            var driver = db.Drivers.Where(x => x.UserName == CurrentUser.CurrentUserInfo.UserName).FirstOrDefault();
-            if (driver == null)
-            {
-                return ServiceResult.GetUnSuccessful("اطلاعات کاربری پیدا نشد", null, "پيام سيستم");
-            }
-
-            var vehicle = db.Vehicles.Where(x => x.VehicleGUID.ToString() == vehicleGUID).FirstOrDefault();
-            if (vehicle == null)
-            {
-                return ServiceResult.GetUnSuccessful("خودرو پیدا نشد", null, "پيام سيستم");
-            }
-
-            var driverVehicleRequest = db.VehicleDrivers.Where(x => x.DriverId == driver.DriverId && x.VehicleId == vehicle.VehicleId).FirstOrDefault();
-            if (driverVehicleRequest != null)
-            {
-                return ServiceResult.GetUnSuccessful("شما با این خودرو ارتباط برقرار کرده اید", null, "پيام سيستم");
-            }
-
-
-
-            using (var transaction = db.Database.BeginTransaction())
-            {
-                try
-                {
-                    var vehicleDriverRequest = new VehicleDrivers
-                    {
-                        CreatedDate = DateTime.Now,
-                        DriverId = driver.DriverId,
-                        VehicleId = vehicle.VehicleId,
-                        VehicleDriverGUID = Guid.NewGuid()
-                    };
-
-                    db.VehicleDrivers.Add(vehicleDriverRequest);
-
-                    if (Convert.ToBoolean(await db.SaveChangesAsync()))
-                    {
-                        transaction.Commit();
-                        return ServiceResult.GetSuccessful("درخواست شما با موفقیت ارسال شد", null, "پيام سيستم");
-                    }
-                    else
-                    {
-                        transaction.Rollback();
-                        return ServiceResult.GetUnSuccessful("ثبت درخواست با مشکل مواجه شده است", null, "پيام سيستم");
-                    }
-                }
-                catch (Exception ex)
-                {
-                    ex.ElmahLog();
-                    transaction.Rollback();
-                    return ServiceResult.GetUnSuccessful("خطا در انجام عملیات", null, "پيام سيستم");
-                }
-            }
-
+            return await AddDriverToVehicle(vehicleGUID);
         }
 
 

@@ -1,8 +1,4 @@
-using Elrarel.Models.Car;
-using Elrarel.Models.Const;
 using Elrarel.Share;
-using Elrarel.Share.Enum;
-using Elrarel.Share.Enums;
 using Elrarel.Share.Extensions;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.Attributes;

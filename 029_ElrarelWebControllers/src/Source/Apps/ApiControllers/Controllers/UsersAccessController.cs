@@ -1,26 +1,19 @@
 using System;
 using System.Net.Http;
 using System.Web.Http;
-using Elrarel.Share.DataBind;
 using Elrarel.Share;
 using Elrarel.Share.Extensions;
 using PA.Framework;
-using PA.Web;
 using Elrarel.Utcms;
 using System.Data.SqlClient;
-using Elrarel.Models.Enums;
 using Elrarel.Models.Security;
 using Elrarel.Monitoring;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share;
-using Elrarel.Web.Share.ArgsClasses;
-using Elrarel.Web.Share.Caching;
 using Elrarel.Web.Share.Models;
 using Elrarel.Web.Share.Security;
-using EntityFramework.BulkInsert.Extensions;
 using System.ComponentModel.DataAnnotations;
 using System.Web.SessionState;
-using Elrarel.Share.Exceptions;
 using Elrarel.Web.Share.Attributes;
 using System.Threading.Tasks;
 

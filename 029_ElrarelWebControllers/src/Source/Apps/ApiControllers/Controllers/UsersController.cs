@@ -1,12 +1,9 @@
-using Elrarel.Models.Car;
 using Elrarel.Models.Security;
 using Elrarel.Share;
-using Elrarel.Share.DataBind;
 using Elrarel.Share.Extensions;
 using Elrarel.Utcms;
 using Elrarel.Web.Users;
 using Elrarel.Web.Share.Attributes;
-using Elrarel.Web.Security;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.Security;
 using Elrarel.Web.Users.Models;
@@ -97,7 +94,7 @@ namespace Elrarel.Web.Controllers.ApiControllers
                     }
                     break;
                      default:
-                    return Web.Users.UsersService.FullNameByUserName(userName);
+                    return UsersService.FullNameByUserName(userName);
             }
             return ServiceResult.GetSuccessful("این سرویس برای شهر جاری تعریف نشده است");
         }

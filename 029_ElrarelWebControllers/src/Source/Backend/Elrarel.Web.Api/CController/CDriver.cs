@@ -1,17 +1,15 @@
 using Elrarel.Customize.Fennodex.Services;
 using Elrarel.Models.Payment;
-using Elrarel.Models.Utcms.Lms.Enums;
 using Elrarel.Payment.Services;
 using Elrarel.Share;
 using Elrarel.Share.Extensions;
 using Elrarel.Utcms.Models;
-using Elrarel.Utcms.Models.Lms.Services;
 using Elrarel.Utcms.Services;
 using Elrarel.Web.Controllers.Model;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.Enums;
-using Elrarel.Web.Share.Security.CurrentUser;
+using static Elrarel.Web.Share.Security.CurrentUser;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
@@ -149,7 +147,7 @@ namespace Elrarel.Web.Controllers.CControllers
 
 			int licensesCount = db.Licensing.Count(p => p.NationalCode == selectedLic.NationalCode);
 			Drivers selectedDriver = db.Drivers.Where(p => p.DriverId == selectedLic.DriverId).FirstOrDefault();
-			Users selectedUser = db.Users.Where(p => p.NationalCode == selectedLic.NationalCode).FirstOrDefault();
+			DAL.Users selectedUser = db.Users.Where(p => p.NationalCode == selectedLic.NationalCode).FirstOrDefault();
 			if (selectedUser == null)
 			{
 				#region اگر کاربر ثبت نام نکرده باشد ، باید به سايت ها هدايت شود و ثبت نام کند
@@ -164,7 +162,7 @@ namespace Elrarel.Web.Controllers.CControllers
 							return regUser;
 						}
 
-						selectedUser = (Users)regUser.ReturnValue;
+						selectedUser = (DAL.Users)regUser.ReturnValue;
 						break;
 					default:
 						throw new NotSupportedException();

@@ -1,7 +1,6 @@
 using Elrarel.Monitoring;
 using Elrarel.Share;
 using Elrarel.Web.DAL;
-using Elrarel.Web.Helpers;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.Security;
 using System.Collections.Generic;

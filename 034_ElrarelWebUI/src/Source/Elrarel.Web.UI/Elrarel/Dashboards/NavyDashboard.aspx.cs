@@ -1,6 +1,5 @@
 using System;
 using System.Web;
-using Elrarel.Models.Enums;
 using Elrarel.Web.Share.Security;
 
 namespace Elrarel.Web.UI.Elrarel.Dashboards

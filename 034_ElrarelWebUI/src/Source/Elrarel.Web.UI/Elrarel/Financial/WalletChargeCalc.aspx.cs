@@ -1,7 +1,6 @@
 using System;
 using Elrarel.Share;
 using Elrarel.Web.Share;
-using Elrarel.Web.Share.Restful;
 using Elrarel.Web.Share.Security;
 using Newtonsoft.Json;
 

@@ -1,6 +1,5 @@
 using System;
 using Elrarel.Share;
-using Elrarel.Models.Enums;
 using Elrarel.Web.Share;
 using Elrarel.Web.Share.Security;
 

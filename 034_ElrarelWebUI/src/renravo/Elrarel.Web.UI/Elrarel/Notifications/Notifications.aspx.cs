@@ -2,10 +2,7 @@ using System;
 using System.Web;
 using System.Web.Script.Serialization;
 using System.Web.UI;
-using Elrarel.Controllers;
 using Elrarel.Share;
-using Elrarel.Share.CustomException;
-using Elrarel.Utilities;
 
 namespace Elrarel.Web.UI.Elrarel
 {

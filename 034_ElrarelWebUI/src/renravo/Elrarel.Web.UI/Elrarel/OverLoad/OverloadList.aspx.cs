@@ -1,7 +1,6 @@
 using System;
 using System.Web.UI;
 using Elrarel.Share;
-using Elrarel.Utilities;
 
 namespace Elrarel.Web.UI.Elrarel.OverLoad
 {

@@ -1,20 +1,14 @@
 using Elrarel.Customize.Ralmera;
-using Elrarel.Customize.Ralmera.ViewModels.Driver;
 using Elrarel.FileManager;
 using Elrarel.Monitoring;
 using Elrarel.ValsaVanAPIProxy.Models;
-using Elrarel.ValsaVanAPIProxy.Models.DTOs.Customize.Ralmera;
-using Elrarel.ValsaVanAPIProxy.Models.Utility;
 using Elrarel.Payment;
 using Elrarel.ProxyServices.Services;
-using Elrarel.ProxyServices.Services.Banks;
 using Elrarel.Share;
 using Elrarel.Share.Extensions;
 using Elrarel.Utcms;
-using Elrarel.Utcms.Common;
 using Elrarel.Utcms.Services;
 using Elrarel.Utility;
-using Elrarel.Utility.Extensions;
 using Elrarel.Web.Controllers.Model;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share;
@@ -40,16 +34,11 @@ using static System.Net.WebRequestMethods;
 
 namespace Elrarel.Web.Controllers.CControllers
 {
-    public class CDriver
+    public partial class CDriver
     {
-        static ElrarelEntities DbInstance
-        {
-            get { return new ElrarelEntities(); }
-        }
-
         public static object GetVehiclesInquery()
         {
-            var CurrentDriver = DbInstance.vwLicensing.Where(v => v.OwnerUserName == Security.CurrentUser.CurrentUserInfo.UserName).ToList().Select(x => new
+            var CurrentDriver = DbInstance.vwLicensing.Where(v => v.OwnerUserName == Web.Share.Security.CurrentUser.CurrentUserInfo.UserName).ToList().Select(x => new
             {
                 id = x.VehicleId,
                 text = x.System + "  " + x.StyleTip + " ( " + x.MISPlate + " ) "
@@ -60,7 +49,7 @@ namespace Elrarel.Web.Controllers.CControllers
         public static object GetDriverVehicleIdsInquery(int driverId)
         {
             var driverVehicleIds = DbInstance.VehicleDrivers.Where(d => d.DriverId == driverId).Select(x => x.VehicleId).ToList();
-            var CurrentDriver = DbInstance.vwLicensing.Where(v => v.OwnerUserName == Security.CurrentUser.CurrentUserInfo.UserName && driverVehicleIds.Contains(v.VehicleId.Value))
+            var CurrentDriver = DbInstance.vwLicensing.Where(v => v.OwnerUserName == Web.Share.Security.CurrentUser.CurrentUserInfo.UserName && driverVehicleIds.Contains(v.VehicleId.Value))
                 .ToList().Select(x => new
             {
                 id = x.VehicleId,
@@ -136,7 +125,7 @@ namespace Elrarel.Web.Controllers.CControllers
                         if (model.VehiclesIds != null && model.VehiclesIds.Count > 0)
                         {
                             
-                            var currentVehiclesIdList = db.Vehicles.Where(x => x.OwnerUserName == Security.CurrentUser.CurrentUserInfo.UserName)
+                            var currentVehiclesIdList = db.Vehicles.Where(x => x.OwnerUserName == Web.Share.Security.CurrentUser.CurrentUserInfo.UserName)
                                 .Select(x => x.VehicleId).ToList();
                             
                             var driverCarAssignments = db.VehicleDrivers.Where(x => currentVehiclesIdList.Contains(x.VehicleId)).ToList();
@@ -248,7 +237,7 @@ namespace Elrarel.Web.Controllers.CControllers
                         if (model.VehiclesIds != null && model.VehiclesIds.Count > 0)
                         {
 
-                            var currentVehiclesIdList = db.Vehicles.Where(x => x.OwnerUserName == Security.CurrentUser.CurrentUserInfo.UserName)
+                            var currentVehiclesIdList = db.Vehicles.Where(x => x.OwnerUserName == Web.Share.Security.CurrentUser.CurrentUserInfo.UserName)
                                 .Select(x => x.VehicleId).ToList();
 
                             var driverCarAssignments = db.VehicleDrivers.Where(x => currentVehiclesIdList.Contains(x.VehicleId)).ToList();
@@ -327,13 +316,13 @@ namespace Elrarel.Web.Controllers.CControllers
             var drivers = db.vwDriverLicensingWithVehiclesCount.AsQueryable();
 
 
-            if (Security.CurrentUser.CurrentUserInfo.SecurityGroupId == 12)
+            if (Web.Share.Security.CurrentUser.CurrentUserInfo.SecurityGroupId == 12)
             {
                 drivers = drivers.Where(p=> p.RequestedBy_OfficeUsername == Elrarel.Web.Share.Security.CurrentUser.CurrentUserInfo.UserName);
             }
             else
             {
-                drivers = drivers.Where(p => p.NationalCode == Security.CurrentUser.CurrentUserInfo.NationalCode);
+                drivers = drivers.Where(p => p.NationalCode == Web.Share.Security.CurrentUser.CurrentUserInfo.NationalCode);
             }
             if (!String.IsNullOrEmpty(searchValue))
             {
@@ -362,17 +351,17 @@ namespace Elrarel.Web.Controllers.CControllers
             var drivers = db.vwDriverLicensing.AsQueryable();
             var accessStatuses = await CUserAccessControl.AccessLicenseStatuseIdsAsync(3);
 
-            if (Security.CurrentUser.CurrentUserInfo.SecurityGroupId == 6 ||
-                Security.CurrentUser.CurrentUserInfo.SecurityGroupId == 7)
+            if (Web.Share.Security.CurrentUser.CurrentUserInfo.SecurityGroupId == 6 ||
+                Web.Share.Security.CurrentUser.CurrentUserInfo.SecurityGroupId == 7)
             {
-                drivers = drivers.Where(p => p.RequestByUser == Security.CurrentUser.CurrentUserInfo.UserName).AsQueryable();
+                drivers = drivers.Where(p => p.RequestByUser == Web.Share.Security.CurrentUser.CurrentUserInfo.UserName).AsQueryable();
             }
             else
             {
                 drivers = drivers.Where(p => accessStatuses.Contains((int)p.LicenseStatusId));
             }
 
-            if (Security.CurrentUser.CurrentUserInfo.SecurityGroupId == 12)
+            if (Web.Share.Security.CurrentUser.CurrentUserInfo.SecurityGroupId == 12)
             {
                 drivers = drivers.Where(p=> p.RequestedBy_OfficeUsername == Elrarel.Web.Share.Security.CurrentUser.CurrentUserInfo.UserName);
 
@@ -452,7 +441,7 @@ namespace Elrarel.Web.Controllers.CControllers
                     return ServiceResult.GetUnSuccessful("پروانه یافت نشد");
                 }
                 
-                ManageRequestService.VoidResult result = await LmsManager
+                Utcms.ManageRequestService.VoidResult result = await LmsManager
                     .DriverLicenceCancelAsync(1, true, 1, desc, lic.UTCMSTrackingCode);
 
                 if (result.ResultCode == (int)200)

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="ChartReportForCountRequestLicending.aspx.cs" Inherits="Elrarel.Web.UI.DashReports.ChartReportForCountRequestLicending" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="ChartReportForCountRequestLicensingInMonth.aspx.cs" Inherits="Elrarel.Web.UI.DashReports.ChartReportForCountRequestLicensingInMonth" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="ChartReportForCountVehicleRegisteringInDate.aspx.cs" Inherits="Elrarel.Web.UI.DashReports.ChartReportForCountVehicleRegisteringInDate" %>

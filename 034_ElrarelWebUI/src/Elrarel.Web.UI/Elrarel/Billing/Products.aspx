@@ -1,0 +1,1 @@
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="../../../Source/Elrarel.Web.UI/Elrarel/Billing/Products.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Billing.Products" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="Overload.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.OverLoad.Overload" %>

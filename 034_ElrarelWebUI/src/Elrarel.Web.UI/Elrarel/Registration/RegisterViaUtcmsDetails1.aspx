@@ -1,0 +1,1 @@
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="RegisterViaUtcmsDetails1.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Registration.RegisterViaUtcmsDetails1" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="RegisterViaUtcmsTrackingCode1.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Registration.RegisterViaUtcmsTrackingCode1" %>

@@ -1,0 +1,47 @@
+using System;
+using System.Net;
+using System.Net.Http;
+using System.Security.Claims;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using Elrarel.Tests.Pages;
+using Elrarel.Tests.ProgramStart;
+using Elrarel.Tests.Share;
+using Xunit;
+
+namespace Elrarel.Tests.Background
+{
+    /// <summary>The ServiceManager and public (Elrarel/API, Swagger/ part) APIs as ./start.sh serves them, one program for both.</summary>
+    [Collection(HttpContextCollection.Name)]
+    public partial class ProgramServicesTests : IClassFixture<ProgramFixture>
+    {
+        private readonly ProgramFixture program;
+
+        public ProgramServicesTests(ProgramFixture fixture)
+        {
+            program = fixture;
+        }
+
+        /// <summary>An authorised call to a ServiceManager action enqueues its job on the program's Hangfire server, which runs it
+        /// up to the database; the dashboard shows the job to a signed-in user and refuses an anonymous one.</summary>
+        [Fact]
+        public async Task A_ServiceManager_job_runs_in_the_program_and_its_dashboard_shows_it_to_a_signed_in_user()
+        {
+            const string path = "ServiceManager/API/AccountServiceManager/UpdateLocalUsersDefaultPasswords?withOffice=false";
+            using (var anonymous = await program.Send(HttpMethod.Get, path))
+                Assert.Equal(HttpStatusCode.Unauthorized, anonymous.StatusCode);
+            string id;
+            using (var response = await program.Send(HttpMethod.Get, path, program.Token()))
+                id = Regex.Match(await response.Content.ReadAsStringAsync(), @"JobId : (\d+)").Groups[1].Value;
+            Assert.NotEqual("", id);
+
+            var details = "/dashservices/jobs/details/" + id;
+            Assert.Equal(HttpStatusCode.Unauthorized, PageClient.Get(details).StatusCode);
+            var page = "";
+            for (var end = DateTime.Now.AddMinutes(2); !page.Contains("SqlException") && DateTime.Now < end; await Task.Delay(1000))
+                page = await PageClient.Get(details, new Claim(ClaimTypes.Name, "program-test")).Content.ReadAsStringAsync();
+            Assert.Contains("UpdateLocalUsersDefaultPasswords", page);
+            Assert.Contains("SqlException", page);
+        }
+    }
+}
