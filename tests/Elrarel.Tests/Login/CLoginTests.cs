@@ -1,13 +1,10 @@
 using System;
 using System.Configuration;
 using System.IdentityModel.Tokens.Jwt;
-using System.IO;
 using System.Net.Http;
-using System.Security.Principal;
 using System.Text;
 using System.Threading;
 using System.Web;
-using System.Web.SessionState;
 using Elrarel.Tests.Share;
 using Elrarel.Web.Controllers.CControllers;
 using Elrarel.Web.Share;
@@ -18,27 +15,8 @@ using Xunit;
 
 namespace Elrarel.Tests.Login
 {
-    [Collection(HttpContextCollection.Name)]
-    public class CLoginTests : IDisposable
+    public class CLoginTests : HttpContextTest
     {
-        private readonly IPrincipal _principal = Thread.CurrentPrincipal;
-
-        public CLoginTests() => HttpContextCollection.RestoreAppConfig();
-
-        public void Dispose()
-        {
-            HttpContext.Current = null;
-            Thread.CurrentPrincipal = _principal;
-            HttpContextCollection.RestoreAppConfig();
-        }
-
-        private static void NewSession()
-        {
-            var context = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new StringWriter()));
-            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("s", new SessionStateItemCollection(),
-                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
-            HttpContext.Current = context;
-        }
 
         [Fact]
         public void TicketIsAJwtThatStartupValidatesAndCurrentUserReads()

@@ -41,12 +41,13 @@ namespace Elrarel.Tests.Share
         }
     }
 
+    /// <summary>A test of the HttpContextCollection: puts the principal, HttpContext and app settings back after each test.</summary>
     [Collection(HttpContextCollection.Name)]
-    public class WebShareTests : IDisposable
+    public abstract class HttpContextTest : IDisposable
     {
         private readonly IPrincipal _principal = Thread.CurrentPrincipal;
 
-        public WebShareTests() => HttpContextCollection.RestoreAppConfig();
+        protected HttpContextTest() => HttpContextCollection.RestoreAppConfig();
 
         public void Dispose()
         {
@@ -55,13 +56,18 @@ namespace Elrarel.Tests.Share
             HttpContextCollection.RestoreAppConfig();
         }
 
-        private static void NewSession()
+        /// <summary>A request of its own with an in-process session, as HttpContext.Current.</summary>
+        protected static void NewSession()
         {
             var context = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new StringWriter()));
             SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("s", new SessionStateItemCollection(),
                 new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
             HttpContext.Current = context;
         }
+    }
+
+    public class WebShareTests : HttpContextTest
+    {
 
         private static HttpRequestMessage Request(string uri)
         {
