@@ -9,7 +9,7 @@ run="$here/.run/web"
 
 dotnet build "$site/Elrarel.Web.UI.csproj" -v q -nologo
 # The stand-in servers of the outside services the jobs reach before the database (stubs/, README).
-standins=("Esb165Sms Esb165Sms 18091" "ValsaVanApi ValsaVanApi 18090" "Neshan NeshanStub 18010")
+standins=("Esb165Sms Esb165Sms 18091" "ValsaVanApi ValsaVanApi 18090" "Neshan NeshanStub 18010" "Utcms Utcms 8091" "Sipaad Sipaad 8092")
 for s in "${standins[@]}"; do
     set -- $s
     dotnet build "$here/stubs/$1/$1.csproj" -v q -nologo >/dev/null

@@ -2,7 +2,8 @@
 // ValsaVanServer (FennodexApiClientManager). It listens on http://127.0.0.1:18090/ (or the prefix given as argument)
 // and serves the calls that 006's controllers make without touching the database first: registration and its SMS
 // code (the code is "sent" by writing it to the console and the Outbox), user inquiry by username and mobile number,
-// adding a vehicle, Cartoll certificate and debt inquiry. Like the real API it answers its own status codes
+// adding a vehicle, Cartoll certificate and debt inquiry; and the wallet amount of a user (FennodexWalletService).
+// Like the real API it answers its own status codes
 // (627, 639, 642, 644, 645, 648, 649, 651, 652, 662, 663, 681, 682, 698) with a JSON {"message": ...} body.
 // Its users and vehicles live in memory, made only by the registration and add-vehicle calls it receives.
 using System;
@@ -27,6 +28,7 @@ namespace ValsaVanApi
         public bool Confirmed;
         public string SmsCode;
         public DateTime SmsSentAt;
+        public long Amount;
     }
 
     public sealed class Program
@@ -144,6 +146,12 @@ namespace ValsaVanApi
                 {
                     var applicant = applicants.FirstOrDefault(p => string.Equals(p.Username, Value(query, "username"), StringComparison.OrdinalIgnoreCase));
                     return applicant == null ? Fail(404, "کاربر یافت نشد", out status) : Person(applicant);
+                }
+                case "GET /api/v1/user/amount":
+                {
+                    // No payment reaches this stand-in: a user's wallet holds what it was given at registration (nothing).
+                    var applicant = applicants.FirstOrDefault(p => string.Equals(p.Username, Value(query, "username"), StringComparison.OrdinalIgnoreCase));
+                    return applicant == null ? Fail(400, "کاربر یافت نشد", out status) : new { amount = applicant.Amount };
                 }
                 case "GET /api/v1/user/mobilenumber":
                 {

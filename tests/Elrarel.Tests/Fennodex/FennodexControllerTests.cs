@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Elrarel.Customize.Fennodex.Controllers;
+using Elrarel.Customize.Fennodex.Services;
 using Elrarel.Models.SMS;
 using Elrarel.ValsaVanAPIProxy.Models;
 using Elrarel.Web.Share;
@@ -151,6 +152,16 @@ namespace Elrarel.Tests.Fennodex
             var none = await controller.Catroll("NAAM01CA9KK000000");
             Assert.Equal("فاقد مفاصاحساب می باشد", none.Message);
             Assert.Equal(400, none.ReturnValue);
+        }
+
+        [Fact]
+        public async Task WalletBalanceIsTheAmountOfTheUser()
+        {
+            standIns.Register("wallet1", "09121000009", "0091234565");
+            var balance = await FennodexWalletService.BalanceAsync("wallet1");
+            Assert.Equal(Const.MESSAGE_SUCCESS, balance.Message);
+            Assert.Equal("0", balance.ReturnValue);
+            Assert.Equal("نام کاربری یافت نشد", (await FennodexWalletService.BalanceAsync("nobody")).Message);
         }
 
         [Fact]

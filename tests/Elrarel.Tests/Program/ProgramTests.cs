@@ -1,10 +1,12 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
 using Elrarel.Tests.Share;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Elrarel.Tests.ProgramStart
@@ -118,6 +120,42 @@ namespace Elrarel.Tests.ProgramStart
             using (var response = await program.Send(HttpMethod.Post, "Sms/API/Panel/SendSms", json: json))
                 Assert.Contains("\"IsSuccessful\":true", await response.Content.ReadAsStringAsync());
             Assert.Contains(program.Sms.Outbox, m => m.Item1 == "09121234567" && m.Item2 == text);
+        }
+
+        [Fact]
+        public async Task PcPos_DriverUtcmsInquiry_asks_UTCMS_by_the_national_code()
+        {
+            // a national code UTCMS (stubs/Utcms) holds nothing for: its empty answer, before the database
+            using (var response = await program.Send(HttpMethod.Get, "PcPos/API/PcPosDrivers/DriverUtcmsInquiry?nationalCode=0012345678", program.Token()))
+                Assert.Contains("\"ReturnValue\":{\"IsSucceed\":false,", await response.Content.ReadAsStringAsync());
+            // the driver of its data: UTCMS answers and the inquiry goes on to the database (none runs here)
+            using (var response = await program.Send(HttpMethod.Get, "PcPos/API/PcPosDrivers/DriverUtcmsInquiry?nationalCode=0045678911", program.Token()))
+            {
+                var body = await response.Content.ReadAsStringAsync();
+                Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
+                Assert.Contains("SqlException", body);
+            }
+        }
+
+        [Fact]
+        public async Task Sipaad_InsertVoucher_is_found_by_the_inquiry_of_its_day()
+        {
+            string traceCode;
+            var bol = "{\"bol\":{\"SenderName\":\"program-test\",\"Freightage\":1200},\"InsertTime\":1}";
+            using (var response = await program.Send(HttpMethod.Post, "Sippad/API/SipaadVoucher/InsertVoucher", program.Token(), bol))
+            {
+                var result = JObject.Parse(await response.Content.ReadAsStringAsync());
+                Assert.True((bool)result["IsSuccessful"], result.ToString());
+                traceCode = (string)result["ReturnValue"];
+            }
+            var shamsi = new PersianCalendar();
+            var today = string.Format("{0:0000}{1:00}{2:00}", shamsi.GetYear(DateTime.Now), shamsi.GetMonth(DateTime.Now), shamsi.GetDayOfMonth(DateTime.Now));
+            using (var response = await program.Send(HttpMethod.Get, "Sippad/API/SipaadVoucher/GetInquery?fromDate=" + today + "&toDate=" + today + "&startRow=1", program.Token()))
+            {
+                var result = JObject.Parse(await response.Content.ReadAsStringAsync());
+                Assert.True((bool)result["IsSuccessful"], result.ToString());
+                Assert.Contains(JObject.Parse((string)result["ReturnValue"])["BolReciveDetail"], p => (string)p["TraceCode"] == traceCode && (string)p["SenderName"] == "program-test");
+            }
         }
 
         [Fact]
