@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Web;
+using Elrarel.Share.Extensions;
 using Elrarel.Web.DAL;
 using Elrarel.Web.Share.Security;
 using Newtonsoft.Json;
@@ -69,9 +70,9 @@ namespace Elrarel.Monitoring
                 FnId = fnId,
                 JobId = jobId,
                 ErrorCategoryId = errorCategoryId,
-                RegYear = now.Year,
-                RegMonth = now.Month,
-                RegDay = now.Day
+                RegYear = now.ToShamsiYear(),
+                RegMonth = now.ToShamsiMonth(),
+                RegDay = now.ToShamsiDay()
             }));
         }
 

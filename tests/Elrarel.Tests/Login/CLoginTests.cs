@@ -1,10 +1,14 @@
 using System;
 using System.Configuration;
+using System.Linq;
 using System.IdentityModel.Tokens.Jwt;
 using System.Net.Http;
 using System.Text;
 using System.Threading;
 using System.Web;
+using System.Web.Http;
+using Elrarel.Web.Controllers;
+using Elrarel.Web.Controllers.Model;
 using Elrarel.Tests.Share;
 using Elrarel.Web.Controllers.CControllers;
 using Elrarel.Web.Share;
@@ -58,6 +62,24 @@ namespace Elrarel.Tests.Login
 
             Assert.False(result.IsSuccessful);
             Assert.Equal(CaptchaNeededAttribute.WrongCaptchaMessage, result.Message);
+        }
+
+        [Fact]
+        public void LoginWithTheNumberOfTheSessionsCaptchaImagePassesTheCaptchaCheck()
+        {
+            NewSession();
+            var controller = new LoginController { Request = new HttpRequestMessage() };
+            controller.Request.SetConfiguration(new HttpConfiguration());
+            var image = controller.Captcha().Result;
+            Assert.Equal("image/png", image.Content.Headers.ContentType.MediaType);
+            Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, image.Content.ReadAsByteArrayAsync().Result.Take(4));
+
+            var login = new LoginWithCaptchaModel { Captcha = SessionManager.Captcha, UserName = "0012345678", Password = "secret" };
+            var passed = controller.JwtLoginC(login).Result;
+            Assert.False(passed.IsSuccessful); // no database here
+            Assert.NotEqual(CaptchaNeededAttribute.WrongCaptchaMessage, passed.Message);
+            // the failed login gave the session a new captcha: the number of the old image no longer passes
+            Assert.Equal(CaptchaNeededAttribute.WrongCaptchaMessage, controller.JwtLoginC(login).Result.Message);
         }
 
         [Fact]

@@ -23,6 +23,12 @@ namespace Elrarel.Tests.Pages
             new Claim(ClaimTypes.Name, "0012345678"), new Claim(UserInfo.SecurityGroupIdClaim, "3"),
             new Claim(UserInfo.NationalCodeClaim, "0012345678"), new Claim(UserInfo.BirthDateClaim, "1360/01/02")
         };
+        private readonly ProgramFixture program;
+
+        public PagesTests(ProgramFixture fixture)
+        {
+            program = fixture;
+        }
 
         /// <summary>Every page class of the program, at the path its namespace names (class _400 is 400.aspx).</summary>
         public static IEnumerable<object[]> PageUrls() =>
@@ -72,6 +78,7 @@ namespace Elrarel.Tests.Pages
             Assert.Contains("name=\"UserName\"", form);
             Assert.Contains("name=\"Password\"", form);
             Assert.Equal(form, Body("/Login.aspx")); // the spelling SessionManager and OwinLogout use
+            Assert.Equal(HttpStatusCode.OK, program.LoginPageFirstOpened); // as the first page of a fresh start too
 
             using (var client = new HttpClient())
             {

@@ -77,7 +77,12 @@ namespace Elrarel.Tests.ProgramStart
                 {
                 }
             }
+            // the first page of the fresh program: the login page under the name SessionManager and OwinLogout use
+            using (var login = client.GetAsync("Login.aspx").GetAwaiter().GetResult())
+                LoginPageFirstOpened = login.StatusCode;
         }
+
+        public HttpStatusCode LoginPageFirstOpened { get; }
 
         public Esb165Sms.Program Sms { get; }
 

@@ -66,12 +66,13 @@ namespace Elrarel.Tests.ProgramStart
         [InlineData("GET", "Editor/GetNotification", 500, "SqlException")]
         [InlineData("GET", "ExitPublicPlate/GetAll?plateNo=1", 500, "SqlException")]
         [InlineData("GET", "Faqs/FaqListByCat?catId=1", 500, "SqlException")]
-        [InlineData("GET", "FileAPI/GetFile?fileName=/Login.aspx", 200, "<%@ Page")]
+        [InlineData("GET", "FileAPI/GetFile?fileName=/login.aspx", 200, "<%@ Page")]
         [InlineData("GET", "FileAttachments/GetByDetailsId?foreignKeyId=1&typeId=1", 500, "SqlException")]
         [InlineData("GET", "GroupPermissions/GroupPermissionsList", 500, "SqlException")]
         [InlineData("GET", "Letter/PrintInsuranceLetterByDriverGuid?driverLicenseGUID=x", 200, "\"IsSuccessful\":false")]
         [InlineData("GET", "Licensing/LicensingList?plateNo=1&licenseStatusId=0&isNewLicense=0", 500, "SqlException")]
         [InlineData("GET", "LicensingStatucesUserAccess/StatusesList?subSysetmId=1&withAll=true", 500, "SqlException")]
+        [InlineData("GET", "Login/Captcha", 200, "PNG")]
         [InlineData("GET", "Login/IsAuthenticated", 200, "true")]
         [InlineData("GET", "MessageTemplates/GetTitleList?subSystemId=1", 500, "SqlException")]
         [InlineData("GET", "Nationalities/NationalityList", 500, "SqlException")]
@@ -156,6 +157,19 @@ namespace Elrarel.Tests.ProgramStart
                 Assert.True((bool)result["IsSuccessful"], result.ToString());
                 Assert.Contains(JObject.Parse((string)result["ReturnValue"])["BolReciveDetail"], p => (string)p["TraceCode"] == traceCode && (string)p["SenderName"] == "program-test");
             }
+        }
+
+        [Fact]
+        public async Task Map_SearchAddress_answers_the_places_Neshan_finds()
+        {
+            using (var response = await program.Send(HttpMethod.Get, "Map/API/Neshan/SearchAddress?term=" + Uri.EscapeDataString("اصفهان") + "&lat=35.7&lng=51.4", program.Token()))
+            {
+                var result = JObject.Parse(await response.Content.ReadAsStringAsync());
+                Assert.True((bool)result["IsSuccessful"], result.ToString());
+                Assert.Equal("اصفهان", (string)result["ReturnValue"]["items"][0]["title"]);
+            }
+            using (var response = await program.Send(HttpMethod.Get, "Map/API/Neshan/SearchAddress?term=x&lat=135.7&lng=51.4", program.Token()))
+                Assert.Contains("\"IsSuccessful\":false,\"Message\":\"" + Elrarel.Web.Share.Const.MESSAGE_UN_SUCCESS + "\"", await response.Content.ReadAsStringAsync());
         }
 
         [Fact]

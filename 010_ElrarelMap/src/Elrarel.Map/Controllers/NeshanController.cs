@@ -24,7 +24,12 @@ namespace Elrarel.Map.Controllers
         [HttpGet]
         public async Task<ServiceResult> SearchAddress(string term, double lat, double lng)
         {
-            return null;
+            var result = await NeshanService.SearchAddressAsync(term, lat, lng);
+            if (!result.IsSuccessful)
+            {
+                return ServiceResult.GetUnSuccessful(Const.MESSAGE_UN_SUCCESS);
+            }
+            return ServiceResult.GetSuccessful(Const.MESSAGE_SUCCESS, result.ReturnValue, Const.MESSAGE_SYSTEM);
         }
 
         [HttpGet]

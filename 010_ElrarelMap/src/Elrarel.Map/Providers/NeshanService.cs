@@ -17,7 +17,7 @@ namespace Elrarel.Map.Providers
         public  static async Task<ServiceResult> SearchAddressAsync(string term, double lat,double lng)
         {
             HttpClient client = NeshanClientManager.RetClient();
-            var requestPath = $"/v1/search?term={term}&lat={lat}&lng={lng}";
+            var requestPath = $"/v1/search?term={term}&lat={(lat.ToString().Replace('/', '.'))}&lng={(lng.ToString().Replace('/', '.'))}";
             var response = await client.GetAsync(client.BaseAddress?.ToString() + requestPath);
             if (response.StatusCode == HttpStatusCode.OK)
             {

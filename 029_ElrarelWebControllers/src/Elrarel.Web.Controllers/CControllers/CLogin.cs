@@ -147,18 +147,20 @@ namespace Elrarel.Web.Controllers.CControllers
             return await LoginOffice(userName, password, request, authenticationType, referredUsername);
         }
 
-        /// <summary>کد امنیتی تازه ای در نشست می گذارد تا کد پیشین دوباره به کار نرود.</summary>
-        public static async Task ResetCaptcha()
+        /// <summary>کد امنیتی تازه ای در نشست می گذارد تا کد پیشین دوباره به کار نرود؛ تصویر آن (PNG) را برمی گرداند.</summary>
+        public static async Task<byte[]> ResetCaptcha()
         {
             try
             {
-                PersianNumbersCaptcha.PersianNumberStringCaptchaImage(out var captchaNumber);
+                var image = PersianNumbersCaptcha.PersianNumberStringCaptchaImage(out var captchaNumber);
                 SessionManager.Captcha = captchaNumber;
+                return image;
             }
             catch (Exception ex)
             {
                 ex.ElmahLog();
                 SessionManager.Captcha = "";
+                return null;
             }
         }
 

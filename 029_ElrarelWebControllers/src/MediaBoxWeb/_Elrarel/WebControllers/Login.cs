@@ -1,4 +1,6 @@
+using System.Net;
 using System.Net.Http;
+using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using System.Web.Http;
 using Elrarel.Customize.Zenritor.Services;
@@ -22,6 +24,18 @@ namespace Elrarel.Web.Controllers
             return User.Identity.IsAuthenticated;
         }
 
+
+        /// <summary>A new captcha for the session: its number is kept in the session, its image (PNG) returned.</summary>
+        [HttpGet]
+        public async Task<HttpResponseMessage> Captcha()
+        {
+            var image = await CLogin.ResetCaptcha();
+            if (image == null)
+                return Request.CreateResponse(HttpStatusCode.InternalServerError);
+            var response = new HttpResponseMessage(HttpStatusCode.OK) { Content = new ByteArrayContent(image) };
+            response.Content.Headers.ContentType = new MediaTypeHeaderValue("image/png");
+            return response;
+        }
 
         /// <summary> DoLogin With JWT.</summary>
         [HttpPost]
