@@ -13,11 +13,11 @@
 // or, for a national code, a null ObjList with a message. Credentials are not checked.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.ServiceModel;
 using System.Threading;
+using Elrarel.Share.Extensions;
 using Elrarel.Utcms.ManageRequestService;
 using Elrarel.Utcms.OTHService;
 using Elrarel.Utcms.PublicService;
@@ -87,7 +87,6 @@ namespace Utcms
     public sealed class Program : IManageRequestService, IOTHService, IInternetPublicService
     {
         public const string DefaultBaseAddress = "http://127.0.0.1:8091/";
-        private static readonly PersianCalendar Shamsi = new PersianCalendar();
         private readonly UtcmsData data;
 
         private Program(UtcmsData data)
@@ -221,7 +220,7 @@ namespace Utcms
                 LicenseTrackingCode = license?.TrackingCode,
                 LicenseCodeMapper = license?.MunicipalityId,
                 ExpireDate = license?.ExpireDate,
-                ExpireDateShamsi = license?.ExpireDate == null ? null : string.Format("{0:0000}/{1:00}/{2:00}", Shamsi.GetYear(license.ExpireDate.Value), Shamsi.GetMonth(license.ExpireDate.Value), Shamsi.GetDayOfMonth(license.ExpireDate.Value)),
+                ExpireDateShamsi = license?.ExpireDate == null ? null : license.ExpireDate.Value.ToShamsiShortDateString(),
                 RequestTrackingCode = request?.TrackingCode,
                 RequestCodeMapper = request?.rqsMinicipalityId,
                 RequestType = request?.rqsRequestType,

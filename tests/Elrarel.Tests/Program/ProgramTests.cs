@@ -1,10 +1,10 @@
 using System;
-using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
+using Elrarel.Share.Extensions;
 using Elrarel.Tests.Share;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -149,8 +149,7 @@ namespace Elrarel.Tests.ProgramStart
                 Assert.True((bool)result["IsSuccessful"], result.ToString());
                 traceCode = (string)result["ReturnValue"];
             }
-            var shamsi = new PersianCalendar();
-            var today = string.Format("{0:0000}{1:00}{2:00}", shamsi.GetYear(DateTime.Now), shamsi.GetMonth(DateTime.Now), shamsi.GetDayOfMonth(DateTime.Now));
+            var today = DateTime.Now.ToShamsiShortDateString().Replace("/", "");
             using (var response = await program.Send(HttpMethod.Get, "Sippad/API/SipaadVoucher/GetInquery?fromDate=" + today + "&toDate=" + today + "&startRow=1", program.Token()))
             {
                 var result = JObject.Parse(await response.Content.ReadAsStringAsync());
