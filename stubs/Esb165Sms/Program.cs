@@ -5,13 +5,11 @@
 // by writing it to the console and the Outbox, and answers 200 with the message id, or 400 with the fault.
 using System;
 using System.Collections.Concurrent;
-using System.IO;
 using System.Net;
-using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using StandIns;
 
 namespace Esb165Sms
 {
@@ -19,7 +17,7 @@ namespace Esb165Sms
     {
         public const string DefaultPrefix = "http://127.0.0.1:18091/";
         private const string SendPath = "/Apicontainer.sms.RCL1/api/v1/Send/Sms";
-        private readonly HttpListener listener = new HttpListener();
+        private JsonListener listener;
         private long lastId;
 
         /// <summary>The messages "sent", oldest first: (receiver, text).</summary>
@@ -36,50 +34,16 @@ namespace Esb165Sms
         public static Program Start(string prefix)
         {
             var server = new Program();
-            server.listener.Prefixes.Add(prefix);
-            server.listener.Start();
-            new Thread(server.Loop) { IsBackground = true }.Start();
+            server.listener = new JsonListener(prefix, server.Answer, 400, ex => new { message = ex.Message });
             return server;
         }
 
         public void Stop()
         {
-            listener.Close();
+            listener.Stop();
         }
 
-        private void Loop()
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = listener.GetContext();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-                int status = 200;
-                object answer;
-                try
-                {
-                    answer = Answer(context.Request, out status);
-                }
-                catch (JsonException ex)
-                {
-                    status = 400;
-                    answer = new { message = ex.Message };
-                }
-                byte[] bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(answer));
-                context.Response.StatusCode = status;
-                context.Response.ContentType = "application/json; charset=utf-8";
-                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                context.Response.Close();
-            }
-        }
-
-        private object Answer(HttpListenerRequest request, out int status)
+        private object Answer(HttpListenerRequest request, string body, out int status)
         {
             status = 400;
             if (request.HttpMethod != "POST" || !string.Equals(request.Url.AbsolutePath, SendPath, StringComparison.OrdinalIgnoreCase))
@@ -87,7 +51,7 @@ namespace Esb165Sms
                 status = 404;
                 return new { message = "not found" };
             }
-            JObject json = JObject.Parse(new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd());
+            JObject json = JObject.Parse(body);
             string receiver = (string)json["receiverNumber"] ?? "";
             string text = (string)json["sendingBody"];
             if (string.IsNullOrEmpty((string)json["wsUserName"]) || string.IsNullOrEmpty((string)json["wsPassWord"]))

@@ -11,8 +11,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Net;
-using System.Text;
-using Newtonsoft.Json;
+using StandIns;
 
 namespace NeshanStub
 {
@@ -41,13 +40,11 @@ namespace NeshanStub
             ("رشت", "استان گیلان", 37.2808, 49.5832)
         };
 
-        private readonly HttpListener listener = new HttpListener();
+        private readonly JsonListener listener;
 
         public NeshanServer(string prefix = DefaultPrefix)
         {
-            listener.Prefixes.Add(prefix);
-            listener.Start();
-            listener.BeginGetContext(OnRequest, null);
+            listener = new JsonListener(prefix, Answer, 500, ex => new { status = "ERROR", message = ex.Message });
         }
 
         public static void Main(string[] args)
@@ -60,57 +57,28 @@ namespace NeshanStub
             }
         }
 
-        private void OnRequest(IAsyncResult ar)
+        private static object Answer(HttpListenerRequest request, string body, out int status)
         {
-            HttpListenerContext context;
-            try
+            var query = request.QueryString;
+            // NeshanService writes "/v1/search" after a base address that ends in "/": take "//" as "/".
+            var path = "/" + request.Url.AbsolutePath.TrimStart('/');
+            if (!TryCoordinate(query["lat"], 90, out var lat) || !TryCoordinate(query["lng"], 180, out var lng))
             {
-                context = listener.EndGetContext(ar);
-                listener.BeginGetContext(OnRequest, null);
+                status = path == "/v5/reverse" || path == "/v1/search" ? 470 : 404;
+                return new { status = "ERROR", message = "Invalid coordinates" };
             }
-            catch (Exception)
+            if (path == "/v5/reverse")
             {
-                return;
+                status = 200;
+                return Reverse(lat, lng);
             }
-            int status;
-            object body;
-            try
+            if (path == "/v1/search")
             {
-                var query = context.Request.QueryString;
-                // NeshanService writes "/v1/search" after a base address that ends in "/": take "//" as "/".
-                var path = "/" + context.Request.Url.AbsolutePath.TrimStart('/');
-                if (!TryCoordinate(query["lat"], 90, out var lat) || !TryCoordinate(query["lng"], 180, out var lng))
-                {
-                    status = path == "/v5/reverse" || path == "/v1/search" ? 470 : 404;
-                    body = new { status = "ERROR", message = "Invalid coordinates" };
-                }
-                else if (path == "/v5/reverse")
-                {
-                    status = 200;
-                    body = Reverse(lat, lng);
-                }
-                else if (path == "/v1/search")
-                {
-                    status = 200;
-                    body = Search(query["term"] ?? "", lat, lng);
-                }
-                else
-                {
-                    status = 404;
-                    body = new { status = "ERROR", message = "Not found" };
-                }
+                status = 200;
+                return Search(query["term"] ?? "", lat, lng);
             }
-            catch (Exception ex)
-            {
-                status = 500;
-                body = new { status = "ERROR", message = ex.Message };
-            }
-            var bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(body));
-            context.Response.StatusCode = status;
-            context.Response.ContentType = "application/json; charset=utf-8";
-            context.Response.ContentLength64 = bytes.Length;
-            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.Close();
+            status = 404;
+            return new { status = "ERROR", message = "Not found" };
         }
 
         private static bool TryCoordinate(string value, double limit, out double result)
@@ -171,7 +139,7 @@ namespace NeshanStub
 
         public void Dispose()
         {
-            listener.Close();
+            listener.Stop();
         }
     }
 }

@@ -10,13 +10,11 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Net;
-using System.Text;
 using System.Threading;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using StandIns;
 
 namespace Sipaad
 {
@@ -25,8 +23,7 @@ namespace Sipaad
         public const string DefaultPrefix = "http://127.0.0.1:8092/Sipaad/";
         private const int PageSize = 50;
         private static readonly PersianCalendar Shamsi = new PersianCalendar();
-        private readonly HttpListener listener = new HttpListener();
-        private readonly object sync = new object();
+        private JsonListener listener;
         private readonly List<JObject> bills = new List<JObject>();
 
         public static void Main(string[] args)
@@ -40,61 +37,26 @@ namespace Sipaad
         public static Program Start(string prefix)
         {
             var server = new Program();
-            server.listener.Prefixes.Add(prefix);
-            server.listener.Start();
-            new Thread(server.Loop) { IsBackground = true }.Start();
+            server.listener = new JsonListener(prefix, server.Answer, 500, ex => Error(500, ex.Message));
             return server;
         }
 
         public void Stop()
         {
-            listener.Close();
+            listener.Stop();
         }
 
-        private void Loop()
+        private object Answer(HttpListenerRequest httpRequest, string body, out int status)
         {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = listener.GetContext();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-                int status = 200;
-                object answer;
-                try
-                {
-                    string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
-                    string operation = context.Request.Url.AbsolutePath.TrimEnd('/').Split('/').Last();
-                    JObject request = body.Trim().StartsWith("{") ? JObject.Parse(body) : new JObject();
-                    lock (sync)
-                        answer = context.Request.HttpMethod != "POST" ? null
-                            : string.IsNullOrEmpty((string)request["CompanyCode"]) || string.IsNullOrEmpty((string)request["HashedValue"]) ? Error(1, "کد شرکت یا امضای درخواست نامعتبر است")
-                            : operation == "WS01_InsertBOL" ? InsertBol(request)
-                            : operation == "WS10_GetBOL" ? GetBol(request)
-                            : null;
-                    if (answer == null)
-                    {
-                        status = 404;
-                        answer = Error(404, "سرویس یافت نشد");
-                    }
-                }
-                catch (Exception ex)
-                {
-                    status = 500;
-                    answer = Error(500, ex.Message);
-                }
-                byte[] bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(answer));
-                context.Response.StatusCode = status;
-                context.Response.ContentType = "application/json; charset=utf-8";
-                context.Response.ContentLength64 = bytes.Length;
-                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                context.Response.Close();
-            }
+            string operation = httpRequest.Url.AbsolutePath.TrimEnd('/').Split('/').Last();
+            JObject request = body.Trim().StartsWith("{") ? JObject.Parse(body) : new JObject();
+            object answer = httpRequest.HttpMethod != "POST" ? null
+                : string.IsNullOrEmpty((string)request["CompanyCode"]) || string.IsNullOrEmpty((string)request["HashedValue"]) ? Error(1, "کد شرکت یا امضای درخواست نامعتبر است")
+                : operation == "WS01_InsertBOL" ? InsertBol(request)
+                : operation == "WS10_GetBOL" ? GetBol(request)
+                : null;
+            status = answer == null ? 404 : 200;
+            return answer ?? Error(404, "سرویس یافت نشد");
         }
 
         private object InsertBol(JObject request)

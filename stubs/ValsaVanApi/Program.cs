@@ -9,14 +9,12 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net;
-using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using StandIns;
 
 namespace ValsaVanApi
 {
@@ -35,8 +33,7 @@ namespace ValsaVanApi
     {
         public const string DefaultPrefix = "http://127.0.0.1:18090/";
         private static readonly TimeSpan ResendInterval = TimeSpan.FromMinutes(2);
-        private readonly HttpListener listener = new HttpListener();
-        private readonly object sync = new object();
+        private JsonListener listener;
         private readonly List<Applicant> applicants = new List<Applicant>();
         private readonly Dictionary<string, KeyValuePair<long, int>> vehicles = new Dictionary<string, KeyValuePair<long, int>>();
         private readonly Random random = new Random();
@@ -54,60 +51,20 @@ namespace ValsaVanApi
         public static Program Start(string prefix)
         {
             var server = new Program();
-            server.listener.Prefixes.Add(prefix);
-            server.listener.Start();
-            new Thread(server.Loop) { IsBackground = true }.Start();
+            server.listener = new JsonListener(prefix, server.Answer, 500, ex => new { message = ex.Message });
             return server;
         }
 
         public void Stop()
         {
-            listener.Close();
+            listener.Stop();
         }
 
-        private void Loop()
+        private object Answer(HttpListenerRequest request, string body, out int status)
         {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = listener.GetContext();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-                try
-                {
-                    string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
-                    int status;
-                    object answer;
-                    lock (sync)
-                        answer = Answer(context.Request.HttpMethod, context.Request.Url, body, out status);
-                    Write(context.Response, status, answer);
-                }
-                catch (Exception ex)
-                {
-                    Write(context.Response, 500, new { message = ex.Message });
-                }
-            }
-        }
-
-        private static void Write(HttpListenerResponse response, int status, object answer)
-        {
-            byte[] bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(answer));
-            response.StatusCode = status;
-            response.ContentType = "application/json; charset=utf-8";
-            response.ContentLength64 = bytes.Length;
-            response.OutputStream.Write(bytes, 0, bytes.Length);
-            response.Close();
-        }
-
-        private object Answer(string method, Uri url, string body, out int status)
-        {
-            string path = url.AbsolutePath.TrimEnd('/').ToLowerInvariant();
-            var query = url.Query.TrimStart('?').Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries)
+            string method = request.HttpMethod;
+            string path = request.Url.AbsolutePath.TrimEnd('/').ToLowerInvariant();
+            var query = request.Url.Query.TrimStart('?').Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries)
                 .Select(p => p.Split(new[] { '=' }, 2))
                 .GroupBy(p => Uri.UnescapeDataString(p[0]), StringComparer.OrdinalIgnoreCase)
                 .ToDictionary(g => g.Key, g => g.Last().Length > 1 ? Uri.UnescapeDataString(g.Last()[1].Replace('+', ' ')) : "", StringComparer.OrdinalIgnoreCase);
