@@ -65,6 +65,32 @@ namespace Elrarel.Web.PcPos.Services
             return await Elrarel.Web.Controllers.UsersService.RegisterUserAsync(param);
         }
 
+        /// <summary>
+        /// درخواست پروانه از دفتر: نام کاربری دفتر درخواست کننده در param و ثبت نام کاربری که نام کاربری ندارد؛
+        /// خطای ثبت نام (جز کاربر تکراری) برگردانده می شود و در غیر این صورت null
+        /// </summary>
+        public static async Task<ServiceResult> RegisterRequestingUserAsync(UserRegistrationModel param)
+        {
+            if (Elrarel.Web.Share.Security.CurrentUser.IsAuthenticated && Elrarel.Web.Share.Security.CurrentUser.CurrentUserInfo.SecurityGroupId == (int)UserSecurityGroups.OfficeOperator)
+            {
+                param.RequestedBy_OfficeUsername = Elrarel.Web.Share.Security.CurrentUser.CurrentUserInfo.OfficeUsername;
+            }
+            if (Elrarel.Web.Share.Security.CurrentUser.IsAuthenticated && Elrarel.Web.Share.Security.CurrentUser.CurrentUserInfo.SecurityGroupId == (int)UserSecurityGroups.OfficeManager)
+            {
+                param.RequestedBy_OfficeUsername = Elrarel.Web.Share.Security.CurrentUser.CurrentUserInfo.UserName;
+            }
+
+            if (param.UserName.IsNullOrEmptyOrWhiteSpace())
+            {
+                var registerUserResult = await RegisterUserAsync(param);
+                if (!registerUserResult.IsSuccessful && !registerUserResult.Message.IsNullOrEmptyOrWhiteSpace() && !registerUserResult.Message.Contains("تکراری"))
+                {
+                    return ServiceResult.GetUnSuccessful(registerUserResult.Message);
+                }
+            }
+            return null;
+        }
+
         private static async Task<ServiceResult> userInfoResultAsync(DAL.Users selectedUser)
         {
             if (selectedUser == null)

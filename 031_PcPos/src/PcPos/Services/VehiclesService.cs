@@ -189,22 +189,10 @@ namespace Elrarel.Web.PcPos.Services
         }
         public static async Task<ServiceResult> ImportVehiclRequestLicenseFromDbWithUserRegistrationAsync(UserRegistrationModel param)
         {
-            if (Elrarel.Web.Share.Security.CurrentUser.IsAuthenticated && Elrarel.Web.Share.Security.CurrentUser.CurrentUserInfo.SecurityGroupId == (int)UserSecurityGroups.OfficeOperator)
+            var registrationFailure = await UsersInfoService.RegisterRequestingUserAsync(param);
+            if (registrationFailure != null)
             {
-                param.RequestedBy_OfficeUsername = Elrarel.Web.Share.Security.CurrentUser.CurrentUserInfo.OfficeUsername;
-            }
-            if (Elrarel.Web.Share.Security.CurrentUser.IsAuthenticated && Elrarel.Web.Share.Security.CurrentUser.CurrentUserInfo.SecurityGroupId == (int)UserSecurityGroups.OfficeManager)
-            {
-                param.RequestedBy_OfficeUsername = Elrarel.Web.Share.Security.CurrentUser.CurrentUserInfo.UserName;
-            }
-
-            if (param.UserName.IsNullOrEmptyOrWhiteSpace())
-            {
-                var registerUserResult = await UsersInfoService.RegisterUserAsync(param);
-                if (!registerUserResult.IsSuccessful && !registerUserResult.Message.IsNullOrEmptyOrWhiteSpace() && !registerUserResult.Message.Contains("تکراری"))
-                {
-                    return ServiceResult.GetUnSuccessful(registerUserResult.Message);
-                }
+                return registrationFailure;
             }
             var paramImportVehicleFromDB = param.MapAndClone<LicenseInquiryImportAndResultModel>();
             return await LmsManager.ImportVehicleRequestLicenseFromDBAsync(paramImportVehicleFromDB, true, true);
