@@ -76,8 +76,11 @@ namespace Sipaad
         {
             if (!TryShamsiDay((string)request["FromDate"], out string from) || !TryShamsiDay((string)request["ToDate"], out string to))
                 return Error(14, "تاریخ نامعتبر است");
-            var found = bills.Where(b => string.CompareOrdinal(ShamsiDay((DateTime)b["IssueDate"]), from) >= 0
-                                         && string.CompareOrdinal(ShamsiDay((DateTime)b["IssueDate"]), to) <= 0).ToList();
+            var found = bills.Where(b =>
+            {
+                string day = ShamsiDay((DateTime)b["IssueDate"]);
+                return string.CompareOrdinal(day, from) >= 0 && string.CompareOrdinal(day, to) <= 0;
+            }).ToList();
             if (found.Count == 0)
                 return Error(15, "بارنامه ای در این بازه یافت نشد");
             int skip = Math.Max((int?)request["StartRow"] ?? 1, 1) - 1;
