@@ -1,8 +1,8 @@
 // Stand-in for SIPAAD, the road-freight bill-of-lading service that 020 Elrarel.Sipaad posts JSON to under appSetting
 // Sipaad_EndPoint (http://127.0.0.1:8092/Sipaad). It listens on http://127.0.0.1:8092/Sipaad/ (or the prefix given as
-// argument) and answers the two operations SipaadVoucherController reaches:
-//   POST WS01_InsertBOL  keeps the bill of lading ("bol") with a new trace code and the day it came, and answers the
-//                        trace code as a JSON string;
+// argument) and answers the operations SipaadVoucherController reaches:
+//   POST WS01_InsertBOL, WS08_InsertBOLDaily  keeps the bill of lading (or daily bill, "bol") with a new trace code and
+//                        the day it came, and answers the trace code as a JSON string;
 //   POST WS10_GetBOL     the bills kept whose day (Shamsi yyyyMMdd) lies between FromDate and ToDate, from row StartRow
 //                        (1 = the first), in the shape of 020's BOLReciveCNT_Model.
 // A request without the signed company code, an unreadable date or a range with no bill gets SIPAAD's error answer
@@ -52,7 +52,7 @@ namespace Sipaad
             JObject request = body.Trim().StartsWith("{") ? JObject.Parse(body) : new JObject();
             object answer = httpRequest.HttpMethod != "POST" ? null
                 : string.IsNullOrEmpty((string)request["CompanyCode"]) || string.IsNullOrEmpty((string)request["HashedValue"]) ? Error(1, "کد شرکت یا امضای درخواست نامعتبر است")
-                : operation == "WS01_InsertBOL" ? InsertBol(request)
+                : operation == "WS01_InsertBOL" || operation == "WS08_InsertBOLDaily" ? InsertBol(request)
                 : operation == "WS10_GetBOL" ? GetBol(request)
                 : null;
             status = answer == null ? 404 : 200;

@@ -159,6 +159,24 @@ namespace Elrarel.Tests.ProgramStart
         }
 
         [Fact]
+        public async Task Sipaad_InsertVoucherDaily_gets_a_trace_code_and_an_empty_bill_the_error_answer()
+        {
+            var daily = "{\"bol\":{\"SenderName\":\"program-test-daily\"},\"InsertTime\":1,\"InsertPosition\":{\"Lat\":35.7,\"Lng\":51.4}}";
+            using (var response = await program.Send(HttpMethod.Post, "Sippad/API/SipaadVoucher/InsertVoucherDaily", program.Token(), daily))
+            {
+                var result = JObject.Parse(await response.Content.ReadAsStringAsync());
+                Assert.True((bool)result["IsSuccessful"], result.ToString());
+                Assert.False(string.IsNullOrEmpty((string)result["ReturnValue"]), result.ToString());
+            }
+            using (var response = await program.Send(HttpMethod.Post, "Sippad/API/SipaadVoucher/InsertVoucherDaily", program.Token(), "{\"bol\":{},\"InsertTime\":1}"))
+            {
+                var result = JObject.Parse(await response.Content.ReadAsStringAsync());
+                Assert.False((bool)result["IsSuccessful"], result.ToString());
+                Assert.Equal(2, (int)result["ReturnValue"]["ErrCode"]);
+            }
+        }
+
+        [Fact]
         public async Task Map_SearchAddress_answers_the_places_Neshan_finds()
         {
             using (var response = await program.Send(HttpMethod.Get, "Map/API/Neshan/SearchAddress?term=" + Uri.EscapeDataString("اصفهان") + "&lat=35.7&lng=51.4", program.Token()))

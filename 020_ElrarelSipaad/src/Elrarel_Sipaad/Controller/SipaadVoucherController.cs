@@ -39,9 +39,9 @@ namespace Elrarel.Sipaad.Controllers
         }
 
 		[HttpPost]
-        public ServiceResult InsertVoucherDaily([FromBody] WS08_InsertBOLDaily_Model model)
+        public async Task<ServiceResult> InsertVoucherDaily([FromBody] WS08_InsertBOLDaily_Model model)
         {
-			return null;		
+			return await SipaadVoucherServices.WS08_InsertBOLDaily(model);
         }
         [HttpPost]
         public object WS10_GetBOL([FromBody] WS15_InquiryBOL_Model model)
