@@ -1,12 +1,12 @@
 // Stand-in for SIPAAD, the road-freight bill-of-lading service that 020 Elrarel.Sipaad posts JSON to under appSetting
 // Sipaad_EndPoint (http://127.0.0.1:8092/Sipaad). It listens on http://127.0.0.1:8092/Sipaad/ (or the prefix given as
 // argument) and answers the operations SipaadVoucherController reaches:
-//   POST WS01_InsertBOL, WS08_InsertBOLDaily  keeps the bill of lading (or daily bill, "bol") with a new trace code and
-//                        the day it came, and answers the trace code as a JSON string;
+//   POST WS01_InsertBOL, WS08_InsertBOLDaily  keep the bill of lading (or daily bill, "bol") with a new trace code
+//                        and the day it came, and answer the trace code as a JSON string;
 //   POST WS10_GetBOL     the bills kept whose day (Shamsi yyyyMMdd) lies between FromDate and ToDate, from row StartRow
 //                        (1 = the first), in the shape of 020's BOLReciveCNT_Model.
-// A request without the signed company code, an unreadable date or a range with no bill gets SIPAAD's error answer
-// {"ErrCode": n, "ErrDesc": ...}, which 020 reads as ExceptionCnt. Bills live in memory only.
+// A request without the signed company code, an empty bill, an unreadable date or a range with no bill gets SIPAAD's
+// error answer {"ErrCode": n, "ErrDesc": ...}, which 020 reads as ExceptionCnt. Bills live in memory only.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
