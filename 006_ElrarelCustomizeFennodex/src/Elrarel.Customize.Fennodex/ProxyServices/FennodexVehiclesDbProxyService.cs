@@ -40,6 +40,10 @@ namespace Elrarel.Customize.Fennodex.ProxyServices
 
         public static async Task<object> QUserAsync(string param)
         {
+            if (string.IsNullOrWhiteSpace(param))
+            {
+                return new object[0];
+            }
             var db = ValsaVanDbInstance;
             return db.Applicants.Where(p => p.DisplayName.Contains(param)).ToList();
         }
