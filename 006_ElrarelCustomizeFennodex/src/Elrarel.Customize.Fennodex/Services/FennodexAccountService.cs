@@ -360,17 +360,23 @@ namespace Elrarel.Customize.Fennodex.Services
             newLocalUser.SecurityGroupId = UserService.DefaultSecurityGroupUser(fennodexUserInfo.username);
             newLocalUser.ShenasnameNo = fennodexUserInfo.shCode;
             newLocalUser.FatherName = fennodexUserInfo.fatherName;
-            newLocalUser.CreateDate = DateTime.Now;
+            if (newLocalUser.UserId == 0)
+            {
+                newLocalUser.CreateDate = DateTime.Now;
+            }
             newLocalUser.IsActive = true;
             newLocalUser.NationalId = fennodexUserInfo.type == 2 ? fennodexUserInfo.nationalCode : null;
             newLocalUser.RegistrationNumber = fennodexUserInfo.regNo;
             newLocalUser.IsDeleted = false;
             newLocalUser.IsOffice = false;
             newLocalUser.RequestedBy_OfficeUsername = "Service";
-            newLocalUser.IsNationalCodeValidated = false;
-            newLocalUser.IsMobileNumberValidated = false;
-            newLocalUser.IsComplatedRegistration = false;
-            newLocalUser.UserGUID = Guid.NewGuid();
+            if (newLocalUser.UserId == 0)
+            {
+                newLocalUser.IsNationalCodeValidated = false;
+                newLocalUser.IsMobileNumberValidated = false;
+                newLocalUser.IsComplatedRegistration = false;
+                newLocalUser.UserGUID = Guid.NewGuid();
+            }
 
             if (ownershipType != 0)
             {
