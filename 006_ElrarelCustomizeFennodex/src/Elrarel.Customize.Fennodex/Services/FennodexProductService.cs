@@ -24,8 +24,6 @@ namespace Elrarel.Customize.Fennodex.Services
         private static void fillProducts()
         {
             ElrarelEntities db = DbInstance;
-            if (lstProducts.Count != 0)
-                return;
             DateTime today = DateTime.Now;
             lstProducts = db.vwProductDetails.Where(p => p.ProductIsActive == true &&
                                                         p.ValidFrom <= today &&

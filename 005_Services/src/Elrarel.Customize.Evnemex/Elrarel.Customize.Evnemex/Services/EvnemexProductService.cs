@@ -33,7 +33,7 @@ namespace Elrarel.Customize.Evnemex.Services
         private static void fillProducts()
         {
             var db = DbInstance;
-            if (lstProducts.Count == 0)
+            if (lstProducts.Count == 0 || lstProducts.Any(p => p.ValidTo < DateTime.Now))
             {
                 var today = DateTime.Now;
                 lstProducts = db.vwProductDetails.Where(p => p.ProductIsActive == true && p.ValidFrom <= today && today <= p.ValidTo).ToList();

@@ -37,7 +37,7 @@ namespace Elrarel.Payment.Services
             using (var dbContext = DbInstance)
             {
 
-                if (lstProducts.Count != 0) return;
+                if (lstProducts.Count != 0 && !lstProducts.Any(p => p.ValidTo < DateTime.Now)) return;
                 var today = DateTime.Now;
                 lstProducts = dbContext
                     .vwProductDetails
