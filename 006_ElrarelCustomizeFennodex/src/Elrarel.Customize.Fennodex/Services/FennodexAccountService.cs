@@ -69,8 +69,15 @@ namespace Elrarel.Customize.Fennodex.Services
                 case 647: msg = "عدم موفقیت در ایجاد حساب‌کاربری"; break;
                 default:
                     string authResult2 = await result.Content.ReadAsStringAsync();
-                    JObject r = JObject.Parse(authResult2);
-                    if (r.HasValues)
+                    JObject r = null;
+                    try
+                    {
+                        r = JObject.Parse(authResult2);
+                    }
+                    catch (JsonException)
+                    {
+                    }
+                    if (r != null && r.HasValues)
                     {
                         msg = r.First.First.ToString();
                     }
@@ -169,8 +176,15 @@ namespace Elrarel.Customize.Fennodex.Services
                     break;
                 default:
                     string authResult2 = await result.Content.ReadAsStringAsync();
-                    JObject r = JObject.Parse(authResult2);
-                    if (r.HasValues)
+                    JObject r = null;
+                    try
+                    {
+                        r = JObject.Parse(authResult2);
+                    }
+                    catch (JsonException)
+                    {
+                    }
+                    if (r != null && r.HasValues)
                     {
                         msg = r.First.First.ToString();
                     }

@@ -37,6 +37,7 @@ namespace Elrarel.Customize.Fennodex.Services
                         if (!result.success)
                         {
                             object deserializeFailData = JsonConvert.DeserializeObject(deserializeData.ToString());
+                            break;
                         }
                         result.content.PlateNo = result.license;
                         return ServiceResult.GetSuccessful(Const.MESSAGE_SUCCESS, result.content);
@@ -87,9 +88,16 @@ namespace Elrarel.Customize.Fennodex.Services
                     break;
                 default:
                     string errorResult = await result.Content.ReadAsStringAsync();
-                    Newtonsoft.Json.Linq.JObject oBJ = Newtonsoft.Json.Linq.JObject.Parse(errorResult);
+                    Newtonsoft.Json.Linq.JObject oBJ = null;
+                    try
+                    {
+                        oBJ = Newtonsoft.Json.Linq.JObject.Parse(errorResult);
+                    }
+                    catch (JsonException)
+                    {
+                    }
 
-                    if (oBJ.HasValues)
+                    if (oBJ != null && oBJ.HasValues)
                     {
                         var rType = oBJ.First.First;
                         msg = rType.ToString();
@@ -115,9 +123,16 @@ namespace Elrarel.Customize.Fennodex.Services
                     return ServiceResult.GetSuccessful(Const.MESSAGE_SUCCESS, jsonObject);
             }
             string errorResult = await result.Content.ReadAsStringAsync();
-            Newtonsoft.Json.Linq.JObject r = Newtonsoft.Json.Linq.JObject.Parse(errorResult);
+            Newtonsoft.Json.Linq.JObject r = null;
+            try
+            {
+                r = Newtonsoft.Json.Linq.JObject.Parse(errorResult);
+            }
+            catch (JsonException)
+            {
+            }
 
-            if (r.HasValues)
+            if (r != null && r.HasValues)
             {
                 var rType = r.First.First;
                 msg = rType.ToString();
@@ -173,6 +188,10 @@ namespace Elrarel.Customize.Fennodex.Services
             {
                 case HttpStatusCode.OK:
                     VehilceQueryModel result = JsonConvert.DeserializeObject<VehilceQueryModel>(strResp);
+                    if (!result.success)
+                    {
+                        break;
+                    }
                     result.content.PlateNo = result.license;
                     return ServiceResult.GetSuccessful(Const.MESSAGE_SUCCESS, result.content);
                 case HttpStatusCode.BadGateway:
