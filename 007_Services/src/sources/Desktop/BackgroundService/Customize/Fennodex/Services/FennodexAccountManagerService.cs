@@ -207,9 +207,9 @@ namespace Elrarel.Customize.Fennodex.BGServices.Services
                     item.MobileNumber = userInfo.mobile;
                 }
                 var selectedVehicle = db.Vehicles.Where(p => p.RequestByUser == userName).ToList();
-                foreach (var item in selectedlic)
+                foreach (var item in selectedVehicle)
                 {
-                    item.MobileNumber = userInfo.mobile;
+                    item.OwnerCellPhone = userInfo.mobile;
                 }
                 var selectedDriverlic = db.DriverLicensing.Where(p => p.RequestByUser == userName).ToList();
                 foreach (var item in selectedDriverlic)
@@ -217,7 +217,7 @@ namespace Elrarel.Customize.Fennodex.BGServices.Services
                     item.MobileNumber = userInfo.mobile;
                 }
                 var selectedDriver = db.Drivers.Where(p => p.UserName == userName).ToList();
-                foreach (var item in selectedlic)
+                foreach (var item in selectedDriver)
                 {
                     item.MobileNumber = userInfo.mobile;
                 }
