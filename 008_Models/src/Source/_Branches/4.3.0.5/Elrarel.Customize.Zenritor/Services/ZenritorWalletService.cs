@@ -139,14 +139,6 @@ namespace Elrarel.Customize.Zenritor.Services
                 {
                     try
                     {
-                        //کسر از شارژ کیف پول
-                        var walletResult = await ZenritorWalletService.decreaseWalletAsync(param.RequestedByUser, (int)param.Amount, product.Title);
-
-                        if (!walletResult.IsSuccessful)
-                        {
-                            return walletResult;
-                        }
-
                         #region ذخیره تراکنش
                         var newTransaction = new Transactions
                         {
@@ -174,6 +166,15 @@ namespace Elrarel.Customize.Zenritor.Services
 
                         if (db.SaveChanges() > 0)
                         {
+                            //کسر از شارژ کیف پول
+                            var walletResult = await ZenritorWalletService.decreaseWalletAsync(param.RequestedByUser, (int)param.Amount, product.Title);
+
+                            if (!walletResult.IsSuccessful)
+                            {
+                                transaction.Rollback();
+                                return walletResult;
+                            }
+
                             transaction.Commit();
                             return ServiceResult.GetSuccessful("کسر از حساب با موفقیت انجام شد", newTransaction.TransactionId);
                         }
