@@ -36,7 +36,7 @@ namespace Elrarel.Web.Controllers.Model
         public string Color { get; set; }
 
 
-        [RegularExpression(@"[0-9]{4}", ErrorMessage = @" مدل  را بررسی نمایید")]
+        [RegularExpression(@"^(?!\s*$).+", ErrorMessage = @" مدل  را بررسی نمایید")]
         [Required(ErrorMessage = @" مدل را مجدد وارد نمایید")]
         public string UsageName { get; set; }
 
