@@ -9,7 +9,7 @@ namespace Elrarel.MotorcycleProxy.Controllers
     [ShowInSwagger(true, "Developers")]
     public class MotorcycleController : ApiController
     {
-        static ElrarelEntities db;
+        ElrarelEntities db;
         public MotorcycleController()
         {
             db = new ElrarelEntities();

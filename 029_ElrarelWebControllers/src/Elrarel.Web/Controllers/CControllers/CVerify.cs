@@ -30,6 +30,7 @@ namespace Elrarel.Web.Controllers.CControllers
         /// <returns></returns>
         public static async Task<object> SendTrolleyVerifyCodeAsync(VerifyModel dataModel)
         {
+            var DbInstance = new ElrarelEntities();
             var trolley = await DbInstance.TrolleyPersons.Where(t => (t.NationalCode == dataModel.NationalCode || t.ForeignCode == dataModel.ForeignCode) && t.Mobile == dataModel.MobileNumber).FirstOrDefaultAsync();
             if (trolley == null)
                 return ServiceResult.GetUnSuccessful("کاربری با مشخصات ارسالی یافت نشد !", null);
@@ -71,6 +72,7 @@ namespace Elrarel.Web.Controllers.CControllers
 
         public static async Task<object> CheckTrolleyVerifyCodeAsync(VerifyModel dataModel)
         {
+            var DbInstance = new ElrarelEntities();
 
             var trolley =await
             DbInstance.TrolleyPersons.Where(t => (t.NationalCode == dataModel.NationalCode || t.ForeignCode == dataModel.ForeignCode) 
