@@ -46,7 +46,7 @@ namespace Elrarel.ValsaVanAPIProxy.Services
                             && cacheResult.InquiryDate.Value > DateTime.Now.AddDays(-SystemSettings.DbSettingItems.ValidatingServiceCache_SabtAhval_ReInquiry_AfterSomeDays_IfResultValid))
                         {
                             var serviceResult = JsonConvert.DeserializeObject<EstelamSabtAhvalResultModel>(cacheResult.ServiceResult);
-                            return ServiceResult.GetSuccessful(Const.MESSAGE_SUCCESS, convertToReadableReuslt(serviceResult));
+                            return await ReturnValidateResult(convertToReadableReuslt(serviceResult));
                         }
                         if (!cacheResult.IsValidResult.Value
                             && cacheResult.InquiryDate.HasValue 
@@ -121,15 +121,23 @@ namespace Elrarel.ValsaVanAPIProxy.Services
 
                         case 404:
 
-                            db.SabtAhval.Add(new SabtAhval
+                            if (cacheResult == null)
+                                db.SabtAhval.Add(new SabtAhval
+                                {
+                                    BirthDate = intBirthDate,
+                                    NationalCode = longNationalCode,
+                                    IsValidRequest = true,
+                                    IsValidResult = false,
+                                    InquiryDate = DateTime.Now,
+                                    ServiceResult = "کدملی و تاریخ تولد تطبیق داده نشد"
+                                });
+                            else
                             {
-                                BirthDate = intBirthDate,
-                                NationalCode = longNationalCode,
-                                IsValidRequest = true,
-                                IsValidResult = false,
-                                InquiryDate = DateTime.Now,
-                                ServiceResult = "کدملی و تاریخ تولد تطبیق داده نشد"
-                            });
+                                cacheResult.IsValidRequest = true;
+                                cacheResult.IsValidResult = false;
+                                cacheResult.InquiryDate = DateTime.Now;
+                                cacheResult.ServiceResult = "کدملی و تاریخ تولد تطبیق داده نشد";
+                            }
                             db.SaveChanges();
 
                             return ServiceResult.GetUnSuccessful("کدملی و تاریخ تولد تطبیق داده نشد");
