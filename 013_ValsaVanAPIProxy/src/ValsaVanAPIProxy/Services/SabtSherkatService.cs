@@ -89,7 +89,15 @@ namespace Elrarel.ValsaVanAPIProxy.Services
                         case 400:
                         case 404:
 
-                            db.SabtSherkatha.Add(new SabtSherkatha { NationalId = longNationalId, InquiryDate = DateTime.Now, ServiceResult = authResult, IsValidRequest = true, IsValidResult = false });
+                            if (cacheResult != null)
+                            {
+                                cacheResult.InquiryDate = DateTime.Now;
+                                cacheResult.ServiceResult = authResult;
+                                cacheResult.IsValidRequest = true;
+                                cacheResult.IsValidResult = false;
+                            }
+                            else
+                                db.SabtSherkatha.Add(new SabtSherkatha { NationalId = longNationalId, InquiryDate = DateTime.Now, ServiceResult = authResult, IsValidRequest = true, IsValidResult = false });
                             db.SaveChanges();
 
                             return ServiceResult.GetUnSuccessful(authResult, 404);
