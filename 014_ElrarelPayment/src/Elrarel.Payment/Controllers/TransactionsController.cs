@@ -34,6 +34,7 @@ namespace Elrarel.Payment.Controllers
         }
 
         [HttpGet]
+        [Authorize(Roles = "1,2,5")]
         public IQueryable IncomeListPrint(DateTime? fromDate, DateTime? toDate)
         {
             return TransactionsService.IncomeList(fromDate, toDate);
