@@ -77,6 +77,11 @@ namespace Elrarel.Payment.Services
                     RequestedBy_OfficeUsername = CurrentUser.CurrentUserInfo.UserName
                 }, false);
 
+                if (!transactionResult.IsSuccessful)
+                {
+                    return ServiceResult.GetUnSuccessful("افزایش کیف پول انجام نشد");
+                }
+
                 currentTransaction.TransactionStatusId = (int)TransactionStatuses.Successful;
 
                 currentTransaction.IsSuccessful = true;
