@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using Elrarel.Customize.Evnemex.Services;
 using Elrarel.Models.Payment;
 using Elrarel.Payment.Services;
@@ -32,6 +33,14 @@ namespace Elrarel.Tests.Payment
             Assert.Equal(300 + 120 + 40 + 2 * 10, calc.Price);
             Assert.Equal(" سه ماهه (1) +  یک ماهه (1) +  هفتگی (1) +  روزانه (2)", calc.CalcDescription);
             Assert.False(ProductService.TrafficLicensePrice(3, new PeriodModel { Months = 1 }, 30).IsSuccessful);
+
+            // A period that the tariffs cannot make up is refused: no weekly tariff, or only a three-month one for one month.
+            Tariffs(typeof(ProductService), Row(30, 300, months: 3), Row(30, 120, months: 1));
+            Assert.False(ProductService.TrafficLicensePrice(2, new PeriodModel { Weeks = 1 }, 30).IsSuccessful);
+            Tariffs(typeof(ProductService), Row(30, 300, months: 3));
+            var oneMonth = Task.Run(() => ProductService.TrafficLicensePrice(2, new PeriodModel { Months = 1 }, 30));
+            Assert.True(oneMonth.Wait(TimeSpan.FromSeconds(10)));
+            Assert.False(oneMonth.Result.IsSuccessful);
         }
 
         [Fact]

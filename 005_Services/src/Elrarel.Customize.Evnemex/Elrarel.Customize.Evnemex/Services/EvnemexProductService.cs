@@ -322,6 +322,8 @@ namespace Elrarel.Customize.Evnemex.Services
                     periodModel.Months++;
                     continue;
                 }
+                else
+                    return ServiceResult.GetUnSuccessful("تعرفه این خدمت تعریف نشده است ");
             }
             while (week > 0)
             {
@@ -335,6 +337,8 @@ namespace Elrarel.Customize.Evnemex.Services
                 day = day - 1;
                 periodModel.Days++;
             }
+            if (selectedProducts.Any(p => p == null))
+                return ServiceResult.GetUnSuccessful("تعرفه این خدمت تعریف نشده است ");
             price = selectedProducts.Sum(p => p.Amount);
             periodDescription += (periodModel.ThreeMonths > 0 ? $" سه ماهه {periodModel.ThreeMonths} + " : "");
             periodDescription += (periodModel.TwoMonths > 0 ? $" دو ماهه {periodModel.TwoMonths} + " : "");
@@ -398,6 +402,8 @@ namespace Elrarel.Customize.Evnemex.Services
                     periodModel.Months++;
                     continue;
                 }
+                else
+                    return ServiceResult.GetUnSuccessful("تعرفه این خدمت تعریف نشده است ");
             }
             while (week > 0)
             {
@@ -411,6 +417,8 @@ namespace Elrarel.Customize.Evnemex.Services
                 day = day - 1;
                 periodModel.Days++;
             }
+            if (selectedProducts.Any(p => p == null))
+                return ServiceResult.GetUnSuccessful("تعرفه این خدمت تعریف نشده است ");
             price = selectedProducts.Sum(p => p.Amount);
             periodDescription += (periodModel.ThreeMonths > 0 ? $" سه ماهه ({periodModel.ThreeMonths}) + " : "");
             periodDescription += (periodModel.TwoMonths > 0 ? $" دو ماهه ({periodModel.TwoMonths}) + " : "");

@@ -642,6 +642,8 @@ namespace Elrarel.Payment.Services
                     calcResult.Months++;
 
                 }
+                else
+                    return ServiceResult.GetUnSuccessful("تعرفه این خدمت تعریف نشده است ");
 
             }
 
@@ -661,6 +663,8 @@ namespace Elrarel.Payment.Services
 
             }
 
+            if (selectedProdList.Any(p => p == null))
+                return ServiceResult.GetUnSuccessful("تعرفه این خدمت تعریف نشده است ");
             price= selectedProdList.Sum(p => p.Amount);
 
             calcDescription = calcDescription +
@@ -737,6 +741,8 @@ namespace Elrarel.Payment.Services
                     calcResult.Months++;
 
                 }
+                else
+                    return ServiceResult.GetUnSuccessful("تعرفه این خدمت تعریف نشده است ");
 
             }
 
@@ -756,6 +762,8 @@ namespace Elrarel.Payment.Services
 
             }
 
+            if (selectedProdList.Any(p => p == null))
+                return ServiceResult.GetUnSuccessful("تعرفه این خدمت تعریف نشده است ");
             price = selectedProdList.Sum(p => p.Amount);
 
             calcDescription = calcDescription +
