@@ -66,9 +66,9 @@ namespace Elrarel.ProxyServices.Services
             }
             catch (Exception ex)
             {
-                return null;
+                return ServiceResult.GetUnSuccessful(Const.MESSAGE_UN_SUCCESS, ex.Message);
             }
-            return null;
+            return ServiceResult.GetUnSuccessful(Const.MESSAGE_UN_SUCCESS);
         }
         public static async Task<ServiceResult> Symfa_ByPlateVINAsync(string plateNo, string vin, bool fromCahce = true)
         {
