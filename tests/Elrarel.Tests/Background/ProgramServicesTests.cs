@@ -30,6 +30,8 @@ namespace Elrarel.Tests.Background
             const string path = "ServiceManager/API/AccountServiceManager/UpdateLocalUsersDefaultPasswords?withOffice=false";
             using (var anonymous = await program.Send(HttpMethod.Get, path))
                 Assert.Equal(HttpStatusCode.Unauthorized, anonymous.StatusCode);
+            using (var anonymous = await program.Send(HttpMethod.Get, "ServiceManager/API/VoucherServiceManager/UpdateUtcmsDriverVehicles"))
+                Assert.Equal(HttpStatusCode.Unauthorized, anonymous.StatusCode);
             string id;
             using (var response = await program.Send(HttpMethod.Get, path, program.Token()))
                 id = Regex.Match(await response.Content.ReadAsStringAsync(), @"JobId : (\d+)").Groups[1].Value;

@@ -13,6 +13,7 @@ namespace Elrarel.ServiceManager.Controllers
     using Hangfire;
 
     [ShowInSwagger(true, "Services")]
+    [Authorize]
     public class LicensingServiceManagerController : ApiController
     {
         [HttpGet]

@@ -11,6 +11,7 @@ using Hangfire;
 namespace Elrarel.ServiceManager.Controllers
 {
     [ShowInSwagger(true, "Services")]
+    [Authorize]
     public class VoucherServiceManagerController : ApiController
     {
         [HttpGet]
