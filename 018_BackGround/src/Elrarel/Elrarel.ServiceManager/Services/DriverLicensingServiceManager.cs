@@ -83,7 +83,7 @@ namespace Elrarel.ServiceManager.Services
                     {
                         var detailsResult = await LmsManager.DriverRequestDetailsAsync(new LicenseInquiryImportAndResultModel() { TrackingCode = item }, true, true, false);
                         if (!detailsResult.IsSuccessful)
-                            return detailsResult;
+                            continue;
 
                         var requestInfo = (UserRegistrationModel)detailsResult.ReturnValue;
 
