@@ -42,7 +42,7 @@ namespace Elrarel.Share.Extensions
 
         if (p.PropertyType == typeof(string))
         {
-          value = string.Format("\"{0}\"", value);
+          value = string.Format("\"{0}\"", value.Replace("\"", "\"\""));
         }
       }
       catch (System.Exception ex)
