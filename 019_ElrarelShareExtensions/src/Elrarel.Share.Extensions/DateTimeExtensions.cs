@@ -27,7 +27,7 @@ namespace Elrarel.Share.Extensions
     {
       try
       {
-        StringExtensions.ToEnglishNumbers(param);
+        param = StringExtensions.ToEnglishNumbers(param);
         int second, minute, hour, year, month, day;
         second = minute = hour = year = month = day = 0;
         var splitteds = param.Split(':', '/', '-', 'T');

@@ -14,6 +14,7 @@ namespace Elrarel.Tests.Share
             Assert.Equal(1403, nowruz.ToShamsiYear());
             Assert.Equal(nowruz, "1403/01/01".ToMiladiDateTime());
             Assert.Equal(nowruz, "۱۴۰۳/۰۱/۰۱".ToEnglishNumbers().ToMiladiDateTime());
+            Assert.Equal(nowruz, "۱۴۰۳/۰۱/۰۱".ToMiladiDateTime());
         }
 
         [Fact]
