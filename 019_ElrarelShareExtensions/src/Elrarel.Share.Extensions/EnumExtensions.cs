@@ -17,6 +17,8 @@ namespace Elrarel.Share.Extensions
       string name = System.Enum.GetName(type, value);
       MemberInfo member = type.GetMember(name)[0];
       var attributes = member.GetCustomAttributes(typeof(DisplayAttribute), false);
+      if (attributes.Length == 0)
+        return name;
 
       string outString = ((DisplayAttribute)attributes[0]).Name;
 
