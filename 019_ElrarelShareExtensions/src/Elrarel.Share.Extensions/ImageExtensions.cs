@@ -10,9 +10,10 @@ namespace Elrarel.Share.Extensions {
         return null;
 
       Image image;
-      using (MemoryStream ms = new MemoryStream())
+      MemoryStream ms = new MemoryStream();
       {
         ms.Write(data, 0, data.Length);
+        ms.Position = 0;
         image = Image.FromStream(ms);
       }
       
