@@ -290,7 +290,7 @@ namespace Elrarel.Share.Extensions
         {
             if (vin.IsNullOrEmptyOrWhiteSpace())
                 return false;
-            if (vin.Length != 15)
+            if (vin.Length != 17)
                 return false;
             return true;
         }

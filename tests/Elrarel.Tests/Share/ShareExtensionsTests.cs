@@ -37,6 +37,13 @@ namespace Elrarel.Tests.Share
             Assert.Equal("پلاک نامعتبر", 1234.Plate2HumanRead());
         }
 
+        [Fact]
+        public void VinIsValidatedByItsSeventeenCharacters()
+        {
+            Assert.True("NAAM01CA9KK123456".VinValidation());
+            Assert.False("NAAM01CA9KK1234".VinValidation());
+        }
+
         private class Form
         {
             public string Code { get; set; }
