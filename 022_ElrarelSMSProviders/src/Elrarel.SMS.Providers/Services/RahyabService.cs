@@ -59,6 +59,11 @@ namespace Elrarel.SMS.Providers.Services
         #region Routine
         public async static Task<ServiceResult> SendMessageAsync(string mobileNumber, string body)
         {
+            return await SendMessageAsync(mobileNumber, body, true);
+        }
+
+        private async static Task<ServiceResult> SendMessageAsync(string mobileNumber, string body, bool allowRetry)
+        {
             RahyabSingleMessageModel param = new RahyabSingleMessageModel
             {
                 message = body.AddMessageLine("لغو 11"),
@@ -92,9 +97,9 @@ namespace Elrarel.SMS.Providers.Services
 
                 case System.Net.HttpStatusCode.Unauthorized:
                     var tokenResult = await TokenAsync();
-                    if (tokenResult.IsSuccessful)
+                    if (allowRetry && tokenResult.IsSuccessful)
                     {
-                        return await SendMessageAsync(mobileNumber, body);
+                        return await SendMessageAsync(mobileNumber, body, false);
                     }
                     else
                     {
