@@ -94,6 +94,9 @@ namespace Elrarel.Utcms.Services
                         }
                     }
 
+                    if (userRequest == null)
+                        return ServiceResult.GetUnSuccessful($"مالک مورد نظر ثبت نام نشده است");
+
                     userRequest.IsActive = true;
                     dbContext.SaveChanges();
 
