@@ -165,6 +165,8 @@ namespace Elrarel.Utcms.CartableServices.Services
                 }
                 catch (Exception e)
                 {
+                    foreach (var entry in db.ChangeTracker.Entries().Where(x => x.State != EntityState.Unchanged).ToList())
+                        entry.State = EntityState.Detached;
                     db.ServiceManagerLogs.Add(new ServiceManagerLogs
                     {
                         JobId = logParam?.JobId,
