@@ -37,7 +37,7 @@ namespace Elrarel.Utcms.Services
 
             if (result.ResultCode == 0)
             {
-                if (result.ObjList != null)
+                if (result.ObjList != null && result.ObjList.Any())
                 {
                     var licResult = new LicenseInquiryResult
                     {

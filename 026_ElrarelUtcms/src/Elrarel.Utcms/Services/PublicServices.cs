@@ -25,7 +25,7 @@ namespace Elrarel.Utcms.Services
 
             var r = await requestService.InternetPublic_GetDriverLicenseId_ByNationalCodeAsync(SystemSettings.UTCMS_UserName, SystemSettings.UTCMS_Password, nationalCode);
 
-            if (r.ObjList == null)
+            if (r.ObjList == null || !r.ObjList.Any())
             {
                 result.IsSucceed = false;
                 result.LicenseStatus = 0;
