@@ -320,6 +320,7 @@ namespace Elrarel.Utcms.Services
                             {
                                 vverificationmodel.HasError = true;
                                 vverificationmodel.ErrorMessage = "خطا در دریافت اطلاعات شخص حقوقی";
+                                break;
                             }
 
                             EstelamSabtSherkatModel ResultData = JsonConvert.DeserializeObject<EstelamSabtSherkatModel>(Result2.ReturnValue.ToString());
