@@ -21,7 +21,8 @@ namespace Elrarel.Utcms.Services
 
         private static string username = SystemSettings.UTCMS_UserName;
         private static string password = SystemSettings.UTCMS_Password;
-        private static  Elrarel.Utcms.ManageRequestService.ManageRequestServiceClient managerRequestService = new ManageRequestServiceClient();
+        private static  Elrarel.Utcms.ManageRequestService.ManageRequestServiceClient managerRequestServiceInstance = new ManageRequestServiceClient();
+        private static  Elrarel.Utcms.ManageRequestService.ManageRequestServiceClient managerRequestService => FaultedClients.Renew(ref managerRequestServiceInstance, () => new ManageRequestServiceClient());
 
 
 

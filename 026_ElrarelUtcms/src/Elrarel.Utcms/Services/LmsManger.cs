@@ -19,7 +19,8 @@ namespace Elrarel.Utcms.Services
 
         private static string username = SystemSettings.UTCMS_UserName;
         private static string password = SystemSettings.UTCMS_Password;
-        private static ManageRequestServiceClient client = new ManageRequestServiceClient();
+        private static ManageRequestServiceClient clientInstance = new ManageRequestServiceClient();
+        private static ManageRequestServiceClient client => FaultedClients.Renew(ref clientInstance, () => new ManageRequestServiceClient());
 
         #endregion
 

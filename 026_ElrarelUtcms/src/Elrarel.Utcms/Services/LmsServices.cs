@@ -23,7 +23,8 @@ namespace Elrarel.Utcms.Services
     {
         static string username = SystemSettings.UTCMS_UserName;
         static string password = SystemSettings.UTCMS_Password;
-        static ManageRequestServiceClient client = new ManageRequestServiceClient();
+        static ManageRequestServiceClient clientInstance = new ManageRequestServiceClient();
+        static ManageRequestServiceClient client => FaultedClients.Renew(ref clientInstance, () => new ManageRequestServiceClient());
         private static ElrarelEntities DbInstance
         {
             get { return new ElrarelEntities(); }

@@ -15,7 +15,8 @@ namespace Elrarel.Utcms.Services
         static string username = SystemSettings.UTCMS_UserName;
         static string password = SystemSettings.UTCMS_Password;
 
-        static InternetPublicServiceClient requestService = new InternetPublicServiceClient();
+        static InternetPublicServiceClient requestServiceInstance = new InternetPublicServiceClient();
+        static InternetPublicServiceClient requestService => FaultedClients.Renew(ref requestServiceInstance, () => new InternetPublicServiceClient());
 
         public static async Task<LicenseInquiryResult> InternetPublic_GetDriverLicenseId_ByNationalCodeAsync(string nationalCode)
         {

@@ -22,7 +22,8 @@ namespace Elrarel.Utcms.Services
         private static string username = Elrarel.Web.Share.SystemSettings.UTCMS_UserName;
         private static string password = Elrarel.Web.Share.SystemSettings.UTCMS_Password;
 
-        private static ManageRequestServiceClient client = new ManageRequestServiceClient();
+        private static ManageRequestServiceClient clientInstance = new ManageRequestServiceClient();
+        private static ManageRequestServiceClient client => FaultedClients.Renew(ref clientInstance, () => new ManageRequestServiceClient());
 
 
         #endregion
