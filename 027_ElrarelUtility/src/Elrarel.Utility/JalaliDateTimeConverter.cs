@@ -44,7 +44,10 @@ namespace Elrarel.Utility
 
             var output = reader.Value.ToString();
             System.Globalization.PersianCalendar persianCalendar = new System.Globalization.PersianCalendar();
+            var previousCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fa-IR");
+            try
+            {
 
             if (output.Length == 8 && long.TryParse(output, out long o))
             {
@@ -82,6 +85,11 @@ namespace Elrarel.Utility
             var result = persianCalendar.ToDateTime(year, month, day, hour, minute, second, 0);
 
             return result;
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = previousCulture;
+            }
 
         }
 
