@@ -683,7 +683,7 @@ namespace Elrarel.Vouchers.Services
             if(take > 30)
                 return ServiceResult.GetUnSuccessful("حداثر تعداد رکورد به ازای هر درخواست 30 عدد می باشد", 752);
 
-            var selectedVouchers = db.vwVoucherInformationsSimple.Where(p => p.VoucherDate >= fromDate && p.VoucherDate <= toDate).AsQueryable();
+            var selectedVouchers = db.vwVoucherInformationsSimple.Where(p => DbFunctions.TruncateTime(p.VoucherDate) >= fromDate && DbFunctions.TruncateTime(p.VoucherDate) <= toDate).AsQueryable();
 
             if(!plateNo.IsNullOrEmptyOrWhiteSpace())
             {
