@@ -23,6 +23,7 @@ namespace Elrarel.Web.Controllers.CControllers
 
         public static async Task<object> InQuery(string searchValue)
         {
+            var DbInstance = new ElrarelEntities();
            
             var query = DbInstance.WorkPlaces.AsQueryable();
             if (!string.IsNullOrEmpty(searchValue))
@@ -31,6 +32,7 @@ namespace Elrarel.Web.Controllers.CControllers
         }
         public static async Task<object> GetAllUserWorkPlaces(string searchValue)
         {
+            var DbInstance = new ElrarelEntities();
             var query = 
                 (from userWorkplaces in DbInstance.UserWorkPlaces
                 join workplace in DbInstance.WorkPlaces on userWorkplaces.WorkPlaceId equals workplace.WorkPlaceId
@@ -42,10 +44,12 @@ namespace Elrarel.Web.Controllers.CControllers
         }
         public static async Task<object> GetCurrentUserWorkPlaces()
         {
+            var DbInstance = new ElrarelEntities();
             return DbInstance.WorkPlaces.ToList();
         }
         public static async Task<object> GetUserWorkPlaceWithUserName(string username)
         {
+            var DbInstance = new ElrarelEntities();
             var userWorkPlaceIds = await DbInstance.UserWorkPlaces.Where(uw => uw.UserName == username).Select(uw => uw.WorkPlaceId).ToListAsync();
             return new
             {
@@ -56,6 +60,7 @@ namespace Elrarel.Web.Controllers.CControllers
         }
         public static async Task<object> Save(WorkPlaces data)
         {
+            var DbInstance = new ElrarelEntities();
             if (data == null)
             {
                 return ServiceResult.GetUnSuccessful("خطا در داده ارسالی");
@@ -92,6 +97,7 @@ namespace Elrarel.Web.Controllers.CControllers
         }
         public static async Task<object> Delete(int workPlaceId)
         {
+            var DbInstance = new ElrarelEntities();
             try
             {
                 var existWorkSpace = await DbInstance.WorkPlaces.Where(w => w.WorkPlaceId == workPlaceId).FirstOrDefaultAsync();
@@ -120,6 +126,7 @@ namespace Elrarel.Web.Controllers.CControllers
         }
         public static async Task<object> SaveUserWorkPlace(UserWorkPlaceModel data)
         {
+            var DbInstance = new ElrarelEntities();
             if (data == null)
             {
                 return ServiceResult.GetUnSuccessful("خطا در داده ارسالی");
@@ -132,7 +139,6 @@ namespace Elrarel.Web.Controllers.CControllers
                 {
                     //remove 
                     DbInstance.UserWorkPlaces.RemoveRange(existUserWorkPlace);
-                    await DbInstance.SaveChangesAsync();
                 }
                 foreach (var workPlace in data.WorkPlaceIds)
                 {
@@ -161,6 +167,7 @@ namespace Elrarel.Web.Controllers.CControllers
         }
         public static async Task<object> DeleteUserWorkPlcace(int userWorkPlaceId)
         {
+            var DbInstance = new ElrarelEntities();
             var existUserWorkPlace = await DbInstance.UserWorkPlaces.Where(uw => uw.UserWorkPlaceId == userWorkPlaceId).FirstOrDefaultAsync();
             if (existUserWorkPlace != null)
                 DbInstance.UserWorkPlaces.Remove(existUserWorkPlace);
