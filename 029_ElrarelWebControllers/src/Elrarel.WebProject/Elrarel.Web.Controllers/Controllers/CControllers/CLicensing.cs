@@ -325,7 +325,7 @@ namespace Elrarel.Web.Controllers.CControllers
                 }
                 else
                 {
-                    return ServiceResult.GetSuccessful(result.ResultMessage, null, "پيام سيستم");
+                    return ServiceResult.GetUnSuccessful(result.ResultMessage, null, "پيام سيستم");
                 }
             }
             catch (Exception)

@@ -99,6 +99,10 @@ namespace Elrarel.Web.Controllers.CControllers
             Driver.NationalCode = model.NationalCode;
 
             var driver = db.Drivers.FirstOrDefault(x => x.NationalCode == model.NationalCode);
+            if (driver == null)
+            {
+                return ServiceResult.GetUnSuccessful("کد ملی  یافت نشد !");
+            }
             driver.BirthDate = model.BirthDate;
             driver.BirthPlaceCityId = model.BirthPlaceCityId;
             driver.BirthPlaceStateId = model.BirthPlaceStateId;
@@ -128,7 +132,7 @@ namespace Elrarel.Web.Controllers.CControllers
                             var currentVehiclesIdList = db.Vehicles.Where(x => x.OwnerUserName == Web.Share.Security.CurrentUser.CurrentUserInfo.UserName)
                                 .Select(x => x.VehicleId).ToList();
                             
-                            var driverCarAssignments = db.VehicleDrivers.Where(x => currentVehiclesIdList.Contains(x.VehicleId)).ToList();
+                            var driverCarAssignments = db.VehicleDrivers.Where(x => currentVehiclesIdList.Contains(x.VehicleId) && x.DriverId == driver.DriverId).ToList();
 
                             if (driverCarAssignments != null && driverCarAssignments.Count > 0)
                             {
@@ -137,6 +141,8 @@ namespace Elrarel.Web.Controllers.CControllers
                             
                             foreach (var vehicleid in model.VehiclesIds)
                             {
+                                if (!currentVehiclesIdList.Contains(vehicleid))
+                                    continue;
                                 db.VehicleDrivers.Add(new Web.DAL.VehicleDrivers()
                                 {
                                     VehicleId = vehicleid,
@@ -159,7 +165,12 @@ namespace Elrarel.Web.Controllers.CControllers
                             }
 
                         }
+                        transaction.Commit();
+                        model.InsertLog();
+                        return ServiceResult.GetSuccessful("ذخیره سازی با موفقیت انجام شد");
                     }
+                    transaction.Rollback();
+                    return ServiceResult.GetUnSuccessful("متاسفانه ذخیره سازی انجام نشد ، لطفا پس از بررسی صحت اطلاعات  مجددا اقدام کنید .");
                 }
                 catch (Exception ex)
                 {
@@ -213,6 +224,10 @@ namespace Elrarel.Web.Controllers.CControllers
             Driver.NationalCode = model.NationalCode;
 
             var driver = db.Drivers.FirstOrDefault(x => x.NationalCode == model.NationalCode);
+            if (driver == null)
+            {
+                return ServiceResult.GetUnSuccessful("کد ملی  یافت نشد !");
+            }
             driver.BirthDate = model.BirthDate;
             driver.BirthPlaceCityId = model.BirthPlaceCityId;
             driver.BirthPlaceStateId = model.BirthPlaceStateId;
@@ -240,7 +255,7 @@ namespace Elrarel.Web.Controllers.CControllers
                             var currentVehiclesIdList = db.Vehicles.Where(x => x.OwnerUserName == Web.Share.Security.CurrentUser.CurrentUserInfo.UserName)
                                 .Select(x => x.VehicleId).ToList();
 
-                            var driverCarAssignments = db.VehicleDrivers.Where(x => currentVehiclesIdList.Contains(x.VehicleId)).ToList();
+                            var driverCarAssignments = db.VehicleDrivers.Where(x => currentVehiclesIdList.Contains(x.VehicleId) && x.DriverId == driver.DriverId).ToList();
 
                             if (driverCarAssignments != null && driverCarAssignments.Count > 0)
                             {
@@ -249,6 +264,8 @@ namespace Elrarel.Web.Controllers.CControllers
 
                             foreach (var vehicleid in model.VehiclesIds)
                             {
+                                if (!currentVehiclesIdList.Contains(vehicleid))
+                                    continue;
                                 db.VehicleDrivers.Add(new Web.DAL.VehicleDrivers()
                                 {
                                     VehicleId = vehicleid,
@@ -271,7 +288,12 @@ namespace Elrarel.Web.Controllers.CControllers
                             }
 
                         }
+                        transaction.Commit();
+                        model.InsertLog();
+                        return ServiceResult.GetSuccessful("ذخیره سازی با موفقیت انجام شد");
                     }
+                    transaction.Rollback();
+                    return ServiceResult.GetUnSuccessful("متاسفانه ذخیره سازی انجام نشد ، لطفا پس از بررسی صحت اطلاعات  مجددا اقدام کنید .");
                 }
                 catch (Exception)
                 {
@@ -452,7 +474,7 @@ namespace Elrarel.Web.Controllers.CControllers
                     return ServiceResult.GetSuccessful(Const.MESSAGE_SUCCESS);
                 }
 
-                return ServiceResult.GetSuccessful(result.ResultMessage);
+                return ServiceResult.GetUnSuccessful(result.ResultMessage);
             }
             catch (System.Exception ex)
             {
