@@ -30,6 +30,7 @@ namespace Elrarel.Web.Controllers.ApiControllers
         }
 
         [HttpGet]
+        [Authorize(Roles = "1,2,5,9,10,11,12,14")]
         public async Task<object> GetDailyIncomeByProductByAccDetails(DateTime? fromDate, DateTime? toDate, int productTypeId, int productId)
         {
             return CDashReports.GetDailyIncomeByProductByAccDetails(fromDate, toDate, productTypeId, productId);
