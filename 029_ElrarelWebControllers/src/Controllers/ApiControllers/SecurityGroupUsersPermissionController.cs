@@ -17,6 +17,7 @@ namespace Elrarel.Web.Controllers.ApiControllers
         }
 
         [HttpPost]
+        [Authorize(Roles = "1")]
         public ServiceResult SecurityGroupUsersPermissionSave([FromBody]UsersSecurityGroup item)
         {
             return CSecurityGroupUsersPermission.SecurityGroupUsersPermissionSave(item);

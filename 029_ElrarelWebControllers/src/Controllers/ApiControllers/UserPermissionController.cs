@@ -24,12 +24,14 @@ namespace Elrarel.Web.Controllers.ApiControllers
         }
 
         [HttpPost]
+        [Authorize(Roles = "1")]
         public ServiceResult UserPermissionSave([FromBody]UserPermissionPages userPermissionItem)
         {
             return CUserPermissions.UserPermissionSave(userPermissionItem);
         }
 
         [HttpPost]
+        [Authorize(Roles = "1")]
         public ServiceResult UserPermissionSaveList([FromBody]List<UserPermissionPages> userPermissionItems)
         {
             return CUserPermissions.UserPermissionSaveList(userPermissionItems);
