@@ -47,7 +47,7 @@ namespace Elrarel.Web.Controllers.CControllers
 
             if (status > 0)
             {
-                if (UsersSecurityGroup.SecurityGroupUsersPermissionId == 0)
+                if (defaultUsersSecurityGroup == null)
                 {
                     UsersSecurityGroup.InsertLog();
                 }

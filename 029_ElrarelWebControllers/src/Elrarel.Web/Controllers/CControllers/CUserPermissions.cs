@@ -41,7 +41,7 @@ namespace Elrarel.Web.Controllers.CControllers
 
             var resultCount = db.SaveChanges();
             if (resultCount > 0)
-                if (UserPermissionPages.UserPermissionId == 0) //Insert Log
+                if (selectedItem == null) //Insert Log
                     UserPermissionPages.InsertLog();
                 else
                 {
