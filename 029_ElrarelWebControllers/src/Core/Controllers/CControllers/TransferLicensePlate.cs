@@ -92,7 +92,8 @@ namespace Elrarel.Web.Controllers.CControllers
 		public ServiceResult DeleteRequest(int requestId)
 		{
 			var request = db.TransferPlateRequests.Where(x => x.TransferPlateRequestId == requestId).FirstOrDefault();
-			if (request == null)
+			if (request == null || (CurrentUser.CurrentUserInfo.SecurityGroupId != 2 && CurrentUser.CurrentUserInfo.SecurityGroupId != 1 &&
+				request.RequestByUserName != CurrentUser.CurrentUserInfo.UserName))
 			{
 				return ServiceResult.GetUnSuccessful("درخواست یافت نشد");
 			}
