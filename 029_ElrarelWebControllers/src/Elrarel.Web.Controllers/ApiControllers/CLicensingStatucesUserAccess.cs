@@ -65,7 +65,7 @@ namespace Elrarel.Web.Controllers.ApiControllers
 
             System.Collections.Generic.List<int> statusIds = new System.Collections.Generic.List<int>();
 
-            if (param.SubSystemId != 0)
+            if (param.SubSystemId.GetValueOrDefault() != 0)
             {
                 var statuses = await StatusesListAsync(param.SubSystemId.Value,false);
                 statusIds.AddRange(statuses.Select(p => p.LsId));
