@@ -1,3 +1,4 @@
+using System;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -34,8 +35,9 @@ namespace Elrarel.Web.Controllers.ApiControllers
         public HttpResponseMessage GetFileByType(string type, string fileName)
         {
             HttpResponseMessage result = Request.CreateResponse(HttpStatusCode.OK);
-            string filePath = HttpContext.Current.Server.MapPath("~/" + type + "/") + fileName;
-            if (!File.Exists(filePath))
+            string baseDir = Path.GetFullPath(HttpContext.Current.Server.MapPath("~/" + type + "/"));
+            string filePath = Path.GetFullPath(baseDir + fileName);
+            if (!filePath.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase) || !File.Exists(filePath))
             {
                 result.StatusCode = HttpStatusCode.NotFound;
                 result.ReasonPhrase = string.Format("File not found: {0} .", fileName);
