@@ -22,10 +22,6 @@ namespace Elrarel.Web.Controllers.CControllers
             {
                 return true;
             }
-            if (isAuthenticated && CurrentUser.CurrentUserInfo.UserName == "sampleadmin")
-            {
-                return true;
-            }
             var dbContext = GenerateAccessPagesList();
             var page = dbContext.FirstOrDefault(p => IsSamePagePath(p.Url, path));
             return page != null;
