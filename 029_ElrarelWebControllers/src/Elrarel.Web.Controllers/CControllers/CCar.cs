@@ -344,6 +344,10 @@ namespace Elrarel.Web.Controllers.CControllers
             {
                 IQueryable<vwVehicleState_Deleted> vehicleDeleted = db.vwVehicleState_Deleted.AsQueryable();
                 vehicleDeleted = vehicleDeleted.Where(p => p.StateId==3);
+                if (plateNo != 0)
+                {
+                    vehicleDeleted = vehicleDeleted.Where(p => p.PlateNo == plateNo);
+                }
                 return vehicleDeleted;
             }
             else
@@ -352,6 +356,10 @@ namespace Elrarel.Web.Controllers.CControllers
                 if (createDate.HasValue)
                 {
                    vehiclesState =  vehiclesState.Where(p => p.CreateDate == createDate);    
+                }
+                if (plateNo != 0)
+                {
+                    vehiclesState = vehiclesState.Where(p => p.PlateNo == plateNo);
                 }
 
                 return vehiclesState;
@@ -629,6 +637,12 @@ namespace Elrarel.Web.Controllers.CControllers
                     }
                     break;
                 case 6:
+                    var company = db.Companies.AsNoTracking().FirstOrDefault(p => p.UserName == CurrentUser.CurrentUserInfo.UserName);
+                    if (company == null)
+                    {
+                        return ServiceResult.GetUnSuccessful("شرکت مرتبط با این نام کاربری یافت نشد");
+                    }
+
                     if (selectedVehicle.OwnerUserName == CurrentUser.CurrentUserInfo.UserName)
                     {
                         selectedVehicle.IsDeleted = true;
@@ -653,12 +667,6 @@ namespace Elrarel.Web.Controllers.CControllers
                             item.LicenseStatusId = (int)LicenseVehicleStatusEnum.Revoked;
                             item.IsDeleted = true;
                         }
-                    }
-
-                    var company = db.Companies.AsNoTracking().FirstOrDefault(p => p.UserName == CurrentUser.CurrentUserInfo.UserName);
-                    if (company == null)
-                    {
-                        return ServiceResult.GetUnSuccessful("شرکت مرتبط با این نام کاربری یافت نشد");
                     }
 
                     var companyVehicle = db.CompanyVehicles.Where(p => p.VehicleId == vehicleId && p.CompanyId == company.CompanyId).ToList();
