@@ -311,6 +311,7 @@ namespace Elrarel.Web.Controllers.CControllers
         private static ServiceResult CheckCaptcha(string captcha)
         {
             var expected = SessionManager.Captcha;
+            SessionManager.Captcha = "";
             if (captcha.IsNullOrEmptyOrWhiteSpace() || expected.IsNullOrEmptyOrWhiteSpace() ||
                 !string.Equals(captcha.Trim(), expected, StringComparison.OrdinalIgnoreCase))
                 return Refuse(CaptchaNeededAttribute.WrongCaptchaMessage);
