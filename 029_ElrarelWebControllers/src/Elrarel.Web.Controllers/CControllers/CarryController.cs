@@ -66,9 +66,9 @@ namespace Elrarel.Web.Controllers.CControllers
         /// <returns></returns>
         public static ServiceResult SaveCarryType(int carryInformationId, int[] carryTypeIds)
         {
-            ElrarelEntities dbContext = DbInstance;
-
-            var transaction = dbContext.Database.BeginTransaction();
+            using (ElrarelEntities dbContext = DbInstance)
+            using (var transaction = dbContext.Database.BeginTransaction())
+            {
 
             try
             {
@@ -104,6 +104,7 @@ namespace Elrarel.Web.Controllers.CControllers
             {
                 transaction.Rollback();
                 return ServiceResult.GetUnSuccessful(Const.MESSAGE_UN_SUCCESS);
+            }
             }
         }
 
