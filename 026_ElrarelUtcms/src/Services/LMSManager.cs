@@ -159,7 +159,7 @@ namespace Elrarel.Utcms.Services
                             selectedDriver.HealthCartNumber = "";
                             selectedDriver.HealthCartIssueDate = item.HealthCardIssueDate;
                             selectedDriver.CreateDate = item.CreationDate;
-                            selectedDriver.DriverGUID = Guid.NewGuid();
+                            selectedDriver.DriverGUID = selectedDriver.DriverGUID ?? Guid.NewGuid();
                             selectedDriver.RegYear = DateTime.Now.ToShamsiYear();
                             selectedDriver.RegMonth = DateTime.Now.ToShamsiMonth();
                             selectedDriver.RegDay = DateTime.Now.ToShamsiDay();

@@ -176,7 +176,8 @@ namespace Elrarel.Web.Controllers.CControllers
                 Driver.DrivingLicenceSerialNumber = model.DrivingLicenceSerialNumber;
                 Driver.HealthCartNumber = model.HealthCartNumber;
                 Driver.HealthCartIssueDate = model.HealthCartIssueDate;
-                Driver.DriverGUID = Guid.NewGuid();
+                if (Driver.DriverGUID == null)
+                    Driver.DriverGUID = Guid.NewGuid();
                 Driver.RegYear = DateTime.Now.ToShamsiYear();
                 Driver.RegMonth = DateTime.Now.ToShamsiMonth();
                 Driver.RegDay = DateTime.Now.ToShamsiDay();
