@@ -28,9 +28,12 @@ namespace Elrarel.Web.Controllers.CControllers
             {
                 trackingData.RequestedByUsername = CurrentUser.CurrentUserInfo.UserName;
                 trackingData.CreateDate = DateTime.Now;
-                ctx.VehiclesTracking.Add(trackingData);
+                using (var db = new ElrarelEntities())
+                {
+                    db.VehiclesTracking.Add(trackingData);
 
-                return await ctx.SaveChangesAsync();
+                    return await db.SaveChangesAsync();
+                }
             }
             catch (Exception ex)
             {
@@ -49,6 +52,7 @@ namespace Elrarel.Web.Controllers.CControllers
             if (vehicleId <= 0)
                 return null;
 
+            var ctx = new ElrarelEntities();
             var result = ctx.vwVehiclesTracking.Where(x => x.VehicleId == vehicleId).Select(x => new
             {
                 x.VehicleId,
