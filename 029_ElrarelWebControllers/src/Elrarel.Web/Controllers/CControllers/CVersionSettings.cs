@@ -19,6 +19,7 @@ namespace Elrarel.Web.Controllers.CControllers
 
         public static IQueryable GetAllCity(string name)
         {
+            var db = new ElrarelEntities();
             var result = db.VersionSettings.AsQueryable();
             if (!string.IsNullOrEmpty(name))
             {
@@ -30,6 +31,7 @@ namespace Elrarel.Web.Controllers.CControllers
 
         public static object GetById(int id)
         {
+            var db = new ElrarelEntities();
             var result = db.VersionSettings.Where(x => x.VersionSettingId == id).FirstOrDefault();
             return result;
         }
@@ -37,6 +39,7 @@ namespace Elrarel.Web.Controllers.CControllers
 
         public static ServiceResult SaveVersionSettings(VersionSettingsModel model)
         {
+            var db = new ElrarelEntities();
             VersionSettings entity = null;
             entity = db.VersionSettings.Where(x => x.CustomerName == model.CustomerName.Trim()).FirstOrDefault();
             if (entity == null) entity = new VersionSettings();
