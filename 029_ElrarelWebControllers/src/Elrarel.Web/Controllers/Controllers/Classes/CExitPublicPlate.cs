@@ -74,6 +74,7 @@ namespace Elrarel.Web.Controllers.CControllers
             if (existExitPublicPlate != null)
             {
                 objExitPublicPlate = existExitPublicPlate;
+                objExitPublicPlate.IsDeleted = false;
             }
             else
             {
