@@ -172,6 +172,10 @@ namespace Elrarel.Web.Controllers
                             WithRef = true,
                             SubSystemId = (int?)Share.Enums.SubSystemEnums.BackOffice
                         });
+                    if (!smsResult.IsSuccessful)
+                    {
+                        return ServiceResult.GetUnSuccessful("خطا در ارسال پیام کوتاه");
+                    }
 
                     return ServiceResult.GetSuccessful("رمز عبور با موفقیت تغییر کرد");
                 }
@@ -292,7 +296,7 @@ namespace Elrarel.Web.Controllers
                         else
                         {
                             //is org
-                            selectedUser.ManagerName = "";
+                            selectedUser.ManagerName = tempResult.FirstName + " " + tempResult.LastName;
                             selectedUser.Family = tempResult.FirstName + " " + tempResult.LastName;
                         }
                         //update organization info
@@ -1025,7 +1029,7 @@ namespace Elrarel.Web.Controllers
                         return ServiceResult.GetSuccessful("حساب کاربری شما با موفقیت فعال شد");
                     }
 
-                    return ServiceResult.GetSuccessful("فعال سازی حساب کاربری با مشکل مواجه شد");
+                    return ServiceResult.GetUnSuccessful("فعال سازی حساب کاربری با مشکل مواجه شد");
                 }
 
                 return ServiceResult.GetUnSuccessful("کد فعالسازی نامعتبر می باشد");
@@ -1033,7 +1037,7 @@ namespace Elrarel.Web.Controllers
             catch (Exception ex)
             {
                 ex.ElmahLog();
-                return ServiceResult.GetSuccessful("فعال سازی حساب کاربری با مشکل مواجه شد");
+                return ServiceResult.GetUnSuccessful("فعال سازی حساب کاربری با مشکل مواجه شد");
             }
         }
 
@@ -1094,7 +1098,7 @@ namespace Elrarel.Web.Controllers
                     return ServiceResult.GetUnSuccessful(smsResult.Message);
                 }
 
-                return ServiceResult.GetSuccessful("خطا در ایجاد کد فعال سازی");
+                return ServiceResult.GetUnSuccessful("خطا در ایجاد کد فعال سازی");
             }
             catch (Exception ex)
             {
