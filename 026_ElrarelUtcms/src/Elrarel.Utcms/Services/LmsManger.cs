@@ -190,7 +190,7 @@ namespace Elrarel.Utcms.Services
                     // ADD VEHICLE
                     selectedVehicle = new Vehicles()
                     {
-                        VehicleGUID = new Guid(),
+                        VehicleGUID = Guid.NewGuid(),
                         VIN = vin,
                         PlateNo = plateNo,
                         LicenseStatusId = elrarelStatus,
@@ -519,7 +519,7 @@ namespace Elrarel.Utcms.Services
                     // ADD VEHICLE
                     selectedVehicle = new Vehicles()
                     {
-                        VehicleGUID = new Guid(),
+                        VehicleGUID = Guid.NewGuid(),
                         VIN = vin,
                         PlateNo = plateNo,
                         LicenseStatusId = elrarelStatus,

@@ -47,7 +47,7 @@ namespace Elrarel.Web.Controllers.CControllers
                 {
                     letter = new Letters
                     {
-                        LetterGUID = new Guid(),
+                        LetterGUID = Guid.NewGuid(),
                         CreateDate = DateTime.Now,
                         LetterTypeId = 1,
                         FnKey = selectedLicense.DriverLicenseId,
