@@ -23,7 +23,7 @@ namespace Elrarel.Web.Controllers.ApiControllers
         public async Task<ServiceResult> AddVehicleToCurrentCompanyByGuid([FromUri] string vehicleGuid) => await CControllers.CCar.AddVehicleToCurrentCompanyByGuidAsync(vehicleGuid);
 
         [HttpGet]
-        public async Task<ServiceResult> AddVehicleToCompanyByGuid([FromUri] string vehicleGuid, [FromUri] string companyGuid) => await CControllers.CCar.AddVehicleToCompanyByGuidAsync(companyGuid, companyGuid);
+        public async Task<ServiceResult> AddVehicleToCompanyByGuid([FromUri] string vehicleGuid, [FromUri] string companyGuid) => await CControllers.CCar.AddVehicleToCompanyByGuidAsync(vehicleGuid, companyGuid);
 
         [HttpGet]
         public object CheckIsAllowToAdd() => CControllers.CCar.CheckIsAllowAddCompany();
