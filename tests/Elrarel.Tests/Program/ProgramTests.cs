@@ -95,6 +95,7 @@ namespace Elrarel.Tests.ProgramStart
         [InlineData("GET", "UserPermissions/UserPermissionsList", 500, "SqlException")]
         [InlineData("GET", "UsersAccess/NavigateDashboard", 200, "/Default.aspx")]
         [InlineData("GET", "Users/GetOfficeUsername", 200, "شما به عنوان دفاتر وارد نشده اید")]
+        [InlineData("GET", "Users/GetByUserId?UserId=1", 200, "null")]
         [InlineData("GET", "VehicleRequestLicenseOwner/GetListByLicenseOwnerId", 500, "SqlException")]
         [InlineData("GET", "VehicleTracking/GetInQuery?vehicleId=1", 500, "SqlException")]
         [InlineData("POST", "Verify/SendTrolleyVerifyCode", 500, "SqlException", "{}")]

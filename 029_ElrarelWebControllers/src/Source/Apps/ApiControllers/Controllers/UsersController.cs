@@ -96,11 +96,11 @@ namespace Elrarel.Web.Controllers.ApiControllers
                      default:
                     return UsersService.FullNameByUserName(userName);
             }
-            return ServiceResult.GetSuccessful("این سرویس برای شهر جاری تعریف نشده است");
+            return ServiceResult.GetUnSuccessful("این سرویس برای شهر جاری تعریف نشده است");
         }
 
         [HttpGet]
-        public object GetByUserId([FromBody] UsersParamModel param) => UsersService.GetByUserId(param.UserId);
+        public object GetByUserId([FromUri] UsersParamModel param) => UsersService.GetByUserId(param.UserId);
 
         [PaQueryable]
         [HttpGet]
