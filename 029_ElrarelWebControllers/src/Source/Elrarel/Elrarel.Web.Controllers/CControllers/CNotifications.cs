@@ -30,7 +30,7 @@ namespace Elrarel.Web.Controllers.CControllers
         {
             ElrarelEntities db = DbInstance;
             var q = db.Notifications.Select(p => new { p.NotificationId, p.Title });
-           return q.FirstOrDefault().Title;
+           return q.Select(p => p.Title).FirstOrDefault();
         }
 
         public static ServiceResult SaveNotification(string context)
