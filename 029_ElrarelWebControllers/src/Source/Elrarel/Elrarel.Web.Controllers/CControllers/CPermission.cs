@@ -35,7 +35,7 @@ namespace Elrarel.Web.Controllers.CControllers
                 }
                 else
                 {
-                    var parentMenu = menus.FirstOrDefault(p => p.ApplicationPageId == item.ParentId);
+                    var parentMenu = FindMenu(menus, p => p.ApplicationPageId == item.ParentId);
                     parentMenu.Menus.Add(new Menu
                     {
                         ApplicationPageId = item.ApplicationPageId,
@@ -46,6 +46,21 @@ namespace Elrarel.Web.Controllers.CControllers
                 }
             }
             return menus;
+        }
+
+        private static Menu FindMenu(IEnumerable<Menu> list, System.Func<Menu, bool> match)
+        {
+            if (list == null)
+                return null;
+            foreach (var menu in list)
+            {
+                if (match(menu))
+                    return menu;
+                var found = FindMenu(menu.Menus, match);
+                if (found != null)
+                    return found;
+            }
+            return null;
         }
     }
 }
