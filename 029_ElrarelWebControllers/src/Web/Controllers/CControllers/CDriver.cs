@@ -133,7 +133,7 @@ namespace Elrarel.Web.Controllers.CControllers
             catch (Exception ex)
             {
                 ex.ElmahLog();
-                return ServiceResult.GetSuccessful("خطا در انجام عملیات لطفا پس از بررسی صحت اطلاعات مجدد اقدام کنید");
+                return ServiceResult.GetUnSuccessful("خطا در انجام عملیات لطفا پس از بررسی صحت اطلاعات مجدد اقدام کنید");
             }
         }
     }

@@ -330,7 +330,7 @@ namespace Elrarel.Web.Controllers.CControllers
             }
             catch (Exception)
             {
-                return ServiceResult.GetSuccessful(Const.MESSAGE_UN_SUCCESS, null, "پيام سيستم");
+                return ServiceResult.GetUnSuccessful(Const.MESSAGE_UN_SUCCESS, null, "پيام سيستم");
             }
         }
 
