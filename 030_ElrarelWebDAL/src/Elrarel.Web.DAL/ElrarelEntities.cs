@@ -348,8 +348,8 @@ namespace Elrarel.Web.DAL
             modelBuilder.Entity<vwProvinceCities>().HasKey(e => new { e.ProvinceId, e.CityIranCode });
             modelBuilder.Entity<vwSecurityGroupsPages>().HasKey(e => e.GroupPermissionId);
             modelBuilder.Entity<vwSelectedGoodsInVoucher>().HasKey(e => e.VoucherInGoodsId);
-            modelBuilder.Entity<vwSentMessages>().HasKey(e => e.SentDateTime);
-            modelBuilder.Entity<vwSwaggerUserGroups>().HasKey(e => e.SwaggerGroupId);
+            modelBuilder.Entity<vwSentMessages>().HasKey(e => new { e.SentDateTime, e.MobileNumber });
+            modelBuilder.Entity<vwSwaggerUserGroups>().HasKey(e => new { e.SwaggerGroupId, e.UserId });
             modelBuilder.Entity<vwTickets>().HasKey(e => e.TicketId);
             modelBuilder.Entity<vwTrafficLicense>().HasKey(e => e.TrafficLicenseId);
             modelBuilder.Entity<vwTrafficLicensingEvents>().HasKey(e => e.EventId);
