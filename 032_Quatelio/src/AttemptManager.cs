@@ -6,6 +6,9 @@ namespace Elrarel.Web.Share
 {
     public static class AttemptManager
     {
+        private static readonly object SyncRoot = new object();
+        private static readonly Dictionary<string, AttemptInfo> ActionAttempts = new Dictionary<string, AttemptInfo>();
+
         private static Dictionary<string, AttemptInfo> GetActionAttempts()
         {
             if (HttpContext.Current.Session == null)
@@ -13,12 +16,7 @@ namespace Elrarel.Web.Share
                 return new Dictionary<string, AttemptInfo>();
             }
 
-            if (HttpContext.Current.Session["ActionAttempts"] == null)
-            {
-                HttpContext.Current.Session["ActionAttempts"] = new Dictionary<string, AttemptInfo>();
-            }
-
-            return HttpContext.Current.Session["ActionAttempts"] as Dictionary<string, AttemptInfo>;
+            return ActionAttempts;
         }
 
         private static string GetClientIp()
@@ -39,89 +37,98 @@ namespace Elrarel.Web.Share
                 return 0;
             }
 
-            var clientIp = GetClientIp();
-            var actionAttempts = GetActionAttempts();
-            var key = action + ":" + clientIp;
-            if (actionAttempts.ContainsKey(key))
+            lock (SyncRoot)
             {
-                actionAttempts[key].Count++;
-                actionAttempts[key].LastTime = DateTime.Now;
-            }
-            else
-            {
-                actionAttempts[key] = new AttemptInfo()
+                var clientIp = GetClientIp();
+                var actionAttempts = GetActionAttempts();
+                var key = action + ":" + clientIp;
+                if (actionAttempts.ContainsKey(key))
                 {
-                    Action = action,
-                    Ip = clientIp,
-                    Count = 1,
-                    LastTime = DateTime.Now
-                };
-            }
+                    actionAttempts[key].Count++;
+                    actionAttempts[key].LastTime = DateTime.Now;
+                }
+                else
+                {
+                    actionAttempts[key] = new AttemptInfo()
+                    {
+                        Action = action,
+                        Ip = clientIp,
+                        Count = 1,
+                        LastTime = DateTime.Now
+                    };
+                }
 
-            return actionAttempts[key].Count;
+                return actionAttempts[key].Count;
+            }
         }
 
         public static Elrarel.Share.ServiceResult IsAllow(string action)
         {
-            var clientIp = GetClientIp();
-            var actionAttempts = GetActionAttempts();
-            var key = action + ":" + clientIp;
-            if (!actionAttempts.ContainsKey(key))
+            lock (SyncRoot)
             {
-                return Elrarel.Share.ServiceResult.GetSuccessful(Const.MESSAGE_SUCCESS);
-            }
-
-            var lastAttempt = actionAttempts[key];
-            var t = DateTime.Now - lastAttempt.LastTime;
-            var attemptCounter = lastAttempt.Count;
-
-            if (attemptCounter < 5)
-            {
-                return Elrarel.Share.ServiceResult.GetSuccessful(Const.MESSAGE_SUCCESS);
-            }
-
-            if (attemptCounter == 5)
-            {
-                if (t.TotalMinutes > 2)
+                var clientIp = GetClientIp();
+                var actionAttempts = GetActionAttempts();
+                var key = action + ":" + clientIp;
+                if (!actionAttempts.ContainsKey(key))
                 {
                     return Elrarel.Share.ServiceResult.GetSuccessful(Const.MESSAGE_SUCCESS);
                 }
 
-                return Elrarel.Share.ServiceResult.GetUnSuccessful("دو دقیقه دیگر مجدد تلاش کنید");
-            }
+                var lastAttempt = actionAttempts[key];
+                var t = DateTime.Now - lastAttempt.LastTime;
+                var attemptCounter = lastAttempt.Count;
 
-            if (attemptCounter == 6)
-            {
-                if (t.TotalMinutes > 20)
+                if (attemptCounter < 5)
                 {
                     return Elrarel.Share.ServiceResult.GetSuccessful(Const.MESSAGE_SUCCESS);
                 }
 
-                return Elrarel.Share.ServiceResult.GetUnSuccessful("بیست دقیقه دیگر مجدد تلاش کنید");
-            }
-
-            if (attemptCounter == 7)
-            {
-                if (t.TotalMinutes > 60)
+                if (attemptCounter == 5)
                 {
-                    ClearActionAttempts(action);
-                    return Elrarel.Share.ServiceResult.GetSuccessful(Const.MESSAGE_SUCCESS);
+                    if (t.TotalMinutes > 2)
+                    {
+                        return Elrarel.Share.ServiceResult.GetSuccessful(Const.MESSAGE_SUCCESS);
+                    }
+
+                    return Elrarel.Share.ServiceResult.GetUnSuccessful("دو دقیقه دیگر مجدد تلاش کنید");
+                }
+
+                if (attemptCounter == 6)
+                {
+                    if (t.TotalMinutes > 20)
+                    {
+                        return Elrarel.Share.ServiceResult.GetSuccessful(Const.MESSAGE_SUCCESS);
+                    }
+
+                    return Elrarel.Share.ServiceResult.GetUnSuccessful("بیست دقیقه دیگر مجدد تلاش کنید");
+                }
+
+                if (attemptCounter >= 7)
+                {
+                    if (t.TotalMinutes > 60)
+                    {
+                        ClearActionAttempts(action);
+                        return Elrarel.Share.ServiceResult.GetSuccessful(Const.MESSAGE_SUCCESS);
+                    }
+
+                    return Elrarel.Share.ServiceResult.GetUnSuccessful("یکساعت دیگر مجدد تلاش کنید");
                 }
 
                 return Elrarel.Share.ServiceResult.GetUnSuccessful("یکساعت دیگر مجدد تلاش کنید");
             }
-
-            return Elrarel.Share.ServiceResult.GetUnSuccessful("یکساعت دیگر مجدد تلاش کنید");
         }
 
         public static void ClearActionAttempts(string action)
         {
-            var clientIp = GetClientIp();
-            var actionAttempts = GetActionAttempts();
-            var key = action + ":" + clientIp;
-            if (actionAttempts.ContainsKey(key))
+            lock (SyncRoot)
             {
-                actionAttempts.Remove(key);
+                var clientIp = GetClientIp();
+                var actionAttempts = GetActionAttempts();
+                var key = action + ":" + clientIp;
+                if (actionAttempts.ContainsKey(key))
+                {
+                    actionAttempts.Remove(key);
+                }
             }
         }
 

@@ -51,6 +51,8 @@ namespace Elrarel.Tests.Share
 
         public void Dispose()
         {
+            NewSession();
+            AttemptManager.ClearActionAttempts("Login");
             HttpContext.Current = null;
             Thread.CurrentPrincipal = _principal;
             HttpContextCollection.RestoreAppConfig();
@@ -138,6 +140,8 @@ namespace Elrarel.Tests.Share
             }
             Assert.False(AttemptManager.IsAllow("Login").IsSuccessful);
             Assert.True(AttemptManager.IsAllow("Other").IsSuccessful);
+            NewSession();
+            Assert.False(AttemptManager.IsAllow("Login").IsSuccessful);
 
             AttemptManager.ClearActionAttempts("Login");
             Assert.True(AttemptManager.IsAllow("Login").IsSuccessful);
