@@ -23,10 +23,10 @@ namespace Elrarel.Web.Share
                 }
                 else
                 {
-                    var cache = HttpRuntime.Cache["Captcha"] as string;
+                    var cache = HttpContext.Current.Items["Captcha"] as string;
                     if (cache == null)
                     {
-                        HttpRuntime.Cache.Insert("Captcha", "");
+                        HttpContext.Current.Items["Captcha"] = "";
                         return "";
                     }
                     else
@@ -45,7 +45,7 @@ namespace Elrarel.Web.Share
                 }
                 else
                 {
-                    HttpRuntime.Cache.Insert("Captcha", value);
+                    HttpContext.Current.Items["Captcha"] = value;
                 }
 
             }
