@@ -164,7 +164,10 @@ namespace Quatelio.Core
                 return false;
             }
             else
+            {
+                newInstance = (T)(object)sum;
                 return true;
+            }
         }
 
         public bool Extend(object value, out object newInstance)
