@@ -77,7 +77,7 @@ namespace Quatelio.Core
                         if (endPosition != null)
                         {
                             if (expressionIndex > endPosition.ExpressionIndex) return null;
-                            if (index > endPosition.StringIndex) return null;
+                            if (expressionIndex == endPosition.ExpressionIndex && index > endPosition.StringIndex) return null;
                         }
 
                         return new ExpressionPosition(se, (SimpleExpression)exp, expressionIndex, index);
@@ -305,7 +305,7 @@ namespace Quatelio.Core
 
         public override bool ApplyParent(IStringExpression exp)
         {
-            foreach (var position in exp.AllPositionOf("FROM ").ToArray())
+            foreach (var position in exp.AllPositionOf("FROM ").Reverse().ToArray())
             {
                 SimpleExpression girft = position.FoundExpression;
                 string value2 = girft.Expression;
@@ -369,7 +369,7 @@ namespace Quatelio.Core
         protected bool ApplyOrderBy(ExpressionPosition orderByPosition)
         {
             var expressionValue = orderByPosition.FoundExpression.Expression;
-            var objIndex = expressionValue.IndexOf(findOrderBy);
+            var objIndex = expressionValue.IndexOf(findOrderBy, orderByPosition.StringIndex);
             if (objIndex < 0) return true;
 
             var fromIndex = expressionValue.IndexOf("[", orderByPosition.StringIndex);
