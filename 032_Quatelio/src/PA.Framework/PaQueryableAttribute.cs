@@ -58,7 +58,7 @@ namespace PA.Framework
                 int.TryParse(page, out var pageNumber);
                 pageNumber = Math.Max(pageNumber, 1);
                 // Skip needs an ordered query on the database: keep the action's own order, else order by the first property.
-                var ordered = sorted ?? (query is EnumerableQuery || typeof(IOrderedQueryable).IsAssignableFrom(query.Expression.Type) ? query : Sort(query, null, null) ?? query);
+                var ordered = sorted ?? (query is EnumerableQuery || (query.Expression is MethodCallExpression call && call.Method.DeclaringType == typeof(Queryable) && (call.Method.Name.StartsWith("OrderBy") || call.Method.Name.StartsWith("ThenBy"))) ? query : Sort(query, null, null) ?? query);
                 return new GridMetadata(ordered.Skip((pageNumber - 1) * pageSize).Take(pageSize).ToList(), total, null);
             }
             return new GridMetadata((sorted ?? query).ToList(), total, null);
