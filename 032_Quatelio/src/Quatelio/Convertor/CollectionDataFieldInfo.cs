@@ -131,6 +131,7 @@ namespace Quatelio.Core
                 writer.WriteEndArray();
 
                 isObjectStarted = false;
+                lastKey = null;
             }
         }
         internal CollectionDataFieldInfo ApplyTypeContract(Type type, IExtendedQueryable extendedQueryable)
