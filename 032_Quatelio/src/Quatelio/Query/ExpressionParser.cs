@@ -197,6 +197,8 @@ namespace Quatelio.Core
         public void RemoveAt(int index)
         {
             Fragments.RemoveAt(index);
+            _expression = null;
+            _simplifiedExpression = null;
         }
     }
 }
