@@ -25,7 +25,7 @@ namespace Elrarel.Web.Swagger.Controllers {
             data.ToEnglishNumbers();
             string requestByUserName = HttpContext.Current.User.Identity.Name;
             if (!data.RequestByUserName.IsNullOrEmptyOrWhiteSpace()) {
-                requestByUserName = data.RequestByUserName;
+                data.RequestByUserName = requestByUserName;
             }
             if (SystemSettings.WeighbridgeServiceEnableLog) {
                 data.InsertLog(requestByUserName);
