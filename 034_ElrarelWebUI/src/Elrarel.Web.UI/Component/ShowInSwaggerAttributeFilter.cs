@@ -47,7 +47,7 @@ namespace Elrarel.Web.UI.Component
             {
                 var key = "/" + apiDescription.RelativePathSansQueryString();
 
-                if (pathItems.ContainsKey(key))
+                if (pathItems.ContainsKey(key) && !swaggerDoc.paths.ContainsKey(key))
                 {
                     var pathItem = pathItems[key];
                     swaggerDoc.paths.Add(key, pathItem);
