@@ -130,7 +130,7 @@ namespace Elrarel.Tests.Pages
             "NonAddictionImageTypeId=PoliceClearanceCertificate PoliceClearanceCertificateImage=IllnesCertificate " +
             "PersonalImageTypeId=PersonalImage ReagentGuaranteeImageTypeId=ReagentGuarantee")]
         [InlineData("/Elrarel/Trolley/RegisterNonIranianNationals.aspx", "WorkPermitImageTypeId=WorkPermit " +
-            "NonAddictionImageTypeId=PoliceClearanceCertificate PoliceClearanceCertificateImageTypeId=IllnesCertificate " +
+            "NonAddictionImageTypeId=IllnesCertificate PoliceClearanceCertificateImageTypeId=PoliceClearanceCertificate " +
             "PersonalImageTypeId=PersonalImage ReagentGuaranteeImageTypeId=ReagentGuarantee FirstPageOfPassportImageTypeId=FirstPageOfPassport")]
         public void UploadFormsCarryTheirAttachmentTypeIds(string path, string idsAndValues)
         {

@@ -16,8 +16,8 @@ namespace Elrarel.Web.UI.Elrarel.Trolley
         protected void Page_Load(object sender, EventArgs e)
         {
             WorkPermitImageTypeId.Value = Convert.ToInt32(DocTypeEnum.WorkPermit).ToString();
-            NonAddictionImageTypeId.Value = Convert.ToInt32(DocTypeEnum.PoliceClearanceCertificate).ToString();
-            PoliceClearanceCertificateImageTypeId.Value = Convert.ToInt32(DocTypeEnum.IllnesCertificate).ToString();
+            NonAddictionImageTypeId.Value = Convert.ToInt32(DocTypeEnum.IllnesCertificate).ToString();
+            PoliceClearanceCertificateImageTypeId.Value = Convert.ToInt32(DocTypeEnum.PoliceClearanceCertificate).ToString();
             PersonalImageTypeId.Value = Convert.ToInt32(DocTypeEnum.PersonalImage).ToString();
             ReagentGuaranteeImageTypeId.Value = Convert.ToInt32(DocTypeEnum.ReagentGuarantee).ToString();
             FirstPageOfPassportImageTypeId.Value = Convert.ToInt32(DocTypeEnum.FirstPageOfPassport).ToString();
