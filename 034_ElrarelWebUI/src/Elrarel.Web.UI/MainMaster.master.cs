@@ -16,7 +16,7 @@ namespace Elrarel.Web.UI
             EnableViewState = false;
             if (!CurrentUser.IsAuthenticated)
             {
-                Response.Redirect("/login.aspx", false);
+                Response.Redirect("/login.aspx", true);
             }
             navContent.InnerHtml = System.IO.File.ReadAllText(Server.MapPath("/Menus/Menu.html"));
             SupportContact.InnerText = global::Elrarel.Web.Share.SystemSettings.DbSettingItems.SupportContact;

@@ -64,6 +64,7 @@ namespace Elrarel.Tests.Pages
             {
                 Assert.Equal(HttpStatusCode.Redirect, anonymous.StatusCode);
                 Assert.Equal("/login.aspx", anonymous.Headers.Location.OriginalString);
+                Assert.DoesNotContain("txtVersion", anonymous.Content.ReadAsStringAsync().Result);
             }
             Assert.Contains("<a href=\"" + path + "\">", body); // MainMaster's menu
             Assert.Matches("id=\"[^\"]*txtVersion\">Fennodex<", body);
