@@ -68,7 +68,7 @@ namespace Elrarel.Web.UI
 
                         }
                     },
-                    RequiresAuthentication = false
+                    RequiresAuthentication = true
                 }
 
             });
