@@ -128,7 +128,7 @@ namespace Elrarel.Tests.Pages
             "LastCompanyMemberEducationalCertificateType=117 CompanyNotarizedPledgeType=142 CompanyAllowdSignType=164 " +
             "CompanyGuaranteeDocsType=165 CompanyManagerEndOfMilitaryServiceCardType=166 CompanyNavyListType=167")]
         [InlineData("/Elrarel/Trolley/RegisterIranianPersons.aspx", "NationalCardImage=NationalCard BirthCertificateImage=BirthCertificate " +
-            "NonAddictionImageTypeId=PoliceClearanceCertificate PoliceClearanceCertificateImage=IllnesCertificate " +
+            "NonAddictionImageTypeId=IllnesCertificate PoliceClearanceCertificateImage=PoliceClearanceCertificate " +
             "PersonalImageTypeId=PersonalImage ReagentGuaranteeImageTypeId=ReagentGuarantee")]
         [InlineData("/Elrarel/Trolley/RegisterNonIranianNationals.aspx", "WorkPermitImageTypeId=WorkPermit " +
             "NonAddictionImageTypeId=IllnesCertificate PoliceClearanceCertificateImageTypeId=PoliceClearanceCertificate " +

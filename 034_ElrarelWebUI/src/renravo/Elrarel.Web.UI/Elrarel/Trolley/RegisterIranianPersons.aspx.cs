@@ -17,8 +17,8 @@ namespace Elrarel.Web.UI.Elrarel.Trolley
         {
             NationalCardImage.Value = Convert.ToInt32(DocTypeEnum.NationalCard).ToString();
             BirthCertificateImage.Value = Convert.ToInt32(DocTypeEnum.BirthCertificate).ToString();
-            NonAddictionImageTypeId.Value = Convert.ToInt32(DocTypeEnum.PoliceClearanceCertificate).ToString();
-            PoliceClearanceCertificateImage.Value = Convert.ToInt32(DocTypeEnum.IllnesCertificate).ToString();
+            NonAddictionImageTypeId.Value = Convert.ToInt32(DocTypeEnum.IllnesCertificate).ToString();
+            PoliceClearanceCertificateImage.Value = Convert.ToInt32(DocTypeEnum.PoliceClearanceCertificate).ToString();
             PersonalImageTypeId.Value = Convert.ToInt32(DocTypeEnum.PersonalImage).ToString();
             ReagentGuaranteeImageTypeId.Value = Convert.ToInt32(DocTypeEnum.ReagentGuarantee).ToString();
         }
