@@ -75,7 +75,7 @@ namespace Elrarel.Weighbridge.Services
                 var result = db.OverloadCarUsage.AsQueryable();
                 if (!string.IsNullOrEmpty(usageName))
                 {
-                    result = result.Where(x => DbFunctions.Like(usageName, x.UsageName));
+                    result = result.Where(x => DbFunctions.Like(x.UsageName, usageName));
                 }
 
                 return result;
@@ -146,11 +146,12 @@ namespace Elrarel.Weighbridge.Services
         {
             var db = DbInstance;
             var invoice = db.vwOverLoad.FirstOrDefault(p => p.OverloadInvoiceId == id);
+            if (invoice == null) return ServiceResult.GetUnSuccessful("مورد یافت نشد", null);
             var itemsId = db.OverloadInvoiceItems
                             .Where(x => x.OverloadInvoiceId == id)
                             .Select(x => x.OverloadLossId)
                             .ToList();
-            var usage = db.OverloadCarUsage.FirstOrDefault(p => p.UsageId == invoice.ParentId).UsageName;
+            var usage = db.OverloadCarUsage.FirstOrDefault(p => p.UsageId == invoice.ParentId)?.UsageName;
             var losses = db.OverloadLoss.Where(p => itemsId.Contains(p.OverloadLossId)).ToList();
 
             var lossParent = new List<int>();
