@@ -52,6 +52,15 @@ namespace Elrarel.Tests.Domain
         }
 
         [Fact]
+        public async Task Center_weighing_that_could_not_be_saved_is_reported_unsuccessful()
+        {
+            var result = await CenterWeighingService.AddUpdateAsync(new CenterWeighingModel { CenterWeighingCode = 1234567, Name = "مرکز" });
+
+            Assert.False(result.IsSuccessful); // no database here
+            Assert.Equal("اطلاعات مورد نظر ذخیره نشد", result.Message);
+        }
+
+        [Fact]
         public void Overload_bill_id_ends_with_its_check_digit_and_payment_id_rounds_up_to_thousands()
         {
             string billId = null, payId = null;

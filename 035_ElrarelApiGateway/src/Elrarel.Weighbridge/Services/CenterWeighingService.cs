@@ -36,6 +36,8 @@ namespace Elrarel.Weighbridge.Services
                     if (selectedItem != null && selectedItem.CenterWeighingId!=data.CenterWeighingId)
                         return ServiceResult.GetUnSuccessful("کد مرکز تکراری است");
 
+                    selectedItem = db.CenterWeighing.FirstOrDefault(p => p.CenterWeighingId == data.CenterWeighingId);
+
                     data.UpdateLog(CurrentUser.CurrentUserInfo.UserName);
                 }
 
@@ -67,7 +69,7 @@ namespace Elrarel.Weighbridge.Services
             }
             catch (Exception ex)
             {
-                return ServiceResult.GetSuccessful("اطلاعات مورد نظر ذخیره نشد", ex.Message);
+                return ServiceResult.GetUnSuccessful("اطلاعات مورد نظر ذخیره نشد", ex.Message);
             }
 
 
@@ -98,6 +100,8 @@ namespace Elrarel.Weighbridge.Services
         {
             var db = DbInstance;
             var selectedItem = db.CenterWeighing.FirstOrDefault(p => p.CenterWeighingId == id);
+            if (selectedItem == null)
+                return null;
             return new
             {
                 selectedItem.CenterWeighingId,
@@ -120,6 +124,9 @@ namespace Elrarel.Weighbridge.Services
         {
             var db = DbInstance;
             var selectedItem = db.CenterWeighing.FirstOrDefault(p => p.CenterWeighingId == id);
+
+            if (selectedItem == null)
+                return ServiceResult.GetUnSuccessful(Const.MESSAGE_UN_SUCCESS);
 
             db.CenterWeighing.Remove(selectedItem);
 

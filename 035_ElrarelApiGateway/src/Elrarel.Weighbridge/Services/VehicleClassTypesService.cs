@@ -36,7 +36,7 @@ namespace Elrarel.Weighbridge.Services
             }
             catch (Exception ex)
             {
-                return ServiceResult.GetSuccessful("اطلاعات مورد نظر ذخیره نشد", ex.Message);
+                return ServiceResult.GetUnSuccessful("اطلاعات مورد نظر ذخیره نشد", ex.Message);
             }
         }
         public static ServiceResult GetAll()
