@@ -58,8 +58,11 @@ namespace WebServiceWelranixPcPos
         private Response SendCommandAndGetResponse(string command)
         {
             Response result = null;
-            channel = new SocketChannel();
-            channel.Init(new string[] { Host, TimeOut.ToString() });
+            if (channel == null)
+            {
+                channel = new SocketChannel();
+                channel.Init(new string[] { Host, TimeOut.ToString() });
+            }
             if (Open())
             {
                 if (channel.SendCommand(command) == 0)
