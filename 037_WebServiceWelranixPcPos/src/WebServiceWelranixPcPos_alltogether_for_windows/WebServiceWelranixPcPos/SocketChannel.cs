@@ -27,6 +27,7 @@ namespace WebServiceWelranixPcPos
         public bool Open()
         {
             socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.IP);
+            socket.ReceiveTimeout = this.timeOut;
             socket.Connect(this.host, port);
             this.IsOpen = true;
             return this.IsOpen;
