@@ -15,12 +15,6 @@ namespace Elrarel.Web.Controllers.CControllers
 {
     public class CWorkPlaces
     {
-        private static ElrarelEntities DbInstance;
-        static CWorkPlaces()
-        {
-            DbInstance = new ElrarelEntities();
-        }
-
         public static async Task<object> InQuery(string searchValue)
         {
             var DbInstance = new ElrarelEntities();

@@ -10,13 +10,6 @@ namespace Elrarel.Web.Controllers.CControllers
 {
     public class CVehicleTracking
     {
-        static ElrarelEntities ctx;
-
-        static CVehicleTracking()
-        {
-            ctx = new ElrarelEntities();
-        }
-
         /// <summary>
         /// ثبت سوابق وسیله نقلیه
         /// </summary>

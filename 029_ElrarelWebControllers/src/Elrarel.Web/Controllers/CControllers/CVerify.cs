@@ -17,12 +17,6 @@ namespace Elrarel.Web.Controllers.CControllers
 {
     public class CVerify
     {
-        private static ElrarelEntities DbInstance;
-
-        static CVerify()
-        {
-            DbInstance = new ElrarelEntities();
-        }
         /// <summary>
         /// ارسال پيام پشتيبان
         /// </summary>

@@ -10,13 +10,6 @@ namespace Elrarel.Web.Controllers.CControllers
 {
     public class CVersionSettings
     {
-        private static ElrarelEntities db;
-
-        static CVersionSettings()
-        {
-            db = new ElrarelEntities();
-        }
-
         public static IQueryable GetAllCity(string name)
         {
             var db = new ElrarelEntities();
