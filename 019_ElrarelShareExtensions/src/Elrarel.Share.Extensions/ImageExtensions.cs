@@ -9,15 +9,10 @@ namespace Elrarel.Share.Extensions {
       if (data == null)
         return null;
 
-      Image image;
       MemoryStream ms = new MemoryStream();
-      {
-        ms.Write(data, 0, data.Length);
-        ms.Position = 0;
-        image = Image.FromStream(ms);
-      }
-      
-      return image;
+      ms.Write(data, 0, data.Length);
+      ms.Position = 0;
+      return Image.FromStream(ms);
     }
 
     
