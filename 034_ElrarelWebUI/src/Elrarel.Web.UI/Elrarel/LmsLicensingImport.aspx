@@ -1,1 +1,1 @@
-<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="../../renravo/Elrarel.Web.UI/Elrarel/ImportExport/LmsLicensingImport.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.LmsLicensingImport" %>
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="LmsLicensingImport.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.LmsLicensingImport" %>

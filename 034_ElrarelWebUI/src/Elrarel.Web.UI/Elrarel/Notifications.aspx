@@ -1,1 +1,1 @@
-<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="../../renravo/Elrarel.Web.UI/Elrarel/Notifications/Notifications.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Notifications" %>
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="Notifications.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Notifications" %>

@@ -1,1 +1,1 @@
-<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="../../../renravo/Elrarel.Web.UI/Elrarel/Motorcycles/MotorcycleHolderRequestEdit.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Motorcycles.MotorcycleHolderRequestEdit" %>
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="MotorcycleHolderRequestEdit.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Motorcycles.MotorcycleHolderRequestEdit" %>

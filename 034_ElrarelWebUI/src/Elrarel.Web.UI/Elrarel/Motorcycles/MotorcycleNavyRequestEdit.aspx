@@ -1,1 +1,1 @@
-<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="../../../renravo/Elrarel.Web.UI/Elrarel/Motorcycles/MotorcycleNavyRequestEdit.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Motorcycles.MotorcycleNavyRequestEdit" %>
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="MotorcycleNavyRequestEdit.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Motorcycles.MotorcycleNavyRequestEdit" %>

@@ -1,1 +1,1 @@
-<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="../../../renravo/Elrarel.Web.UI/Elrarel/Motorcycles/MotorcycleRequestList.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Motorcycles.MotorcycleRequestList" %>
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="MotorcycleRequestList.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Motorcycles.MotorcycleRequestList" %>

@@ -1,1 +1,1 @@
-<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="../../../renravo/Elrarel.Web.UI/Elrarel/OverLoad/OverloadList.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.OverLoad.OverloadList" %>
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="OverloadList.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.OverLoad.OverloadList" %>

@@ -1,1 +1,1 @@
-<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="../../../renravo/Elrarel.Web.UI/Elrarel/Registration/RegisterEnterprise1.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Registration.RegisterEnterprise1" %>
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="RegisterEnterprise1.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Registration.RegisterEnterprise1" %>

@@ -1,1 +1,1 @@
-<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="../../../renravo/Elrarel.Web.UI/Elrarel/Registration/RegisterIndividual.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Registration.RegisterIndividual" %>
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="RegisterIndividual.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Registration.RegisterIndividual" %>

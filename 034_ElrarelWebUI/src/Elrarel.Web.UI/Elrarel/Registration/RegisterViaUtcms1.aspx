@@ -1,1 +1,1 @@
-<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="../../../renravo/Elrarel.Web.UI/Elrarel/Registration/RegisterViaUtcms1.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Registration.RegisterViaUtcms1" %>
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="RegisterViaUtcms1.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Registration.RegisterViaUtcms1" %>

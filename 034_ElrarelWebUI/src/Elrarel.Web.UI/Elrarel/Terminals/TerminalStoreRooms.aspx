@@ -1,1 +1,1 @@
-<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="../../../renravo/Elrarel.Web.UI/Elrarel/Terminals/TerminalStoreRooms.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Terminals.TerminalStoreRooms" %>
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="TerminalStoreRooms.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Terminals.TerminalStoreRooms" %>

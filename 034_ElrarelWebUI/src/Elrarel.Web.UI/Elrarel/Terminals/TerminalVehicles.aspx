@@ -1,1 +1,1 @@
-<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="../../../renravo/Elrarel.Web.UI/Elrarel/Terminals/TerminalVehicles.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Terminals.TerminalVehicles" %>
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="TerminalVehicles.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Terminals.TerminalVehicles" %>

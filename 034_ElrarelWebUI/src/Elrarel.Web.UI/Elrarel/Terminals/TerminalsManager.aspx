@@ -1,1 +1,1 @@
-<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="../../../renravo/Elrarel.Web.UI/Elrarel/Terminals/TerminalsManager.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Terminals.TerminalsManager" %>
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="TerminalsManager.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Terminals.TerminalsManager" %>

@@ -1,1 +1,1 @@
-<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="../../../renravo/Elrarel.Web.UI/Elrarel/Tickets/TicketRequest.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Tickets.TicketRequest" %>
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="TicketRequest.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Tickets.TicketRequest" %>

@@ -1,1 +1,1 @@
-<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="../../../renravo/Elrarel.Web.UI/Elrarel/TrafficLicense/TrafficLicenseRequest.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.TrafficLicense.TrafficLicenseRequest" %>
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="TrafficLicenseRequest.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.TrafficLicense.TrafficLicenseRequest" %>

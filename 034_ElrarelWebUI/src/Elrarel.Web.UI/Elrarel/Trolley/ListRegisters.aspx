@@ -1,1 +1,1 @@
-<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="../../../renravo/Elrarel.Web.UI/Elrarel/Trolley/ListRegisters.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Trolley.ListRegisters" %>
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="ListRegisters.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Trolley.ListRegisters" %>

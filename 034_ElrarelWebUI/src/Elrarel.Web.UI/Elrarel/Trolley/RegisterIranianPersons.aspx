@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="../../../renravo/Elrarel.Web.UI/Elrarel/Trolley/RegisterIranianPersons.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Trolley.RegisterIranianPersons" %>
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="RegisterIranianPersons.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Trolley.RegisterIranianPersons" %>
 <asp:Content ContentPlaceHolderID="cContent" runat="server">
     <input type="hidden" id="NationalCardImage" runat="server" />
     <input type="hidden" id="BirthCertificateImage" runat="server" />

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="../../../renravo/Elrarel.Web.UI/Elrarel/ResetPassword.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Users.ResetPassword" %>
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="ResetPassword.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Users.ResetPassword" %>
 <asp:Content ContentPlaceHolderID="cContent" runat="server">
     <% if (CaptchaIsAllowed) { %><input type="text" id="Captcha" name="Captcha" /><% } %>
 </asp:Content>

@@ -1,1 +1,1 @@
-<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="../../../renravo/Elrarel.Web.UI/Elrarel/Vouchers/VoucherRequest.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Vouchers.VoucherRequest" %>
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="VoucherRequest.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Vouchers.VoucherRequest" %>

@@ -1,1 +1,1 @@
-<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="../../../renravo/Elrarel.Web.UI/Elrarel/Weighbridge/Weighbridge.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Weighbridge.Weighbridge" %>
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="Weighbridge.aspx.cs" Inherits="Elrarel.Web.UI.Elrarel.Weighbridge.Weighbridge" %>

@@ -1,1 +1,1 @@
-<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="../../../../Elrarel.Customize.Peltefen/Elrarelh.Customize.Ralmera/Elrarelh.Customize.Ralmera/Overload.aspx.cs" Inherits="Elrarel.Web.UI.Elrarelh.Customize.Ralmera.Overload" %>
+<%@ Page Language="C#" MasterPageFile="~/MainMaster.master" AutoEventWireup="true" CodeBehind="Overload.aspx.cs" Inherits="Elrarel.Web.UI.Elrarelh.Customize.Ralmera.Overload" %>
