@@ -178,7 +178,6 @@ namespace Elrarel.Web.Controllers.CControllers
                     return ServiceResult.GetUnSuccessful("متاسفانه ذخیره سازی انجام نشد ، لطفا پس از بررسی صحت اطلاعات  مجددا اقدام کنید .");
                 }
             }
-            return null;
         }
         public static async Task<Object> UpdatAsynce(DriverViewModel model)
         {
@@ -301,7 +300,6 @@ namespace Elrarel.Web.Controllers.CControllers
                     return ServiceResult.GetUnSuccessful("متاسفانه ذخیره سازی انجام نشد ، لطفا پس از بررسی صحت اطلاعات  مجددا اقدام کنید .");
                 }
             }
-            return null;
         }
 
         public static object Delete(int  DriverLicenseId)
