@@ -3,6 +3,9 @@ namespace Elrarel.Customize.Fennodex.HttpClientManagers
     using System.Configuration;
     using System.Net.Http;
 
+    using Newtonsoft.Json;
+    using Newtonsoft.Json.Linq;
+
     using Elrarel.Web.Share;
     using Elrarel.Web.Share.Core.HttpClientFactory;
 
@@ -27,6 +30,20 @@ namespace Elrarel.Customize.Fennodex.HttpClientManagers
         public static string RetBaseUrl()
         {
             return baseUrl;
+        }
+
+        /// <summary>The first value of the API's JSON error body, or null when the body is empty or not a JSON object.</summary>
+        public static string FirstErrorValue(string body)
+        {
+            try
+            {
+                JObject r = JObject.Parse(body);
+                return r.HasValues ? r.First.First.ToString() : null;
+            }
+            catch (JsonException)
+            {
+                return null;
+            }
         }
     }
 }

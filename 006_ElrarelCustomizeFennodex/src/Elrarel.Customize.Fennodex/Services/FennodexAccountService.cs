@@ -69,18 +69,7 @@ namespace Elrarel.Customize.Fennodex.Services
                 case 647: msg = "عدم موفقیت در ایجاد حساب‌کاربری"; break;
                 default:
                     string authResult2 = await result.Content.ReadAsStringAsync();
-                    JObject r = null;
-                    try
-                    {
-                        r = JObject.Parse(authResult2);
-                    }
-                    catch (JsonException)
-                    {
-                    }
-                    if (r != null && r.HasValues)
-                    {
-                        msg = r.First.First.ToString();
-                    }
+                    msg = FennodexApiClientManager.FirstErrorValue(authResult2) ?? msg;
                     break;
             }
             return ServiceResult.GetUnSuccessful(Convert.ToString((int)result.StatusCode) + " : " + msg, (int)result.StatusCode);
@@ -176,18 +165,7 @@ namespace Elrarel.Customize.Fennodex.Services
                     break;
                 default:
                     string authResult2 = await result.Content.ReadAsStringAsync();
-                    JObject r = null;
-                    try
-                    {
-                        r = JObject.Parse(authResult2);
-                    }
-                    catch (JsonException)
-                    {
-                    }
-                    if (r != null && r.HasValues)
-                    {
-                        msg = r.First.First.ToString();
-                    }
+                    msg = FennodexApiClientManager.FirstErrorValue(authResult2) ?? msg;
                     break;
             }
             return ServiceResult.GetUnSuccessful(Convert.ToString((int)result.StatusCode) + " : " + msg, (int)result.StatusCode);

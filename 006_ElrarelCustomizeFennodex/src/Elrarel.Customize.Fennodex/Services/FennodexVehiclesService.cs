@@ -88,20 +88,7 @@ namespace Elrarel.Customize.Fennodex.Services
                     break;
                 default:
                     string errorResult = await result.Content.ReadAsStringAsync();
-                    Newtonsoft.Json.Linq.JObject oBJ = null;
-                    try
-                    {
-                        oBJ = Newtonsoft.Json.Linq.JObject.Parse(errorResult);
-                    }
-                    catch (JsonException)
-                    {
-                    }
-
-                    if (oBJ != null && oBJ.HasValues)
-                    {
-                        var rType = oBJ.First.First;
-                        msg = rType.ToString();
-                    }
+                    msg = FennodexApiClientManager.FirstErrorValue(errorResult) ?? msg;
                     break;
             }
 
@@ -123,20 +110,7 @@ namespace Elrarel.Customize.Fennodex.Services
                     return ServiceResult.GetSuccessful(Const.MESSAGE_SUCCESS, jsonObject);
             }
             string errorResult = await result.Content.ReadAsStringAsync();
-            Newtonsoft.Json.Linq.JObject r = null;
-            try
-            {
-                r = Newtonsoft.Json.Linq.JObject.Parse(errorResult);
-            }
-            catch (JsonException)
-            {
-            }
-
-            if (r != null && r.HasValues)
-            {
-                var rType = r.First.First;
-                msg = rType.ToString();
-            }
+            msg = FennodexApiClientManager.FirstErrorValue(errorResult) ?? msg;
 
             return ServiceResult.GetUnSuccessful(Convert.ToString((int)result.StatusCode) + " : " + msg, (int)result.StatusCode);
         }
