@@ -94,7 +94,7 @@ namespace Elrarel.Tests.Fennodex
         [Fact]
         public async Task ValidateUserPassDoesNotAuthenticateWithoutTheDirectory()
         {
-            var result = await new FennodexUserController().ValidateUserPass("someone", "secret", false);
+            var result = await new FennodexUserController().ValidateUserPass(new Elrarel.Models.Users.UserPassModel { username = "someone", password = "secret" }, false);
             // Its HttpUtility swaps Mono's settings for the web ones (see Share.HttpContextCollection).
             Share.HttpContextCollection.RestoreAppConfig();
             Assert.False(result.IsSuccessful);

@@ -39,9 +39,10 @@ namespace Elrarel.Tests.ProgramStart
         [InlineData("GET", "PcPos/API/Core/GetClientVersion", 200, "\"IsSuccessful\":true")]
         [InlineData("GET", "Companies/API/Companies/IsCompanyGradAble", 200, "false")]
         [InlineData("GET", "TrafficLicenses/API/TrafficLicense/CargoTypes", 500, "SqlException")]
-        public async Task A_routed_assembly_answers_from_its_controller(string method, string path, int status, string fragment)
+        [InlineData("POST", "FennodexCustomize/API/FennodexUser/ValidateUserPass?isAdmin=false", 200, "\"IsSuccessful\":false", "{\"username\":\"program-test\",\"password\":\"x\"}")]
+        public async Task A_routed_assembly_answers_from_its_controller(string method, string path, int status, string fragment, string json = null)
         {
-            using (var response = await program.Send(new HttpMethod(method), path, program.Token()))
+            using (var response = await program.Send(new HttpMethod(method), path, program.Token(), json))
             {
                 var body = await response.Content.ReadAsStringAsync();
                 Assert.True(status == (int)response.StatusCode, (int)response.StatusCode + " " + body);

@@ -74,11 +74,11 @@ namespace Elrarel.Customize.Fennodex.Controllers
             var result = await FennodexAccountService.UserInfoAsync(username);
             return result;
         }
-        [HttpGet]
-        public async Task<ServiceResult> ValidateUserPass([FromUri] string userName, string userPassword, bool isAdmin)
+        [HttpPost]
+        public async Task<ServiceResult> ValidateUserPass([FromBody] Elrarel.Models.Users.UserPassModel userPass, [FromUri] bool isAdmin)
         {
 
-            var result = await Elrarel.Web.Share.LDAPProviders.ValidateUserPassAsync(HttpUtility.UrlDecode(userName), HttpUtility.UrlDecode(userPassword), isAdmin);
+            var result = await Elrarel.Web.Share.LDAPProviders.ValidateUserPassAsync(HttpUtility.UrlDecode(userPass.username), HttpUtility.UrlDecode(userPass.password), isAdmin);
             return result;
         }
         [HttpGet]

@@ -258,8 +258,8 @@ namespace Elrarel.Customize.Fennodex.Services
                 return await LDAPProviders.ValidateUserPassAsync(HttpUtility.UrlDecode(userName), HttpUtility.UrlDecode(userPassword), isAdmin);
             }
 
-            string apiUrl = $"/FennodexCustomize/API/FennodexUser/ValidateUserPass?userName={HttpUtility.UrlEncode(userName)}&userPassword={HttpUtility.UrlEncode(userPassword)}&isAdmin={isAdmin}";
-            return await ElrarelDomainProxyHttpClientManager.GetAsync(apiUrl);
+            string apiUrl = $"/FennodexCustomize/API/FennodexUser/ValidateUserPass?isAdmin={isAdmin}";
+            return await ElrarelDomainProxyHttpClientManager.PostAsync(apiUrl, JsonConvert.SerializeObject(new Elrarel.Models.Users.UserPassModel { username = userName, password = userPassword }));
         }
         public static async Task<ServiceResult> UserLdapDisplayNameAsync(string userName)
         {
