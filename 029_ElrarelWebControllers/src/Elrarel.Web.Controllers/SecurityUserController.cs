@@ -20,6 +20,7 @@ namespace Elrarel.Web.Controllers
         }
 
         [HttpGet]
+        [Authorize(Roles = "1")]
         public Elrarel.Share.ServiceResult Delete([FromUri] int userId)
         {
             return CSecurityUser.Delete(userId);

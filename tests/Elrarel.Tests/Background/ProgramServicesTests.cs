@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using Elrarel.Tests.Pages;
 using Elrarel.Tests.ProgramStart;
 using Elrarel.Tests.Share;
+using Elrarel.Web.Share.Security;
 using Xunit;
 
 namespace Elrarel.Tests.Background
@@ -23,9 +24,9 @@ namespace Elrarel.Tests.Background
         }
 
         /// <summary>An authorised call to a ServiceManager action enqueues its job on the program's Hangfire server, which runs it
-        /// up to the database; the dashboard shows the job to a signed-in user and refuses an anonymous one.</summary>
+        /// up to the database; the dashboard shows the job to an administrator (security group 1) and refuses an anonymous or other user.</summary>
         [Fact]
-        public async Task A_ServiceManager_job_runs_in_the_program_and_its_dashboard_shows_it_to_a_signed_in_user()
+        public async Task A_ServiceManager_job_runs_in_the_program_and_its_dashboard_shows_it_to_an_administrator()
         {
             const string path = "ServiceManager/API/AccountServiceManager/UpdateLocalUsersDefaultPasswords?withOffice=false";
             using (var anonymous = await program.Send(HttpMethod.Get, path))
@@ -39,9 +40,10 @@ namespace Elrarel.Tests.Background
 
             var details = "/dashservices/jobs/details/" + id;
             Assert.Equal(HttpStatusCode.Unauthorized, PageClient.Get(details).StatusCode);
+            Assert.Equal(HttpStatusCode.Forbidden, PageClient.Get(details, new Claim(ClaimTypes.Name, "program-test"), new Claim(UserInfo.SecurityGroupIdClaim, "2")).StatusCode);
             var page = "";
             for (var end = DateTime.Now.AddMinutes(2); !page.Contains("SqlException") && DateTime.Now < end; await Task.Delay(1000))
-                page = await PageClient.Get(details, new Claim(ClaimTypes.Name, "program-test")).Content.ReadAsStringAsync();
+                page = await PageClient.Get(details, new Claim(ClaimTypes.Name, "program-test"), new Claim(UserInfo.SecurityGroupIdClaim, "1")).Content.ReadAsStringAsync();
             Assert.Contains("UpdateLocalUsersDefaultPasswords", page);
             Assert.Contains("SqlException", page);
         }

@@ -89,16 +89,16 @@ namespace Elrarel.Tests.ProgramStart
         public string AppSetting(string key)
             => webConfig.Descendants("add").First(e => (string)e.Attribute("key") == key).Attribute("value").Value;
 
-        /// <summary>A bearer token as the program's login issues it (claims of 032's CurrentUser, role = security group 1).</summary>
-        public string Token(string secret = null)
+        /// <summary>A bearer token as the program's login issues it (claims of 032's CurrentUser, role = security group, 1 unless asked).</summary>
+        public string Token(string secret = null, string securityGroupId = "1")
         {
             var key = new SymmetricSecurityKey(Encoding.UTF8.GetBytes(secret ?? AppSetting("AudienceSecret")));
             var claims = new[]
             {
                 new Claim(ClaimTypes.Name, "program-test"),
-                new Claim(ClaimTypes.Role, "1"),
+                new Claim(ClaimTypes.Role, securityGroupId),
                 new Claim(UserInfo.UserIdClaim, "1"),
-                new Claim(UserInfo.SecurityGroupIdClaim, "1"),
+                new Claim(UserInfo.SecurityGroupIdClaim, securityGroupId),
                 new Claim(UserInfo.PersonalityGroupIdClaim, "1"),
                 new Claim(UserInfo.NationalCodeClaim, "0012345678"),
                 new Claim(UserInfo.CellPhoneClaim, "09121234567")

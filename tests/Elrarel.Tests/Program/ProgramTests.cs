@@ -115,6 +115,22 @@ namespace Elrarel.Tests.ProgramStart
             }
         }
 
+        /// <summary>The administrators' actions refuse a signed-in user of another security group; SetRole moves only holders and navy users between their two groups.</summary>
+        [Theory]
+        [InlineData("SecurityUser/Delete?userId=1", "2", 401, "")]
+        [InlineData("UserPermissions/UserPermissionRemove?userPermissionId=1", "2", 401, "")]
+        [InlineData("UsersAccess/SetRole?roleID=6", "2", 401, "")]
+        [InlineData("UsersAccess/SetRole?roleID=7", "6", 200, "Navy")]
+        public async Task An_administrator_action_refuses_another_security_group(string path, string securityGroupId, int status, string fragment)
+        {
+            using (var response = await program.Send(HttpMethod.Get, "CoreServices/API/" + path, program.Token(securityGroupId: securityGroupId)))
+            {
+                var body = await response.Content.ReadAsStringAsync();
+                Assert.True(status == (int)response.StatusCode, path + ": " + (int)response.StatusCode + " " + body);
+                Assert.Contains(fragment, body);
+            }
+        }
+
         [Fact]
         public async Task Sms_Panel_SendSms_reaches_the_customize_gateway()
         {

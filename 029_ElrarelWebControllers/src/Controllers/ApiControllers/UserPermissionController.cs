@@ -38,6 +38,7 @@ namespace Elrarel.Web.Controllers.ApiControllers
         }
 
         [HttpGet]
+        [Authorize(Roles = "1")]
         public ServiceResult UserPermissionRemove([FromUri]int userPermissionId)
         {
             return CUserPermissions.UserPermissionRemove(userPermissionId);

@@ -8,7 +8,7 @@ namespace Elrarel.Web.UI.App_Start
     {
         public bool Authorize([NotNull] DashboardContext context)
         {
-            return CurrentUser.IsAuthenticated;
+            return CurrentUser.IsAuthenticated && CurrentUser.CurrentUserInfo.SecurityGroupId == 1;
         }
     }
 }

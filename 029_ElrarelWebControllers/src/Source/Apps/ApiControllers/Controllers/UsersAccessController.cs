@@ -26,6 +26,7 @@ namespace Elrarel.Web.Controllers.ApiControllers
         private static ElrarelEntities DbInstance { get => new ElrarelEntities(); }
 
         [HttpGet]
+        [Authorize(Roles = "1,6,7")]
         public string SetRole(int roleID)
         {
             var oldSession = new UserInfo();
