@@ -20,7 +20,7 @@ namespace Elrarel.Web.Controllers.ApiControllers
         [HttpGet]
         public object UserPermissionsListByUserId([FromUri]int userId)
         {
-            return CUserPermissions.UserPermissionGetById(userId);
+            return CUserPermissions.UserPermissionsListByUserId(userId);
         }
 
         [HttpPost]
