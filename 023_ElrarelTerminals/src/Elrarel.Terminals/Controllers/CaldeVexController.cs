@@ -66,7 +66,7 @@ namespace Elrarel.Terminals.Controllers
             {
                 param.RequestedBy = base.RequestContext.Principal.Identity.Name;
             }
-            return await TerminalsService.TerminalRegisterUpdateAsync(param);
+            return await TerminalsService.TerminalDeleteAsync(param);
         }
 
         [HttpGet]

@@ -229,6 +229,29 @@ namespace Elrarel.Terminals.Services
             }
         }
 
+        /// <summary>Marks a terminal deleted.</summary>
+        public static async Task<ServiceResult> TerminalDeleteAsync(TerminalRegisterUpdateModel param)
+        {
+            try
+            {
+                var db = DbInstance;
+                var terminal = await db.Terminals.FirstOrDefaultAsync(p => p.TerminalId == param.TerminalId && p.IsDeleted != true);
+                if (terminal == null)
+                    return ServiceResult.GetUnSuccessful("پایانه مورد نظر یافت نشد");
+
+                terminal.IsDeleted = true;
+                terminal.DeletedDate = DateTime.Now;
+
+                await db.SaveChangesAsync();
+                return ServiceResult.GetSuccessful(Const.MESSAGE_SUCCESS, terminal.TerminalId);
+            }
+            catch (Exception ex)
+            {
+                ex.ElmahLog();
+                return ServiceResult.GetUnSuccessful(Const.MESSAGE_UN_SUCCESS);
+            }
+        }
+
         public static async Task<ServiceResult> StoreRoomRegisterRegisterUpdateByTCompanyAsync(StoreRoomRegisterUpdateModel param)
         {
             var errors = ValidateModel(param);
