@@ -50,8 +50,6 @@ namespace Elrarel.Web.Controllers.CControllers
             {
                 try
                 {
-                    var whiteListImagSavingResult = ImageUtilities.SaveImages(dataModel.WhiteListExceptionImage,
-                  savingWhiteList.WhiteListExceptionId, pictureVersionNumber: 120);
                     if (existWhiteListException == null)
                     {
                         DBInstance.WhiteListExceptionCommands.Add(savingWhiteList);
@@ -63,6 +61,8 @@ namespace Elrarel.Web.Controllers.CControllers
                     }
                     if (await DBInstance.SaveChangesAsync() > 0)
                     {
+                        var whiteListImagSavingResult = ImageUtilities.SaveImages(dataModel.WhiteListExceptionImage,
+                  savingWhiteList.WhiteListExceptionId, pictureVersionNumber: 120);
                         transaction.Commit();
                         savingWhiteList.InsertLog();
                         return ServiceResult.GetSuccessful("ذخیره سازی با موفقیت انجام شد", resultMessageTitle: "پيام سيستم");
