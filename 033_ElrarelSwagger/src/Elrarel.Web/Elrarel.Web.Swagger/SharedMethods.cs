@@ -18,7 +18,7 @@ namespace Elrarel.Web.Swagger
             Companies selectedUser = dB.Companies.FirstOrDefault(p => p.UserName == userName);
             if (selectedUser != null)
                 return ServiceResult.GetSuccessful(Const.MESSAGE_SUCCESS, null, "پيام سيستم");
-            return ServiceResult.GetSuccessful(Const.MESSAGE_UN_SUCCESS, null, "پيام سيستم");
+            return ServiceResult.GetUnSuccessful(Const.MESSAGE_UN_SUCCESS, null, "پيام سيستم");
         }
 
     }
