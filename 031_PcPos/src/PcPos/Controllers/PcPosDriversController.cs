@@ -52,7 +52,7 @@ namespace Elrarel.Web.PcPos.Controllers
             var result = await LmsManager.DriverRequestDetailsAsync(new LicenseInquiryImportAndResultModel() { TrackingCode = trackingCode, ValidateData = true }, true);
             if (result.IsSuccessful)
             {
-               return await DriversService.ImportDriverRequestLicenseFromDbWithUserRegistrationAsync(new UserRegistrationModel());
+               return await DriversService.ImportDriverRequestLicenseFromDbWithUserRegistrationAsync((UserRegistrationModel)result.ReturnValue);
             }
             return result;
         }
