@@ -30,7 +30,7 @@ namespace Elrarel.Share.Extensions
         param = StringExtensions.ToEnglishNumbers(param);
         int second, minute, hour, year, month, day;
         second = minute = hour = year = month = day = 0;
-        var splitteds = param.Split(':', '/', '-', 'T');
+        var splitteds = param.Split(new[] { ':', '/', '-', 'T', ' ' }, StringSplitOptions.RemoveEmptyEntries);
         if (splitteds.Length >= 3)
         {
           year = Convert.ToInt32(splitteds[0]);

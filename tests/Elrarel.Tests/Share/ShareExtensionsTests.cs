@@ -15,6 +15,7 @@ namespace Elrarel.Tests.Share
             Assert.Equal(nowruz, "1403/01/01".ToMiladiDateTime());
             Assert.Equal(nowruz, "۱۴۰۳/۰۱/۰۱".ToEnglishNumbers().ToMiladiDateTime());
             Assert.Equal(nowruz, "۱۴۰۳/۰۱/۰۱".ToMiladiDateTime());
+            Assert.Equal(nowruz.AddHours(10).AddMinutes(20), "1403/01/01 10:20".ToMiladiDateTime());
         }
 
         [Fact]
