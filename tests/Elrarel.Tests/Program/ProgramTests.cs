@@ -68,6 +68,7 @@ namespace Elrarel.Tests.ProgramStart
         [InlineData("GET", "ExitPublicPlate/GetAll?plateNo=1", 500, "SqlException")]
         [InlineData("GET", "Faqs/FaqListByCat?catId=1", 500, "SqlException")]
         [InlineData("GET", "FileAPI/GetFile?fileName=/login.aspx", 200, "<%@ Page")]
+        [InlineData("GET", "FileAPI/GetFile?fileName=/../../../../../../etc/hostname", 404, "")]
         [InlineData("GET", "FileAttachments/GetByDetailsId?foreignKeyId=1&typeId=1", 500, "SqlException")]
         [InlineData("GET", "GroupPermissions/GroupPermissionsList", 500, "SqlException")]
         [InlineData("GET", "Letter/PrintInsuranceLetterByDriverGuid?driverLicenseGUID=x", 200, "\"IsSuccessful\":false")]

@@ -15,8 +15,8 @@ namespace Elrarel.Web.Controllers.ApiControllers
         public HttpResponseMessage GetFile(string fileName)
         {
             HttpResponseMessage result = Request.CreateResponse(HttpStatusCode.OK);
-            string filePath = HttpContext.Current.Server.MapPath("~" + fileName);
-            if (!File.Exists(filePath))
+            string filePath = Path.GetFullPath(HttpContext.Current.Server.MapPath("~" + fileName));
+            if (!filePath.StartsWith(Path.GetFullPath(HttpContext.Current.Server.MapPath("~/")), StringComparison.OrdinalIgnoreCase) || !File.Exists(filePath))
             {
                 result.StatusCode = HttpStatusCode.NotFound;
                 result.ReasonPhrase = string.Format("File not found: {0} .", fileName);
