@@ -51,7 +51,8 @@ namespace Elrarel.Tests.ProgramStart
         }
 
         /// <summary>Every ApiController of 029 answers on CoreServices/API/{controller}/{action}: from its own code, or with the
-        /// database error where the action reads the database (none runs here).</summary>
+        /// database error where the action reads the database (none runs here); the administrators' actions refuse a user of
+        /// another security group, and SetRole moves a holder or navy user between their two groups.</summary>
         [Theory]
         [InlineData("GET", "App/AppVersion", 200, "\"IsSuccessful\":true")]
         [InlineData("GET", "ApplicationPages/PagesList", 500, "SqlException")]
@@ -106,25 +107,13 @@ namespace Elrarel.Tests.ProgramStart
         [InlineData("GET", "WhiteList/GetList?plateNo=1&voucherDate=", 500, "SqlException")]
         [InlineData("POST", "WhiteListExceptions/SaveWhiteExceptionVehicles", 200, "پلاک و وین خودرو را وارد نمایید", "{\"PlaqueNo\":\"1\"}")]
         [InlineData("GET", "WorkPlace/GetCurrentUserWorkPlaces", 500, "SqlException")]
-        public async Task A_core_services_controller_answers(string method, string path, int status, string fragment, string json = null)
+        [InlineData("GET", "SecurityUser/Delete?userId=1", 401, "", null, "2")]
+        [InlineData("GET", "UserPermissions/UserPermissionRemove?userPermissionId=1", 401, "", null, "2")]
+        [InlineData("GET", "UsersAccess/SetRole?roleID=6", 401, "", null, "2")]
+        [InlineData("GET", "UsersAccess/SetRole?roleID=7", 200, "Navy", null, "6")]
+        public async Task A_core_services_controller_answers(string method, string path, int status, string fragment, string json = null, string securityGroupId = "1")
         {
-            using (var response = await program.Send(new HttpMethod(method), "CoreServices/API/" + path, program.Token(), json))
-            {
-                var body = await response.Content.ReadAsStringAsync();
-                Assert.True(status == (int)response.StatusCode, path + ": " + (int)response.StatusCode + " " + body);
-                Assert.Contains(fragment, body);
-            }
-        }
-
-        /// <summary>The administrators' actions refuse a signed-in user of another security group; SetRole moves only holders and navy users between their two groups.</summary>
-        [Theory]
-        [InlineData("SecurityUser/Delete?userId=1", "2", 401, "")]
-        [InlineData("UserPermissions/UserPermissionRemove?userPermissionId=1", "2", 401, "")]
-        [InlineData("UsersAccess/SetRole?roleID=6", "2", 401, "")]
-        [InlineData("UsersAccess/SetRole?roleID=7", "6", 200, "Navy")]
-        public async Task An_administrator_action_refuses_another_security_group(string path, string securityGroupId, int status, string fragment)
-        {
-            using (var response = await program.Send(HttpMethod.Get, "CoreServices/API/" + path, program.Token(securityGroupId: securityGroupId)))
+            using (var response = await program.Send(new HttpMethod(method), "CoreServices/API/" + path, program.Token(securityGroupId: securityGroupId), json))
             {
                 var body = await response.Content.ReadAsStringAsync();
                 Assert.True(status == (int)response.StatusCode, path + ": " + (int)response.StatusCode + " " + body);
