@@ -86,7 +86,7 @@ namespace Elrarel.Web.Controllers.CControllers
 
         /// <summary>
         /// ورود کاربر اداری با نام کاربری و کلمه عبور دامنه (LDAP). اگر referredUsername داده شود، کاربر اداری به جای آن کاربر
-        /// وارد می شود (UserName کاربر معرفی شده و OfficeUsername کاربر اداری).
+        /// وارد می شود (UserName کاربر معرفی شده و OfficeUsername کاربر اداری)؛ کاربر معرفی شده کاربر اداری یا مدیر نیست.
         /// </summary>
         public static async Task<ServiceResult> LoginOffice(string userName, string password, HttpRequestMessage request, string authenticationType, string referredUsername)
         {
@@ -120,7 +120,8 @@ namespace Elrarel.Web.Controllers.CControllers
                 if (!referredUsername.IsNullOrEmptyOrWhiteSpace())
                 {
                     referredUsername = referredUsername.Trim();
-                    user = await db.Users.FirstOrDefaultAsync(p => p.UserName == referredUsername && p.IsDeleted != true);
+                    user = await db.Users.FirstOrDefaultAsync(p => p.UserName == referredUsername && p.IsDeleted != true && p.IsOffice != true &&
+                        p.SecurityGroupId != (int)SecurityGroupTypes.Administrator && p.SecurityGroupId != (int)SecurityGroupTypes.AdministratorUnit);
                     if (user == null)
                         return ServiceResult.GetUnSuccessful("کاربر معرفی شده یافت نشد");
 
